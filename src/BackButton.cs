@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class BackButton : ButtonBase {
+
+    public GameScreen owningScreen;
+	// Use this for initialization
+	void Start () {
+        SetListenToEscape(true);
+    }
+    
+    protected override void _OnClick()
+    {
+        if (owningScreen.State != GameScreen.ScreenState.Running)
+        {
+            return;
+        }
+        Debug.Log("clicking");
+        owningScreen.ExitScreen();
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class Checkpoint : MonoBehaviour {
+	bool _triggered;
+	
+	void Start () {
+		_triggered = false;
+	}
+	
+	void Update () {
+	}
+	
+	void OnTriggerEnter(Collider other) {
+		// Trigger messages reach disabled components too, so the enabled check is needed;
+		// _triggered limits it to one firing.
+		if(!enabled || _triggered) {
+			return;
+		}
+		
+		if(other.gameObject.CompareTag("Player")) {
+			_triggered = true;
+			
+			Fabric.EventManager.Instance.PostEvent("common/checkpoint", Fabric.EventAction.PlaySound, this.gameObject);
+			Messenger.Invoke(CheckpointMonitor.MSG_CHECKPOINT_CLEARED);
+		}
+	}
+}

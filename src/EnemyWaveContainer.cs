@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class EnemyWaveContainer : MonoBehaviour 
+{	
+	// Use this for initialization
+	void Start () 
+	{
+		// persist children
+		gameObject.transform.DetachChildren();
+		
+		// destroy self
+		Destroy(gameObject);
+	}
+	
+	void Update ()
+	{
+	
+	}
+}

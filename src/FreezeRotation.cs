@@ -1,0 +1,17 @@
+using UnityEngine;
+
+
+public class FreezeRotation : MonoBehaviour
+{
+	Transform _trans;
+	Quaternion _origin;
+	
+	void Start() {
+		_origin = Quaternion.identity;
+		_trans = gameObject.transform;
+	}
+	
+	void LateUpdate() {
+		_trans.rotation = _origin;
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class MinuteManTrigger : MonoBehaviour
+{
+  ScoreData _scoreKeeper;
+  float _timeElapsed;
+
+  void Start()
+  {
+    // Without a tagged score keeper the field stays null.
+    GameObject key = GameObject.FindGameObjectWithTag("scoreKeeper");
+    if( key != null )
+    {
+      _scoreKeeper = key.GetComponent<ScoreData>();
+    }
+  }
+
+  void Update()
+  {
+    // Counts TimeManager time from the first frame; nothing resets it.
+    _timeElapsed += TimeManager.deltaTime;
+  }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RecordsShowLeaderboardButton : MonoBehaviour {
+    
+    void OnClick() {
+        SocialGamingManager.ShowLeaderboards();
+    }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class ShootForTheStarsTrigger : MonoBehaviour
+{
+	int _wallHits;
+
+	void Start ()
+	{
+		// Counts goal trigger hits; the event's two ints and position are ignored.
+		_wallHits = 0;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+
+  void OnEnable()
+  {
+    // Listeners follow enable state, so hits while disabled are not counted.
+    Messenger<int, int, Vector3>.AddListener("hitGoalTrigger", OnHitGoal);
+  }
+
+  void OnDisable()
+  {
+    Messenger<int, int, Vector3>.RemoveListener("hitGoalTrigger", OnHitGoal);
+  }
+  
+  void OnHitGoal(int val, int val2, Vector3 pos)
+  {
+    _wallHits++;
+  }
+}

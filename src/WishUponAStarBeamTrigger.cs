@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class WishUponAStarBeamTrigger : MonoBehaviour
+{
+	int _kills;
+
+	void Start ()
+	{
+		_kills = 0;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+
+  void OnEnable()
+  {
+    Messenger.AddListener("Starbeamkill", OnStarbeamKill);
+  }
+
+  void OnDisable()
+  {
+    Messenger.RemoveListener("Starbeamkill", OnStarbeamKill);
+  }
+  
+  void OnStarbeamKill()
+  {
+    _kills++;
+  }
+}
