@@ -10,7 +10,7 @@ public class BackButton : ButtonBase {
     
     protected override void _OnClick()
     {
-        if (owningScreen.State != GameScreen.ScreenState.Running)
+        if (owningScreen.State != ScreenState.Active)
         {
             return;
         }

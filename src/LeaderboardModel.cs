@@ -98,7 +98,7 @@ public class LeaderboardModel : MonoBehaviour
     }
 
     private void _LoadMockData() {
-		if (gameTypeLeaderboard == GameType.CLASSIC) {
+		if (gameTypeLeaderboard == GameType.Lockdown) {
             int[] scores = new int[5] { 1, 2, 15, 32, 32};
             string[] names = new string[5] { "TequilaFox", "Vectorix",
                 "LastManIn", "NachoDuke", "Quietwave" };

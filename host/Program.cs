@@ -1,0 +1,94 @@
+// The start: loads the boot scene, then reads the player's commands from standard input.
+using System;
+using System.Globalization;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Scenes.Register();
+		Engine.LoadLevel(Scenes.Boot);
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			if (!Command(line.Trim())) break;
+		}
+	}
+
+	static float Number(string text)
+	{
+		return float.Parse(text, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>Runs one command; false when the command is quit.</summary>
+	public static bool Command(string line)
+	{
+		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return true;
+		string rest = line.Substring(line.IndexOf(' ') + 1).Trim();
+		switch (words[0])
+		{
+			case "wait":
+				Engine.Run(Number(words[1]));
+				break;
+			case "tilt":
+				Engine.SetAcceleration(new Vector3(Number(words[1]), Number(words[2]), Number(words[3])));
+				break;
+			case "click":
+				Click(rest);
+				Engine.Step();
+				break;
+			case "slide":
+				Slide(words[1], Number(words[2]));
+				Engine.Step();
+				break;
+			case "key":
+				Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+				Engine.Step();
+				break;
+			case "show":
+				Show();
+				break;
+			case "quit":
+				return false;
+			default:
+				Console.WriteLine("unknown command: " + words[0]);
+				break;
+		}
+		return true;
+	}
+
+	// A tap as NGUI delivers it: OnClick to the active object of that name; else an OnGUI button.
+	static void Click(string name)
+	{
+		GameObject target = GameObject.Find(name);
+		if (target != null) target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+		else Engine.ClickGuiButton(name);
+	}
+
+	static void Slide(string name, float value)
+	{
+		GameObject target = GameObject.Find(name);
+		UISlider slider = target == null ? null : target.GetComponent<UISlider>();
+		if (slider == null) Console.WriteLine("no slider called " + name);
+		else slider.sliderValue = value;
+	}
+
+	static void Show()
+	{
+		Console.WriteLine("level: " + Application.loadedLevelName);
+		foreach (GameScreen screen in Resources.FindObjectsOfTypeAll(typeof(GameScreen)))
+		{
+			if (screen.gameObject.activeInHierarchy) Console.WriteLine("screen: " + screen.name + " (" + screen.State + ")");
+		}
+		foreach (UILabel label in Resources.FindObjectsOfTypeAll(typeof(UILabel)))
+		{
+			if (label.gameObject.activeInHierarchy && label.enabled) Console.WriteLine("label " + label.name + ": " + label.text);
+		}
+		foreach (tk2dTextMesh label in Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)))
+		{
+			if (label.gameObject.activeInHierarchy && label.enabled) Console.WriteLine("label " + label.name + ": " + label.text);
+		}
+	}
+}
