@@ -21,9 +21,8 @@ public abstract class AbstractGoTween
 	{
 		elapsed = Mathf.Clamp(t, 0f, totalDuration);
 		if (duration <= 0f) { apply(0f); return; }
-		int i = (int)(elapsed / duration);
-		if (elapsed >= totalDuration) i = iterations - 1;
-		float u = elapsed - i * duration;
+		int i = elapsed >= totalDuration ? iterations - 1 : (int)(elapsed / duration);
+		float u = i > 0 ? elapsed - i * duration : elapsed;
 		apply(loopType == GoLoopType.PingPong && i % 2 == 1 ? duration - u : u);
 	}
 
