@@ -2,7 +2,7 @@
 // saved them (the objects, their components from src/ and the field values); no art.
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public const string Boot = "Boot";
 
@@ -22,23 +22,37 @@ public static class Scenes
 		});
 		Engine.RegisterPrefab("GameUI/UI_Confirm", () => Confirm("UI_Confirm"));
 		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () => Screen("UI_AssumeThePosition", false));
+		RegisterMenus();
+		RegisterRound();
+		RegisterWeapons();
+		RegisterBosses();
+		RegisterBall();
+		RegisterExamples();
 	}
 
-	static GameObject Screen(string name, bool popUp)
+	// Each area of the game registers its own scenes and prefabs, in a file of its own.
+	static partial void RegisterMenus();
+	static partial void RegisterRound();
+	static partial void RegisterWeapons();
+	static partial void RegisterBosses();
+	static partial void RegisterBall();
+	static partial void RegisterExamples();
+
+	internal static GameObject Screen(string name, bool popUp)
 	{
 		GameObject screen = new GameObject(name);
 		screen.AddComponent<GameScreen>().isPopUp = popUp;
 		return screen;
 	}
 
-	static GameObject Child(GameObject parent, string name)
+	internal static GameObject Child(GameObject parent, string name)
 	{
 		GameObject child = new GameObject(name);
 		child.transform.parent = parent.transform;
 		return child;
 	}
 
-	static UILabel Label(GameObject parent, string name, string text)
+	internal static UILabel Label(GameObject parent, string name, string text)
 	{
 		UILabel label = Child(parent, name).AddComponent<UILabel>();
 		label.text = text;
@@ -46,7 +60,7 @@ public static class Scenes
 	}
 
 	// A yes/no pop-up: its buttons answer the dialogue and close it.
-	static GameObject Confirm(string name)
+	internal static GameObject Confirm(string name)
 	{
 		GameObject screen = Screen(name, true);
 		ConfirmDialogue dialogue = screen.AddComponent<ConfirmDialogue>();
