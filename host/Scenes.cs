@@ -4,10 +4,12 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string Boot = "Boot";
+	public const string Boot = "MainMenu";
 
 	public static void Register()
 	{
+		// The player is a phone whose back button is the Escape key.
+		Engine.Platform = RuntimePlatform.Android;
 		Engine.RegisterScene(Boot, () =>
 		{
 			UIBootStrap boot = new GameObject("UIBootStrap").AddComponent<UIBootStrap>();
@@ -18,10 +20,17 @@ public static partial class Scenes
 		{
 			GameObject screen = Screen("UI_MainMenu", false);
 			Label(screen, "Title", "MAIN MENU");
+			Child(screen, "Classic").AddComponent<ClassicButton>();
+			Child(screen, "CodeRed").AddComponent<CodeRedButton>();
 			return screen;
 		});
 		Engine.RegisterPrefab("GameUI/UI_Confirm", () => Confirm("UI_Confirm"));
-		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () => Screen("UI_AssumeThePosition", false));
+		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () =>
+		{
+			GameObject screen = Screen("UI_AssumeThePosition", false);
+			Child(screen, "Start").AddComponent<AssumePositionStartButton>();
+			return screen;
+		});
 		RegisterMenus();
 		RegisterRound();
 		RegisterWeapons();

@@ -1,0 +1,194 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's ship: steered by tilting the device, read through the calibration axis of the
+/// chosen holding position, scaled by the tilt sensitivity and ignored inside the dead zone. It
+/// stays inside the world boundary. A crash costs a life; with lives left and revival enabled the
+/// player comes back after reviveDelay, else the game ends after endGameDelay.
+/// </summary>
+public class PlayerControl : MonoBehaviour
+{
+	public float playerSpeed = 5.0f;
+	public float playerRadius = 0.25f;
+	public int totalLives = 1;
+	public float tiltDeadZone = 0.05f;
+	// Tilt is multiplied by a factor between these, picked by the sensitivity setting (0 to 1).
+	public float slowTiltFactor = 4.0f;
+	public float hyperTiltFactor = 12.0f;
+	public float reviveDelay = 2.0f;
+	public float reviveInvincibleTime = 2.0f;
+	public float endGameDelay = 1.0f;
+
+	[HideInInspector]
+	public bool waitingOnCountDown;
+	[HideInInspector]
+	public bool revivalEnabled = true;
+	[HideInInspector]
+	public Vector3 lastHeading = Vector3.right;
+
+	bool _alive = true;
+	bool _isInDeadZone = true;
+	float _invincibleTimeLeft;
+	int _livesLeft;
+	Quaternion _axis;
+	WorldBoundary _boundary;
+
+	// Gravity as the device reads it in each holding position, with x and y swapped for landscape.
+	static readonly Vector3 REGULAR_AXIS = new Vector3(0.0f, 0.7071068f, 0.7071068f);
+	static readonly Vector3 TOPDOWN_AXIS = new Vector3(0.0f, 0.0f, 1.0f);
+
+	public bool isInDeadZone
+	{
+		get { return _isInDeadZone; }
+	}
+
+	public static Vector3 GetCalibrationAxis()
+	{
+		switch (PlayerPrefs.GetString("positionPreference", "regular"))
+		{
+			case "topdown":
+				return TOPDOWN_AXIS;
+			case "custom":
+				return new Vector3(PlayerPrefs.GetFloat("customX", REGULAR_AXIS.x), PlayerPrefs.GetFloat("customY", REGULAR_AXIS.y), PlayerPrefs.GetFloat("customZ", REGULAR_AXIS.z));
+			default:
+				return REGULAR_AXIS;
+		}
+	}
+
+	public static bool InTiltDeadZone(Vector3 tilt, float deadZone)
+	{
+		return tilt.x * tilt.x + tilt.y * tilt.y < deadZone * deadZone;
+	}
+
+	void Awake()
+	{
+		TiltSensitivitySetting.LoadSetting();
+	}
+
+	void Start()
+	{
+		// Lives come from the difficulty in levels set up for it.
+		GameObject gc = GameObject.FindGameObjectWithTag("GameController");
+		if (gc != null && gc.GetComponent<DifficultyModeSetup>() != null)
+		{
+			totalLives = DifficultyModeSetup.GetMaxLivesForDifficulty();
+		}
+		_livesLeft = totalLives;
+
+		// The same rotation the reticles build from the calibration axis.
+		Vector3 axis = GetCalibrationAxis();
+		_axis = new Quaternion(-axis.x, -axis.y, -axis.z, 0) * new Quaternion(0, 0, -1, 0);
+
+		GameObject bounds = GameObject.FindGameObjectWithTag("worldBounds");
+		if (bounds != null)
+		{
+			_boundary = bounds.GetComponent<WorldBoundary>();
+		}
+	}
+
+	public bool IsAlive()
+	{
+		return _alive;
+	}
+
+	public bool IsKillable()
+	{
+		return _alive && !waitingOnCountDown && _invincibleTimeLeft <= 0.0f;
+	}
+
+	public void MakeInvincible(float seconds)
+	{
+		_invincibleTimeLeft = Mathf.Max(_invincibleTimeLeft, seconds);
+	}
+
+	void Update()
+	{
+		_invincibleTimeLeft -= TimeManager.deltaTime;
+
+		if (!_alive || waitingOnCountDown || TimeManager.isPaused)
+		{
+			return;
+		}
+
+		Vector3 tilt = GetTilt();
+		_isInDeadZone = InTiltDeadZone(tilt, tiltDeadZone);
+		if (_isInDeadZone)
+		{
+			return;
+		}
+
+		float factor = Mathf.Lerp(slowTiltFactor, hyperTiltFactor, TiltSensitivitySetting.GetTiltSetting());
+		Vector3 velocity = new Vector3(tilt.x * TiltSensitivitySetting.xAdjust, tilt.y * TiltSensitivitySetting.yAdjust, 0) * factor;
+		if (velocity.magnitude > playerSpeed)
+		{
+			velocity = velocity.normalized * playerSpeed;
+		}
+		lastHeading = velocity.normalized;
+
+		Vector3 position = transform.position + velocity * TimeManager.deltaTime;
+		if (_boundary != null)
+		{
+			position.x = Mathf.Clamp(position.x, _boundary.Left + playerRadius, _boundary.Right - playerRadius);
+			position.y = Mathf.Clamp(position.y, _boundary.Bottom + playerRadius, _boundary.Top - playerRadius);
+		}
+		transform.position = position;
+	}
+
+	// The accelerometer reading turned into a direction on the screen's plane, as the reticles do.
+	Vector3 GetTilt()
+	{
+		Vector3 accel = Input.acceleration;
+		Quaternion accelQ = new Quaternion(-accel.y, accel.x, accel.z, 0) * _axis;
+		Vector3 movement = new Vector3(accelQ.x, accelQ.y, accelQ.z);
+		return new Vector3(-movement.y, movement.x, 0);
+	}
+
+	public void CrashAndBurn()
+	{
+		if (!IsKillable())
+		{
+			return;
+		}
+
+		_alive = false;
+		_livesLeft--;
+		GameFlowControl flow = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameFlowControl>();
+		Messenger.Invoke("PlayerCrashedAndBurned");
+		Messenger<int>.Invoke("playerdamaged", _livesLeft);
+		flow.OnPlayerCrash();
+
+		if (revivalEnabled && _livesLeft > 0)
+		{
+			Messenger.Invoke("playerhitAndLived");
+			Invoke("Revive", reviveDelay);
+		}
+		else
+		{
+			Messenger.Invoke("PlayerDied");
+			Invoke("EndGame", endGameDelay);
+		}
+	}
+
+	void Revive()
+	{
+		_alive = true;
+		MakeInvincible(reviveInvincibleTime);
+		Messenger.Invoke("PlayerRevived");
+		GameObject.FindGameObjectWithTag("GameController").GetComponent<GameFlowControl>().OnPlayerRevive();
+	}
+
+	void EndGame()
+	{
+		Messenger.Invoke("RemovedPlayer");
+		GameObject.FindGameObjectWithTag("GameController").GetComponent<GameFlowControl>().EndGame();
+	}
+
+	/// <summary>
+	/// The level is won: the player stops and can no longer be hit, and the game ends.
+	/// </summary>
+	public void CompleteLevel()
+	{
+		waitingOnCountDown = true;
+		Invoke("EndGame", endGameDelay);
+	}
+}
