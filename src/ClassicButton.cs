@@ -16,7 +16,7 @@ public class ClassicButton : ButtonBase
             }
             else
             {
-                UIState.Instance.LevelToLoad = "Lockdown";
+                UIState.Instance.LevelToLoad = "Classic";
                 if (Preferences.IsClassicOldSchool())
                 {
                     UIState.Instance.LevelToLoad = "Classic_oldschool";
