@@ -49,7 +49,7 @@ public class MedalSlammerScreen : MonoBehaviour {
     /// </summary>
     public void FinishedTween() {
         Messenger<AwardType>.Invoke(MSG_FINISHED_SLAM, _awardType);
-        ScreenManager.instance.RemoveScreen(gameObject);
+        ScreenManager.instance.RemoveScreen(gameObject, true);
     }
 
 	// Use this for initialization
