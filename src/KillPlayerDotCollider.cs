@@ -34,7 +34,7 @@ public class KillPlayerDotCollider : MonoBehaviour {
 			}
 			
 			// No kill while the enemy is dying or while any sticky or atomic shield is active.
-			if (ctrl.IsKillable() && enemyAI.state != EnemyDotAI.DOT_STATE.DYING && StickyShield.SHIELD_COUNT == 0 && AtomicShield.SHIELD_COUNT == 0) {
+			if (ctrl.IsKillable() && enemyAI.health > 0 && StickyShield.SHIELD_COUNT == 0 && AtomicShield.SHIELD_COUNT == 0) {
 				
 				ctrl.CrashAndBurn();
 			}
