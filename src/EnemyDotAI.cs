@@ -98,7 +98,7 @@ public class EnemyDotAI : MonoBehaviour {
         boundary = GameObject.FindGameObjectWithTag("worldBounds").GetComponent<WorldBoundary>();
         
         direction = (_targetTransform.position - _dotTransform.position).normalized;
-        if (direction.sqrMagnitude < 1.0f)
+        if (direction.sqrMagnitude <= float.Epsilon)
             direction = Vector3.right;
 
         // Stops the physics engine from pushing this dot and the player apart.
@@ -180,7 +180,7 @@ public class EnemyDotAI : MonoBehaviour {
             }
             
             direction = (_targetTransform.position - _dotTransform.position).normalized;
-            if (direction.sqrMagnitude < 1.0f)
+            if (direction.sqrMagnitude <= float.Epsilon)
                 direction = Vector3.right;
         }
 
