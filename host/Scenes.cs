@@ -16,6 +16,7 @@ public static partial class Scenes
 			boot.startingScreenName = "UI_MainMenu";
 		});
 
+		Engine.RegisterPrefab("GameUI/Font", () => { GameObject font = new GameObject("Font"); font.AddComponent<UIFont>(); return font; });
 		Engine.RegisterPrefab("GameUI/UI_MainMenu", () =>
 		{
 			GameObject screen = Screen("UI_MainMenu", false);
@@ -65,6 +66,7 @@ public static partial class Scenes
 	{
 		UILabel label = Child(parent, name).AddComponent<UILabel>();
 		label.text = text;
+		label.font = Engine.Prefab("GameUI/Font").GetComponent<UIFont>();
 		return label;
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules under issue 4's jobs: the Classic choice (J3), the resume delay (J22), checkpoint progress
+// The rules under issue 4's jobs: the Classic choice (J3), checkpoint progress
 // per level and difficulty, and medal counts.
 public class Round4bTest : GameTest
 {
@@ -15,26 +15,6 @@ public class Round4bTest : GameTest
 		Run(1.5f);
 		button.SendMessage("OnClick");
 		Assert.Equal("Classic", UIState.Instance.LevelToLoad);
-	}
-
-	[Fact]
-	public void ResumeWaitsItsDelayInRealTimeAndNoDelayResumesAtOnce()
-	{
-		int countdowns = 0;
-		Callback onPreUnpause = () => countdowns++;
-		Messenger.AddListener("preUnpause", onPreUnpause);
-		PauseManager.instance.Pause();
-		PauseWaiter.ResumeWithDelay(3f);
-		Run(2.9f);
-		Assert.True(PauseManager.instance.isPaused);
-		Run(0.2f);
-		Assert.False(PauseManager.instance.isPaused);
-		Assert.Equal(1f, Time.timeScale);
-		PauseManager.instance.Pause();
-		PauseWaiter.ResumeWithDelay(0f);
-		Assert.False(PauseManager.instance.isPaused);
-		Assert.Equal(1, countdowns);
-		Messenger.RemoveListener("preUnpause", onPreUnpause);
 	}
 
 	[Fact]

@@ -1,0 +1,12 @@
+/// <summary>
+/// The weapon a kill counter or a pick-up stands for.
+/// </summary>
+public enum WeaponCounterType
+{
+	Nuke,
+	MagicMissile,
+	DeathLaser,
+	Brimstone,
+	DotBombBoss,
+	Laser
+}
