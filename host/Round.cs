@@ -162,6 +162,11 @@ public static partial class Scenes
 			GameObject pause = Child(hud, "Pause");
 			pause.tag = "pauseTrigger";
 			pause.AddComponent<PauseTriggerListener>();
+
+			WavesInLevel(name);
+			ProgressInLevel(name);
+			WeaponsInLevel(name);
+			BossesInLevel(name);
 		});
 	}
 }

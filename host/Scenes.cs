@@ -34,6 +34,8 @@ public static partial class Scenes
 		});
 		RegisterMenus();
 		RegisterRound();
+		RegisterWaves();
+		RegisterProgress();
 		RegisterWeapons();
 		RegisterBosses();
 		RegisterBall();
@@ -43,10 +45,18 @@ public static partial class Scenes
 	// Each area of the game registers its own scenes and prefabs, in a file of its own.
 	static partial void RegisterMenus();
 	static partial void RegisterRound();
+	static partial void RegisterWaves();
+	static partial void RegisterProgress();
 	static partial void RegisterWeapons();
 	static partial void RegisterBosses();
 	static partial void RegisterBall();
 	static partial void RegisterExamples();
+
+	// What each area adds to every level scene it builds, after the round's own objects.
+	static partial void WavesInLevel(string level);
+	static partial void ProgressInLevel(string level);
+	static partial void WeaponsInLevel(string level);
+	static partial void BossesInLevel(string level);
 
 	internal static GameObject Screen(string name, bool popUp)
 	{
