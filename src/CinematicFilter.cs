@@ -1,0 +1,15 @@
+// The cinematic camera filter that weapons and boss intros turn on and off: a static switch.
+public static class CinematicFilter
+{
+	static bool _on;
+
+	public static void SetCinematicFilter(bool on)
+	{
+		_on = on;
+	}
+
+	public static bool IsCinematicFilterOn()
+	{
+		return _on;
+	}
+}
