@@ -62,6 +62,13 @@ public static partial class Scenes
 			foreach (System.Type state in new[] { typeof(CapturedEnemy), typeof(CatapultedEnemy), typeof(EnemyFollowPath), typeof(EnemyMoveToPoint), typeof(EnemyViralState), typeof(TurretShotEnemy) })
 				((Behaviour)dot.AddComponent(state)).enabled = false;
 			Child(dot, "Body");
+			// What the weapons' triggers touch.
+			GameObject hit = Child(dot, "DotCollider");
+			hit.tag = "enemyDotCollider";
+			hit.layer = LayerMask.NameToLayer("dotRayCollisionLayer");
+			SphereCollider hitCollider = hit.AddComponent<SphereCollider>();
+			hitCollider.radius = 0.15f;
+			hitCollider.isTrigger = true;
 			return dot;
 		});
 		Engine.RegisterPrefab("Round/DotDeath", () =>

@@ -150,7 +150,7 @@ public class BrimstoneRoller : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other)
 	{
-		// Can't destroy once in progress...
+		// Collisions count only once timeTilCollisionActive has run out.
 		if( timeTilCollisionActive > 0f )
 		{
 			return;

@@ -74,10 +74,11 @@ public class CatapultCollider : MonoBehaviour {
 		// The tagged collider is a child, and EnemyDotAI sits on its parent.
 		EnemyDotAI dot = other.gameObject.transform.parent.gameObject.GetComponent<EnemyDotAI>();
 		
-		// No fling while paused, while any boss is alive, for inactive dots, or for dots in state
-		// 0.
+		// No fling while paused, while any boss is alive, for inactive dots, for dots already
+		// flung, or for dots in state 0.
 		if( dot.skipCollisionResolution == true ||
 			dot.gameObject.activeInHierarchy == false ||
+			dot.GetComponent<CatapultedEnemy>().enabled ||
 			PauseManager.instance.isPaused == true || 
 			(int)dot.state == 0 ||
 			BossSpawnHandler.BOSS_COUNT > 0 )

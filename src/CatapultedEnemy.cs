@@ -36,7 +36,7 @@ public class CatapultedEnemy : EnemyBehavior {
         float distance = catapultDirection.magnitude;
         catapultDirection.Normalize();
         
-        // attenuate speed with inverse distance
+        // Speed falls off linearly with distance: full at the source, none at sourceRadius.
         float distanceMod = Mathf.Clamp(1.0f - (distance / sourceRadius), 0.0f, 1.0f);
         speed *= distanceMod;
 

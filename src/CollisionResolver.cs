@@ -65,7 +65,37 @@ public class CollisionResolver : MonoBehaviour
 		player = playerObject.GetComponent<PlayerControl>();
 	}
 	
+	// Dots inside a registered explosion die; dots inside a catapult element (an inflated airbag)
+	// are flung away from its centre and splat on the walls.
 	void Update () {
+		foreach (EnemyDotAI ai in enemies.ToArray()) {
+			if (ai.skipCollisionResolution || ai.state == EnemyState.Inactive) {
+				continue;
+			}
+			if (explosions.Exists(e => Touches(e.GetComponent<SphereCollider>(), ai))) {
+				KillEnemy(ai);
+				continue;
+			}
+			SphereCollider col = catapultColliders.Find(c => Touches(c, ai));
+			CatapultedEnemy flung = col != null ? ai.GetComponent<CatapultedEnemy>() : null;
+			if (flung != null && !flung.enabled) {
+				Vector3 source = col.transform.position;
+				source.z = 0;
+				flung.sourceOfForce = source;
+				flung.sourceRadius = col.bounds.extents.x;
+				flung.speed = 40f;
+				flung.killOnImpact = true;
+				ai.ChangeToState("CatapultedEnemy");
+			}
+		}
+	}
+
+	// Overlap in the XY plane, as the reticles are tested.
+	bool Touches(SphereCollider col, EnemyDotAI ai) {
+		Vector3 d = col.transform.position - ai.transform.position;
+		d.z = 0;
+		float r = col.bounds.extents.x + ai.enemyRadius;
+		return d.sqrMagnitude < r * r;
 	}
 
 	public void AddReticle (GameObject reticle)

@@ -25,7 +25,7 @@ public class DotCostumeStateDriver : MonoBehaviour
 		// units, not 0..1.
 		normalizedSpeed = Mathf.Clamp(normalizedSpeed, 0.0f, maxSpeed);
 
-		float angle = Mathf.Atan2(worldV.y, worldV.x);
+		float angle = Mathf.Atan2(worldV.y, worldV.x) * Mathf.Rad2Deg;
 		while( angle < 0 ) angle += 360.0f; // cool trick
 
 		stateMachine.SetFloat( "speed", normalizedSpeed );

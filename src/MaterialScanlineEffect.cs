@@ -70,10 +70,10 @@ public class MaterialScanlineEffect : MonoBehaviour {
 	void Update () {
         // BackOut overshoots, so clamping keeps the tiling between 0.1 and 50.
         currentTilingSize = Mathf.Clamp(TilingSize, 0.1f, 50);
-		// The step is the current speed plus the real seconds since the last frame, which makes
+		// The step is the current speed times the real seconds since the last frame, which makes
 		// the scroll independent of time scale; on the first frame _lastTime is 0, so the step
 		// includes all time since startup.
-		_scanLinePos = scanLineSpeed + (Time.realtimeSinceStartup - _lastTime);
+		_scanLinePos = scanLineSpeed * (Time.realtimeSinceStartup - _lastTime);
 		_lastTime = Time.realtimeSinceStartup;
 		
    		Vector2 offset = material.mainTextureOffset;

@@ -119,11 +119,12 @@ public class PlayerControl : MonoBehaviour
 
 		float factor = Mathf.Lerp(slowTiltFactor, hyperTiltFactor, TiltSensitivitySetting.GetTiltSetting());
 		Vector3 velocity = new Vector3(tilt.x * TiltSensitivitySetting.xAdjust, tilt.y * TiltSensitivitySetting.yAdjust, 0) * factor;
+		// The heading keeps the tilt's strength: the costume and the spring read its size.
+		lastHeading = velocity;
 		if (velocity.magnitude > playerSpeed)
 		{
 			velocity = velocity.normalized * playerSpeed;
 		}
-		lastHeading = velocity.normalized;
 
 		Vector3 position = transform.position + velocity * TimeManager.deltaTime;
 		if (_boundary != null)

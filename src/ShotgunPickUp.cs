@@ -32,7 +32,7 @@ public class ShotgunPickUp : PickUp {
 		Vector3 originalHeading = playerController.lastHeading;
 		
 		// quaternion
-		Quaternion angularRotation = Quaternion.AngleAxis(angleSpread / numberOfPellets, Vector3.forward);
+		Quaternion angularRotation = Quaternion.AngleAxis(angleSpread / (numberOfPellets - 1), Vector3.forward);
 		
 		Quaternion startRotation = Quaternion.AngleAxis(-angleSpread / 2, Vector3.forward);
 		Vector3 firstHeading = originalHeading;

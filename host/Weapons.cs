@@ -1,0 +1,341 @@
+// Pick-ups and weapons: the pick-up monitor a round starts, each pick-up with the weapon it gives, and
+// what the weapons find on a level's camera, player, pool and walls.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// The monitor's deck: each pick-up and its share of 100 cards.
+	static readonly string[] PickUpNames = { "Airbag", "AtomicShield", "StickyShield", "Brimstone", "Nuke", "Snipe", "Longshot", "Mace", "MarkNExecute", "PlanetCracker", "MagicMissile", "SlowMo" };
+	static readonly int[] PickUpShares = { 8, 8, 8, 9, 9, 8, 8, 8, 8, 9, 9, 8 };
+	static readonly string[] Costume = { "N", "S", "E", "W", "NW", "NE", "SW", "SE", "atRest", "death" };
+
+	static partial void RegisterWeapons()
+	{
+		Engine.RegisterPrefab("Weapons/PickUpMonitor", () => PickUpMonitor(false));
+		Engine.RegisterPrefab("Weapons/TutorialPickUpMonitor", () => PickUpMonitor(true));
+
+		PickUpOf<AirbagPickUp>("Airbag", p =>
+		{
+			// Drawn small; inflating to full scale gives the catapult its reach.
+			p.destroyOnPlayerContact = false;
+			p.transform.localScale = Vector3.one * 0.2f;
+			p.GetComponent<SphereCollider>().radius = 1.5f;
+		});
+		PickUpOf<AtomicShieldPickUp>("AtomicShield", p => p.atomicShieldPrefab = Engine.Prefab("Weapons/AtomicShield"));
+		PickUpOf<StickyShieldPickUp>("StickyShield", p => p.stickyPrefab = Engine.Prefab("Weapons/StickyShield"));
+		PickUpOf<PumellBallPickUp>("Brimstone", p => p.brimStonePrefab = Engine.Prefab("Weapons/Brimstone"));
+		PickUpOf<NukePickUp>("Nuke", p => p.nukeExplosionPrefab = Engine.Prefab("Weapons/NukeExplosion"));
+		PickUpOf<NukePickUp>("Snipe", p => p.nukeExplosionPrefab = Engine.Prefab("Weapons/SnipeExplosion"));
+		PickUpOf<LongshotPickUp>("Longshot", p => p.longShotChargePrefab = Engine.Prefab("Weapons/LongshotCharge"));
+		PickUpOf<MacePickUp>("Mace", p => p.maceObjectPrefab = Engine.Prefab("Weapons/Mace"));
+		PickUpOf<MarkNExecutePickUp>("MarkNExecute", p => p.markNExecuteManagerPrefab = Engine.Prefab("Weapons/MarkNExecute"));
+		PickUpOf<PlanetCrackerPickUp>("PlanetCracker", p => p.planetCrackerManagerPrefab = Engine.Prefab("Weapons/PlanetCracker"));
+		PickUpOf<ShotgunPickUp>("MagicMissile", p =>
+		{
+			foreach (MagicColor color in System.Enum.GetValues(typeof(MagicColor)))
+				p.missilePrefabNames.Add("MagicMissile" + color);
+		});
+		PickUpOf<SlowMoPickUp>("SlowMo", p => { });
+
+		// Leftovers: scorch marks, smoke, the costume's tatters, a muzzle flash, the mace's shock.
+		Engine.RegisterPrefab("Weapons/Scorch", () => Timed(new GameObject("Scorch"), 2.0f));
+		Engine.RegisterPrefab("Weapons/muzzleFlash", () => Timed(new GameObject("muzzleFlash"), 0.1f));
+		Engine.RegisterPrefab("Weapons/MaceShock", () => new GameObject("MaceShock").AddComponent<MaceShock>().gameObject);
+		Engine.RegisterPrefab("Weapons/Sparks", () => new GameObject("Sparks").AddComponent<SparkLaserFX>().gameObject);
+		Engine.RegisterPrefab("Weapons/SatScene", () => new GameObject("SatScene"));
+		Engine.RegisterPrefab("Weapons/Catapult", () =>
+		{
+			CatapultCollider catapult = Trigger(new GameObject("Catapult"), 2.0f).AddComponent<CatapultCollider>();
+			catapult.useTimeOut = true;
+			catapult.timeLeft = 0.25f;
+			return catapult.gameObject;
+		});
+
+		Engine.RegisterPrefab("Weapons/NukeExplosion", () =>
+		{
+			GameObject go = new GameObject("NukeExplosion");
+			ExplosionAnimation ex = go.AddComponent<ExplosionAnimation>();
+			ex.scorchPrefab = ex.smokeCurlPrefab = Engine.Prefab("Weapons/Scorch");
+			ex.spinSpeed = 90;
+			ex.timeToLive = 2.0f;
+			ex.shakeAmount = 0.1f;
+			ex.shakeTime = 0.5f;
+			Kills(Trigger(go, 2.5f), WeaponCounterType.Nuke);
+			// The blast's glow tints the player.
+			Trigger(Child(go, "Glow"), 3.5f).AddComponent<PlayerColorTrigger>().targetColor = new Color(0.65f, 0.37f, 0f, 1f);
+			return go;
+		});
+		Engine.RegisterPrefab("Weapons/SnipeExplosion", () =>
+		{
+			SnipeExplosion ex = Trigger(new GameObject("SnipeExplosion"), 0.5f).AddComponent<SnipeExplosion>();
+			ex.spinSpeed = 180;
+			ex.timeToLive = 2.0f;
+			ex.targetSize = 3.0f;
+			return ex.gameObject;
+		});
+
+		Engine.RegisterPrefab("Weapons/AtomicShield", () =>
+		{
+			GameObject go = new GameObject("AtomicShield");
+			go.tag = "dotcostume";
+			go.AddComponent<AtomicShield>().shieldTime = 8.0f;
+			Trigger(go, 0.6f).AddComponent<CatapultCollider>();
+			// The costume the player wears under the shield, facing its heading.
+			GameObject costume = Child(go, "Costume");
+			Animation anim = costume.AddComponent<Animation>();
+			foreach (string clip in Costume)
+				anim.AddClip(new AnimationClip { name = clip, length = 0.5f }, "wpn_BrilliantDisguise_" + clip);
+			costume.AddComponent<DotCostumeStateMachine>().deathAnimPrefab = Engine.Prefab("Weapons/Scorch");
+			costume.AddComponent<DotCostumeAnimController>();
+			costume.AddComponent<tk2dSpriteAnimator>();
+			costume.AddComponent<DotCostumeFrameAdaptor>();
+			costume.AddComponent<DotCostumeStateDriver>().stateMachine = costume.GetComponent<Animator>();
+			Child(costume, "Pupil").AddComponent<DotCostumePupilMotor>();
+			return go;
+		});
+
+		Engine.RegisterPrefab("Weapons/StickyShield", () =>
+		{
+			GameObject go = new GameObject("StickyShield");
+			go.tag = "stickyshield";
+			go.AddComponent<KillCounter>();
+			StickyShield shield = Trigger(go, 0.5f).AddComponent<StickyShield>();
+			shield.shieldTime = 6.0f;
+			shield.catapultPrefab = Engine.Prefab("Weapons/Catapult");
+			StickyShieldDestroyer destroyer = go.AddComponent<StickyShieldDestroyer>();
+			DestroyObjectAfterElapsedTime remover = Timed(go, 0.1f).GetComponent<DestroyObjectAfterElapsedTime>();
+			destroyer.enabled = remover.enabled = false;
+			// Once the shield runs out: the captured dots fed back, then killed and the rest pushed away, then gone.
+			shield.mainSequencer = Child(go, "Sequencer");
+			ScriptToggler toggler = shield.mainSequencer.AddComponent<ScriptToggler>();
+			toggler.scripts.Add(new ScriptTrigger { targetScript = destroyer, delay = 1.8f });
+			toggler.scripts.Add(new ScriptTrigger { targetScript = remover, delay = 2.0f });
+			shield.mainSequencer.SetActive(false);
+			return go;
+		});
+		Engine.RegisterPrefab("Weapons/hungryDot", () =>
+		{
+			GameObject go = Trigger(new GameObject("hungryDot"), 0.15f);
+			go.AddComponent<StickyDotHelper>();
+			go.AddComponent<HungryDotSuck>().suckCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
+			return go;
+		});
+
+		Engine.RegisterPrefab("Weapons/Brimstone", () =>
+		{
+			GameObject go = new GameObject("Brimstone");
+			go.tag = "brimstone";
+			Kills(Trigger(go, 0.4f), WeaponCounterType.Brimstone);
+			go.AddComponent<Rigidbody>().isKinematic = true;
+			go.AddComponent<CapMovementController>().initToRandomDirection = false;
+			BrimstoneRoller roller = go.AddComponent<BrimstoneRoller>();
+			roller.deathPrefab = Engine.Prefab("Weapons/Scorch");
+			roller.ball = Child(go, "Ball");
+			roller.trail = Child(go, "Trail").AddComponent<ParticleSystem>();
+			return go;
+		});
+
+		Engine.RegisterPrefab("Weapons/Mace", () =>
+		{
+			GameObject go = new GameObject("Mace");
+			go.tag = "mace";
+			MaceWeapon mace = go.AddComponent<MaceWeapon>();
+			mace.lifeSpan = 4.0f;
+			mace.timeTilDestroy = 2.0f;
+			mace.shockPrefab = Engine.Prefab("Weapons/MaceShock");
+			mace.anchor = Child(go, "Anchor");
+			mace.anchor.AddComponent<Rigidbody>().isKinematic = true;
+			// No joints here: the ball rides its anchor on the player's tail.
+			mace.maceBall = Trigger(Child(mace.anchor, "MaceBall"), 0.35f);
+			mace.maceBall.AddComponent<Rigidbody>().useGravity = false;
+			mace.maceBall.AddComponent<MaceEmbed>();
+			Kills(mace.maceBall, WeaponCounterType.Laser);
+			return go;
+		});
+
+		Engine.RegisterPrefab("Weapons/LongshotCharge", () =>
+		{
+			GameObject go = new GameObject("LongshotCharge");
+			LongshotCharge charge = go.AddComponent<LongshotCharge>();
+			charge.chargeTime = 3.0f;
+			charge.sparksPrefab = Engine.Prefab("Weapons/Sparks");
+			charge.arenaProbeObject = Child(go, "ArenaProbe");
+			charge.arenaProbeObject.transform.localPosition = new Vector3(charge.maxDistance, 0, 0);
+			// The beam runs from the mount along x and is stretched to the wall it meets.
+			GameObject beam = Child(go, "Beam");
+			BoxCollider box = beam.AddComponent<BoxCollider>();
+			box.size = new Vector3(1, 0.2f, 1);
+			box.center = new Vector3(0.5f, 0, 0);
+			box.isTrigger = true;
+			beam.AddComponent<LaserBeamStretcher>();
+			charge.mainLaserKillCollider = Kills(beam, WeaponCounterType.Laser);
+			return go;
+		});
+
+		Engine.RegisterPrefab("Weapons/MarkNExecute", () =>
+		{
+			GameObject go = new GameObject("MarkNExecute");
+			go.AddComponent<KillCounter>();
+			MarknExecuteManager manager = go.AddComponent<MarknExecuteManager>();
+			manager.reticlePrefab = Engine.Prefab("Weapons/Reticle");
+			manager.scanlinePrefab = Engine.Prefab("Weapons/Scanline");
+			return go;
+		});
+		Engine.RegisterPrefab("Weapons/Reticle", () => Trigger(new GameObject("Reticle"), 0.5f).AddComponent<ReticleControl>().gameObject);
+		Engine.RegisterPrefab("Weapons/Scanline", () =>
+		{
+			GameObject go = new GameObject("Scanline");
+			go.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+			go.AddComponent<MaterialScanlineEffect>();
+			return go;
+		});
+		Engine.RegisterPrefab("Weapons/Marker Target", () => new GameObject("Marker Target").AddComponent<MarkerTargetHighlight>().gameObject);
+		Engine.RegisterPrefab("Weapons/Marker_Tracer", () =>
+		{
+			GameObject go = Timed(new GameObject("Marker_Tracer"), 0.3f);
+			go.AddComponent<BoxCollider>().isTrigger = true;
+			go.AddComponent<tk2dSprite>();
+			go.AddComponent<MarkerTracer>();
+			return go;
+		});
+
+		Engine.RegisterPrefab("Weapons/PlanetCracker", () =>
+		{
+			PlanetCrackerManager manager = new GameObject("PlanetCracker").AddComponent<PlanetCrackerManager>();
+			manager.satScenePrefab = Engine.Prefab("Weapons/SatScene");
+			manager.beamPrefab = Engine.Prefab("Weapons/CrackerBeam");
+			return manager.gameObject;
+		});
+		Engine.RegisterPrefab("Weapons/CrackerBeam", () =>
+		{
+			GameObject go = new GameObject("CrackerBeam");
+			go.AddComponent<PlanetCrackerBeam>();
+			return Kills(Trigger(go, 1.5f), WeaponCounterType.DeathLaser);
+		});
+
+		foreach (MagicColor color in System.Enum.GetValues(typeof(MagicColor)))
+		{
+			string name = "MagicMissile" + color;
+			Engine.RegisterPrefab("Weapons/" + name, () =>
+			{
+				GameObject go = new GameObject(name);
+				ShotgunPellet pellet = go.AddComponent<ShotgunPellet>();
+				pellet.timeToLive = 1.5f;
+				pellet.speed = 6.0f;
+				pellet.speedDecrease = 2.0f;
+				pellet.sizeDecrease = 0.3f;
+				pellet.trailObject = Child(go, "Trail").AddComponent<TrailRenderer>();
+				Kills(Trigger(Child(go, "KillZone"), 0.3f), WeaponCounterType.MagicMissile);
+				return go;
+			});
+		}
+	}
+
+	static partial void WeaponsInLevel(string level)
+	{
+		GameObject.Find("GameController").GetComponent<GameFlowControl>().pickUpMonitorPrefab =
+			Engine.Prefab(level == "Lockdown" ? "Weapons/TutorialPickUpMonitor" : "Weapons/PickUpMonitor");
+
+		GameObject camera = GameObject.Find("Main Camera");
+		camera.AddComponent<CameraSetup>();
+		camera.AddComponent<CameraShakeEffects>();
+		camera.AddComponent<SloMotionHandler>();
+		camera.AddComponent<SunShafts>().enabled = false;
+		camera.AddComponent<CameraWhiteFlash>().whiteSprite = Child(camera, "WhiteFlash").AddComponent<tk2dSprite>();
+		Animation blind = camera.AddComponent<Animation>();
+		blind.playAutomatically = false;
+		blind.AddClip(new AnimationClip { name = "BlindingNukeAnimation", length = 1.5f }, "BlindingNukeAnimation");
+
+		GameObject player = GameObject.Find("Player");
+		PlayerMountData mounts = player.AddComponent<PlayerMountData>();
+		mounts.tipMount = Child(player, "TipMount");
+		mounts.tipMount.transform.localPosition = new Vector3(0.25f, 0, 0);
+		mounts.tailMount = Child(player, "TailMount");
+		mounts.tailMount.transform.localPosition = new Vector3(-0.25f, 0, 0);
+		mounts.playerMesh = Child(player, "Mesh");
+		mounts.playerMesh.AddComponent<SkinnedMeshRenderer>().sharedMaterial = new Material();
+		player.AddComponent<PlayerColorControl>().mesh = mounts.playerMesh.GetComponent<SkinnedMeshRenderer>();
+		player.AddComponent<MagicMissileComboMonitor>();
+
+		ObjectPool pool = GameObject.Find("ObjectPool").GetComponent<ObjectPool>();
+		List<GameObject> pooled = new List<GameObject>(pool.objectPrefabs);
+		foreach (string name in new[] { "hungryDot", "Marker Target", "Marker_Tracer", "muzzleFlash", "MagicMissileBlue", "MagicMissileGreen", "MagicMissilePurple", "MagicMissileYellow" })
+			pooled.Add(Engine.Prefab("Weapons/" + name));
+		pool.objectPrefabs = pooled.ToArray();
+
+		// The arena's walls, just outside the world boundary: lasers stop at them and the mace sticks in them.
+		foreach (string side in new[] { "left", "right", "top", "bottom" })
+		{
+			GameObject wall = new GameObject(side + "Wall");
+			wall.tag = side + "Wall";
+			wall.layer = LayerMask.NameToLayer("solidColliderCollisionLayer");
+			bool upright = side == "left" || side == "right";
+			float sign = side == "left" || side == "bottom" ? -1 : 1;
+			wall.transform.position = upright ? new Vector3(sign * 6.19f, 0, 0) : new Vector3(0, sign * 3.7f, 0);
+			wall.AddComponent<BoxCollider>().size = upright ? new Vector3(1, 8.4f, 10) : new Vector3(13.4f, 1, 10);
+		}
+	}
+
+	// Pick-ups drift about the arena, bouncing off the walls and each other, until the player touches one.
+	// Each shows its name where the game shows its icon.
+	static void PickUpOf<T>(string name, System.Action<T> set) where T : PickUp
+	{
+		Engine.RegisterPrefab("Weapons/" + name + "PickUp", () =>
+		{
+			GameObject go = Trigger(new GameObject(name + "PickUp"), 0.3f);
+			go.tag = "pickUp";
+			go.AddComponent<Rigidbody>().isKinematic = true;
+			go.AddComponent<CapMovementController>();
+			go.AddComponent<PickUpBouncer>();
+			Label(go, "Icon", name);
+			set(go.AddComponent<T>());
+			return go;
+		});
+	}
+
+	// The tutorial's monitor puts its first pick-up beside the player and shows it with the camera.
+	static GameObject PickUpMonitor(bool tutorial)
+	{
+		GameObject go = new GameObject("PickUpMonitor");
+		PickUpManager manager = go.AddComponent<PickUpManager>();
+		manager.numberOfPickUps = 2;
+		for (int i = 0; i < PickUpNames.Length; i++)
+		{
+			manager.validPickUpPrefabs.Add(Engine.Prefab("Weapons/" + PickUpNames[i] + "PickUp"));
+			manager.probabilities.Add(PickUpShares[i]);
+		}
+		if (tutorial)
+		{
+			GameObject spot = Child(go, "FirstPickUpSpot");
+			spot.transform.position = new Vector3(2, 0, 0);
+			go.AddComponent<PickUpPositionSetter>().positions.Add(spot);
+			Child(go, "PickUpPointer").AddComponent<ItemTypFinderAndFollower>().itemType = "pickUp";
+		}
+		return go;
+	}
+
+	static GameObject Trigger(GameObject go, float radius)
+	{
+		SphereCollider col = go.AddComponent<SphereCollider>();
+		col.radius = radius;
+		col.isTrigger = true;
+		return go;
+	}
+
+	// The object's trigger kills the dots it touches, each leaving a DotDeath, counted for the weapon.
+	static GameObject Kills(GameObject go, WeaponCounterType type)
+	{
+		KillCounter counter = go.AddComponent<KillCounter>();
+		counter.counterType = type;
+		go.AddComponent<DotKillGenericCollider>().GetComponent<DotKillData>().killCounter = counter;
+		go.GetComponent<DotKillData>().dotDeathPrefabName = "DotDeath";
+		return go;
+	}
+
+	static GameObject Timed(GameObject go, float seconds)
+	{
+		go.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = seconds;
+		return go;
+	}
+}

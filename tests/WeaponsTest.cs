@@ -1,0 +1,154 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Issue 7's jobs: pick-ups in a round (J28) and each weapon (J29), from the start with the host's commands.
+public class WeaponsTest : GameTest
+{
+	ScoreData score;
+
+	// A round past its countdown with no waves, pick-ups or dots left, and an unkillable player.
+	void QuietRound()
+	{
+		Run(1);
+		Command("click Classic");
+		Run(1);
+		Command("click Start");
+		Run(7);
+		GameFlowControl.ClearWaveSpawners();
+		Object.Destroy(GameObject.Find("PickUpMonitor(Clone)"));
+		foreach (GameObject p in GameObject.FindGameObjectsWithTag("pickUp"))
+			p.GetComponent<PickUp>().Pop();
+		CollisionResolver.Instance.ClearAllEnemies();
+		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().MakeInvincible(1000);
+		score = GameObject.FindGameObjectWithTag("scoreKeeper").GetComponent<ScoreData>();
+		Run(0.1f);
+	}
+
+	// Five dots around the player, run until they are active.
+	static List<EnemyDotAI> Dots()
+	{
+		List<EnemyDotAI> dots = new List<EnemyDotAI>();
+		foreach (Vector3 at in new[] { new Vector3(1, 0, 0), new Vector3(-1, 0, 0), new Vector3(0, 1, 0), new Vector3(0.5f, 0.5f, 0), new Vector3(3, 2, 0) })
+			dots.Add(EnemyDotAI.CreateEnemyDot(at).GetComponent<EnemyDotAI>());
+		Run(2.1f);
+		return dots;
+	}
+
+	// The pick-up drifts onto the player.
+	static void Collect(string name)
+	{
+		Object.Instantiate(Engine.Prefab("Weapons/" + name + "PickUp"), GameObject.FindGameObjectWithTag("Player").transform.position, Quaternion.identity);
+		Run(0.05f);
+	}
+
+	[Fact]
+	public void PickUpsAppearInTheRoundAndTheOneTheTiltedPlayerTouchesGivesItsWeapon()
+	{
+		Run(1);
+		Command("click Classic");
+		Run(1);
+		Command("click Start");
+		Run(4);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("pickUp"));
+		Command("tilt 0.5 0 -0.7");
+		Run(0.5f);
+		GameObject[] pickUps = GameObject.FindGameObjectsWithTag("pickUp");
+		Assert.Equal(2, pickUps.Length);
+		Assert.Equal("AtomicShield", pickUps[0].GetComponentInChildren<UILabel>().text);
+		Assert.True((pickUps[0].transform.position - new Vector3(2, 0, 0)).magnitude < 0.5f);
+		Run(0.5f);
+		Assert.False(pickUps[0]);
+		Assert.Equal(1, AtomicShield.SHIELD_COUNT);
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("pickUp").Length);
+	}
+
+	[Theory]
+	[InlineData("Nuke", "NukeExplosion(Clone)", true)]
+	[InlineData("Snipe", "SnipeExplosion(Clone)", false)]
+	[InlineData("Airbag", "AirbagPickUp(Clone)", false)]
+	[InlineData("AtomicShield", "AtomicShield(Clone)", true)]
+	[InlineData("StickyShield", "StickyShield(Clone)", true)]
+	[InlineData("Brimstone", "Brimstone(Clone)", true)]
+	[InlineData("Longshot", "LongshotCharge(Clone)", true)]
+	[InlineData("Mace", "Mace(Clone)", true)]
+	[InlineData("MarkNExecute", "MarkNExecute(Clone)", true)]
+	[InlineData("PlanetCracker", "PlanetCracker(Clone)", true)]
+	[InlineData("MagicMissile", "MagicMissileBlue", true)]
+	public void AWeaponKillsDotsForScoreAndComboThenEnds(string pickUp, string weapon, bool reportsItsEnd)
+	{
+		QuietRound();
+		List<EnemyDotAI> dots = Dots();
+		int finished = 0;
+		Callback<GameObject> onFinished = g => finished++;
+		Messenger<GameObject>.AddListener("weaponFinished", onFinished);
+		Collect(pickUp);
+		Assert.NotNull(GameObject.Find(weapon));
+		Run(12);
+		Messenger<GameObject>.RemoveListener("weaponFinished", onFinished);
+		int killed = dots.FindAll(d => !d.gameObject.activeSelf).Count;
+		Assert.True(killed > 0);
+		Assert.True(score.score >= killed && score.currentCombo > killed);
+		Assert.Null(GameObject.Find(weapon));
+		Assert.Equal(reportsItsEnd, finished > 0);
+		Assert.Equal(1, TimeManager.timeScale);
+	}
+
+	[Fact]
+	public void TheShieldsCostumeFacesThePlayersHeadingAndTearsOffWhenTheShieldEnds()
+	{
+		QuietRound();
+		Collect("AtomicShield");
+		Command("tilt 0.5 0 -0.7");
+		Run(0.5f);
+		DotCostumeStateMachine costume = Find<DotCostumeStateMachine>("Costume");
+		Assert.Equal(DotCostumeState.East, costume.currentState);
+		Assert.True(costume.animation["wpn_BrilliantDisguise_E"].enabled);
+		Command("tilt 0 1 0");
+		Run(0.5f);
+		Assert.Equal(DotCostumeState.North, costume.currentState);
+		Assert.Equal(90, costume.GetComponent<Animator>().GetFloat("angle"), 1);
+		Run(7.5f);
+		Assert.Null(GameObject.Find("Costume"));
+		Assert.NotNull(GameObject.Find("Scorch(Clone)"));
+	}
+
+	[Fact]
+	public void SlowMotionSlowsTimeThenBringsItBack()
+	{
+		QuietRound();
+		Collect("SlowMo");
+		Run(0.5f);
+		Assert.InRange(Time.timeScale, 0.4f, 0.45f);
+		Run(4);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void MagicMissilesFanOutEvenlyAboutTheHeading()
+	{
+		QuietRound();
+		Command("tilt 0.5 0 -0.7");
+		Run(0.2f);
+		Collect("MagicMissile");
+		List<float> angles = new List<float>();
+		foreach (ShotgunPellet p in Resources.FindObjectsOfTypeAll(typeof(ShotgunPellet)))
+			if (p.gameObject.activeInHierarchy)
+				angles.Add(Mathf.Atan2(p.Direction.y, p.Direction.x) * Mathf.Rad2Deg);
+		angles.Sort();
+		Assert.Equal(new[] { -15f, 0f, 15f }, angles.ConvertAll(a => System.MathF.Round(a)));
+	}
+
+	[Fact]
+	public void AFlungDotKeepsItsSpeedWhileStillInsideTheCatapult()
+	{
+		QuietRound();
+		EnemyDotAI dot = Dots()[0];
+		Object.Instantiate(Engine.Prefab("Weapons/Catapult"), new Vector3(0.5f, 0, 0), Quaternion.identity);
+		Run(0.05f);
+		CatapultedEnemy flung = dot.GetComponent<CatapultedEnemy>();
+		float speed = flung.speed;
+		Run(0.05f);
+		Assert.True(flung.enabled && flung.speed < speed);
+	}
+}
