@@ -44,11 +44,12 @@ public class EnemyTurretControl : MonoBehaviour {
 		// The turret only turns toward where it last fired, not toward the live player position.
 		aimVector = vector;
 		
-		GameObject dot = Instantiate( enemyPrefabToFire, origin, Quaternion.identity ) as GameObject;
+		GameObject dot = EnemyDotAI.CreateEnemyDot( origin );
+		if( dot == null ) return;
 		EnemyDotAI dotAI = dot.GetComponent<EnemyDotAI>();
 		
 		dotAI.direction = vector;
-		dotAI.speed = fireSpeed;
+		dotAI.currentSpeed = fireSpeed;
 		
 	}
 	

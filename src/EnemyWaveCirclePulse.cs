@@ -41,7 +41,7 @@ public class EnemyWaveCirclePulse : EnemyWaveBase
 			currentCircleCount++;
 			
 			// spawned all circles, shut down
-			if (currentCircleCount == circleCount)
+			if (currentCircleCount >= circleCount)
 			{
 				RemoveFromGame();
 			}

@@ -117,7 +117,7 @@ public class EnemyWaveSnakes : EnemyWaveBase {
             currentEnemySetCount++;
             // Each tick spawns one dot per snake, so the wave ends after enemyCount ticks, giving
             // snakeCount * enemyCount dots in total.
-            if(currentEnemySetCount == enemyCount){
+            if(currentEnemySetCount >= enemyCount){
                 RemoveFromGame();
             }
         }

@@ -66,7 +66,7 @@ public class FreezeAnimClipListener : MonoBehaviour
 				// States with no saved speed resume at normal speed.
 				state.speed = 1.0f;
 			}
-            // Apply one frame's worth of motion in the unfrozen animation 
+            // Steps back one frame, so the frame that unfreezes does not advance the animation.
             state.time -= Time.deltaTime;
 		}		
 	}

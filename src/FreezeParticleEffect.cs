@@ -4,12 +4,12 @@ using System.Collections.Generic;
 [RequireComponent(typeof(ParticleSystem))]
 public class FreezeParticleEffect : MonoBehaviour {
 	/// <summary>
-	/// Shared across all instances; each registers in Awake and leaves on disable.
+	/// Shared across all instances; each registers while enabled.
 	/// </summary>
 	private static List<FreezeParticleEffect> _listeners;
 	private ParticleSystem _system;
 	
-	private void Awake() {
+	private void OnEnable() {
 		_system = gameObject.GetComponent<ParticleSystem>();
 		
 		if (_listeners == null) {

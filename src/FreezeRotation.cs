@@ -7,7 +7,7 @@ public class FreezeRotation : MonoBehaviour
 	Quaternion _origin;
 	
 	void Start() {
-		_origin = Quaternion.identity;
+		_origin = gameObject.transform.rotation;
 		_trans = gameObject.transform;
 	}
 	

@@ -272,6 +272,7 @@ public class Pointonium : MonoBehaviour {
 	
 	void AddPointonium()
 	{
+		Messenger<int>.Invoke("scoredata_addToScore", multiplierValue);
 	}
 	
 	void CleanUp()
@@ -301,10 +302,10 @@ public class Pointonium : MonoBehaviour {
 		poin._currentVelocity = velocity;
 		poin.friction = friction;
 		
-		// Overwrites the size-based value set above, so only the combo multiplier remains.
-		poin.multiplierValue = ComboMonitor.Instance.MultiplierValue;
+		// The size-based value set above, times the combo multiplier.
+		poin.multiplierValue *= ComboMonitor.Instance.MultiplierValue;
 		
-		if (poin.multiplierValue > 1)
+		if (ComboMonitor.Instance.MultiplierValue > 1)
 		{
 			poin.sprite.color = Color.yellow;
 		} else
