@@ -37,13 +37,15 @@ public static partial class Scenes
 			cannon.gunMount = Child(w.gameObject, "GunMount");
 			cannon.gunMount.transform.localPosition = new Vector3(0.3f, 0.3f, 0);
 		});
-		Wave<EnemyWaveNinjaCircle>("EnemyWaveNinjaCircle", 0, 2, w =>
+		// The launcher holds the captured dots, so it is not a child of the wave, which goes when its dots are out.
+		Wave<NinjaLauncher>("EnemyWaveNinjaCircle", 0, 2, l =>
 		{
+			l.waitTime = 3;
+			l.dotSpeed = 3;
+			EnemyWaveNinjaCircle w = Child(l.gameObject, "Wave").AddComponent<EnemyWaveNinjaCircle>();
 			w.minEnemies = 6;
 			w.cascades = true;
-			w.launcher = Child(w.gameObject, "NinjaLauncher").AddComponent<NinjaLauncher>();
-			w.launcher.waitTime = 1;
-			w.launcher.dotSpeed = 3;
+			w.launcher = l;
 		});
 		Wave<EnemyWaveCustomEnemy>("EnemyWaveCustomEnemy", 0, 0, w => { w.enemyPrefab = Engine.Prefab("Waves/Turret"); Markers(w.gameObject, 2, 2, null); });
 		Wave<LandingSite>("LandingSite", 2, -2, w => w.objToSpawn = Engine.Prefab("Waves/SingleEnemySpawner"));
