@@ -14,12 +14,6 @@ public static partial class Scenes
 			boot.startingScreenName = "UI_MainMenu";
 		});
 
-		Engine.RegisterPrefab("GameUI/UI_MainMenu", () =>
-		{
-			GameObject screen = Screen("UI_MainMenu", false);
-			Label(screen, "Title", "MAIN MENU");
-			return screen;
-		});
 		Engine.RegisterPrefab("GameUI/UI_Confirm", () => Confirm("UI_Confirm"));
 		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () => Screen("UI_AssumeThePosition", false));
 		RegisterMenus();

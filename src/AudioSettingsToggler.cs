@@ -11,12 +11,11 @@ public class AudioSettingsToggler : MonoBehaviour
 	public static string MSG_TOGGLE_MUSIC = "togglemusic";
 	
 	/// <summary>
-	/// Applies the saved switches at load. This overwrites the stored volume with 1 or 0.
+	/// Applies the saved volumes at load; a switch turned off has already stored 0.
 	/// </summary>
 	void Awake()
 	{
-		CommitSFX();
-		CommitMusic();
+		VolumeSetter.Set();
 	}
 	
 	// Use this for initialization

@@ -9,6 +9,14 @@ public class MenuItemListener : MonoBehaviour
     public GameObject targetItem;
     public bool dlcLocked;
 
+    void Awake() {
+        SetupEvents();
+    }
+
+    void OnDestroy() {
+        RemoveEvents();
+    }
+
     public void SetupEvents() {
         Messenger<GameObject>.AddListener("OnMainMenuChanged", OnItemChange);
     }

@@ -9,6 +9,7 @@ public class UIBootStrap : MonoBehaviour {
 
 	void Start () 
 	{
+		TiltSensitivitySetting.LoadSetting();
 		// With testIAP set, the purchase prompt replaces the starting screen.
 		if(testIAP){
 			TestIAP();

@@ -1,0 +1,197 @@
+// The menus: the main menu's carousel and the screens its buttons open (settings, help, credits, dialogs).
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// The news feed that the main menu's loader reads: a file on this machine.
+	public static string NewsFeed = "news.rss";
+
+	static readonly string[] modes = { "Classic", "CodeRed", "Gauntlet", "Brimstone", "Extras" };
+
+	static partial void RegisterMenus()
+	{
+		Engine.RegisterPrefab("GameUI/UI_MainMenu", MainMenu);
+		Engine.RegisterPrefab("GameUI/UI_Settings", () =>
+		{
+			GameObject screen = Screen("UI_Settings", false);
+			Label(screen, "Title", "SETTINGS");
+			AudioVolumeSetup setup = screen.AddComponent<AudioVolumeSetup>();
+			setup.sfxSlider = Slider(screen, "SfxSlider", screen, "SFXVolumeChanged");
+			setup.musicSlider = Slider(screen, "MusicSlider", screen, "MusicVolumeChanged");
+			screen.AddComponent<AudioSettingsToggler>();
+			Add<MessengerButton>(screen, "SfxToggle").message = AudioSettingsToggler.MSG_TOGGLE_SFX;
+			Add<MessengerButton>(screen, "MusicToggle").message = AudioSettingsToggler.MSG_TOGGLE_MUSIC;
+			Back(screen);
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_Sensitivity", () =>
+		{
+			GameObject screen = Screen("UI_Sensitivity", false);
+			Label(screen, "Title", "TILT SENSITIVITY");
+			UISlider slider = Slider(screen, "SensitivitySlider", null, null);
+			slider.gameObject.AddComponent<SensitivitySetter>();
+			Add<SetSensitivityButton>(screen, "SetSensitivity").slider = slider;
+			Add<UseDefaultSensitivityButton>(screen, "DefaultSensitivity").slider = slider;
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_Help", () =>
+		{
+			GameObject screen = Screen("UI_Help", false);
+			HelpPanelsHandler handler = screen.AddComponent<HelpPanelsHandler>();
+			handler.panels = new List<GameObject>();
+			string[] pages = { "Tilt to steer the ship.", "Pick-ups arm your weapons.", "Chain kills for combos." };
+			for (int i = 0; i < pages.Length; i++)
+			{
+				handler.panels.Add(Label(screen, "HelpPanel" + i, pages[i]).gameObject);
+				Add<HelpShowPanelButton>(screen, "HelpTab" + i).panelIndex = i;
+			}
+			Back(screen);
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_Credits", () =>
+		{
+			GameObject screen = Screen("UI_Credits", false);
+			UIPanel panel = Add<UIPanel>(screen, "CreditsPanel");
+			GameObject list = Child(panel.gameObject, "CreditsList");
+			UICenterOnChild center = list.AddComponent<UICenterOnChild>();
+			string[] pages = { "Design", "Code", "Music" };
+			for (int i = 0; i < pages.Length; i++)
+			{
+				UILabel page = Label(list, "Credits" + pages[i], pages[i] + " credits");
+				page.transform.localPosition = new Vector3(600f * i, 0f, 0f);
+				PageSelector dot = Add<PageSelector>(screen, "Dot" + i);
+				dot.gameObject.AddComponent<UISprite>();
+				dot.centerManager = center;
+				dot.targetPage = page.gameObject;
+				CenterLevelSelectOnClick turn = dot.gameObject.AddComponent<CenterLevelSelectOnClick>();
+				turn.centerComponent = center;
+				turn.target = page.transform;
+			}
+			list.AddComponent<HelpMenuIntro>().targetPage = list.transform.GetChild(1).gameObject;
+			Add<AutoScroller>(screen, "CreditsScroll").scrollSpeed = 0.01f;
+			Back(screen);
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_ConfirmRestart", () => Confirm("UI_ConfirmRestart"));
+		Engine.RegisterPrefab("GameUI/UI_ConfirmIAP", () => Confirm("UI_ConfirmIAP"));
+		Engine.RegisterPrefab("GameUI/UI_Toast", () =>
+		{
+			GameObject screen = Screen("UI_Toast", true);
+			AchievementToast toast = screen.AddComponent<AchievementToast>();
+			toast.achievementName = Label(screen, "AchievementName", "");
+			toast.shadowLabel = Label(screen, "AchievementShadow", "");
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_ChallengeSent", () =>
+		{
+			GameObject screen = Screen("UI_ChallengeSent", true);
+			screen.AddComponent<ChallengeMessage>().messageLabel = Label(screen, "ChallengeText", "");
+			screen.AddComponent<TimedDismiss>().delay = 3f;
+			return screen;
+		});
+	}
+
+	// The carousel turns its mode items round a circle; the buttons of the item in front show.
+	static GameObject MainMenu()
+	{
+		GameObject screen = Screen("UI_MainMenu", false);
+		Label(screen, "Title", "MAIN MENU");
+		screen.AddComponent<UIPanel>();
+		screen.AddComponent<AlphaUIPanelTweenHelper>().time = 0.5f;
+		GameObject front = Child(screen, "Front");
+		front.transform.localPosition = new Vector3(0f, -200f, 0f);
+		UICenterOnChildCircle ring = Child(screen, "Carousel").AddComponent<UICenterOnChildCircle>();
+		screen.AddComponent<MenuItemEmitter>().childManager = ring;
+		GameObject[] panels = new GameObject[modes.Length];
+		for (int i = 0; i < modes.Length; i++)
+		{
+			GameObject item = Child(ring.gameObject, modes[i]);
+			float a = (-90f + 72f * i) * Mathf.Deg2Rad;
+			item.transform.localPosition = new Vector3(Mathf.Cos(a), Mathf.Sin(a), 0f) * 200f;
+			MenuItemFocuser focuser = item.AddComponent<MenuItemFocuser>();
+			focuser.childManager = ring;
+			focuser.targetItem = item;
+			DistanceTweener distance = item.AddComponent<DistanceTweener>();
+			distance.referenceObject = front;
+			distance.maxDistance = 400f;
+			item.AddComponent<ScaleByDistanceTweener>().minScale = 0.6f;
+			UISprite icon = Add<UISprite>(item, "Icon");
+			icon.gameObject.AddComponent<ColorByDistanceTweener>();
+
+			JewelDimmer jewel = Add<JewelDimmer>(screen, "Jewel" + i);
+			jewel.targetItem = item;
+			jewel.startDimmed = i > 0;
+			jewel.dimTint = Color.grey;
+			jewel.undimTint = Color.white;
+
+			GameObject buttons = panels[i] = Child(screen, modes[i] + "Buttons");
+			MenuItemListener listener = buttons.AddComponent<MenuItemListener>();
+			listener.targetItem = item;
+			listener.dlcLocked = modes[i] == "Brimstone";
+			buttons.AddComponent<WidgetBaseTransition>();
+			Label(buttons, "ModeName", modes[i].ToUpper());
+		}
+		NewsCounter news = Add<NewsCounter>(panels[0], "News");
+		news.gameObject.AddComponent<RSSLoader>().feedURL = NewsFeed;
+		news.goToBlogOnClick = true;
+		news.newsBubble = Child(news.gameObject, "NewsBubble");
+		news.newsBubble.SetActive(false);
+		news.newsBubble.AddComponent<WidgetBaseTransition>();
+		Label(news.newsBubble, "NewsCount", "0");
+
+		GoTo(panels[2], "LevelSelect", "UI_LevelSelect").gameObject.AddComponent<ButtonJiggle>();
+
+		Label(screen, "BrimstoneLock", "LOCKED: Brimstone Pinball (DLC)");
+
+		GameObject extras = panels[4];
+		foreach (string name in new[] { "Settings", "Sensitivity", "Help", "Credits", "Records", "Leaderboards" })
+			GoTo(extras, name, "UI_" + name);
+		Add<GenericOpenURLButton>(extras, "Website").url = "http://www.telnetor.com";
+		Add<PlatformSpecificOpenURL>(extras, "RateUs").androidURL = "market://details?id=com.telnetor.tilttolive2";
+
+		GameObject audio = Child(screen, "Audio");
+		audio.AddComponent<VolumeSetter>();
+		audio.AddComponent<AudioMuteBugFix>();
+		audio.AddComponent<AudioCustomTimer>();
+		screen.AddComponent<AchievementToastListener>();
+		screen.AddComponent<ChallengeListener>();
+		return screen;
+	}
+
+	static T Add<T>(GameObject parent, string name) where T : Component
+	{
+		return Child(parent, name).AddComponent<T>();
+	}
+
+	static GenericGoToScreenButton GoTo(GameObject parent, string name, string screen)
+	{
+		GenericGoToScreenButton button = Add<GenericGoToScreenButton>(parent, name);
+		button.targetScreenName = screen;
+		return button;
+	}
+
+	static void Back(GameObject screen)
+	{
+		Add<BackButton>(screen, "Back").owningScreen = screen.GetComponent<GameScreen>();
+	}
+
+	static UISlider Slider(GameObject parent, string name, GameObject receiver, string function)
+	{
+		UISlider slider = Add<UISlider>(parent, name);
+		slider.eventReceiver = receiver;
+		slider.functionName = function;
+		return slider;
+	}
+}
+
+// Scene wiring, as the editor's event hook would do it: a tap sends a Messenger event.
+public class MessengerButton : MonoBehaviour
+{
+	public string message;
+
+	void OnClick()
+	{
+		Messenger.Invoke(message);
+	}
+}
