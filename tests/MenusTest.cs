@@ -1,0 +1,196 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// J2, J6, J8, J9, J12 to J15: the menus as the player reaches them from the main menu.
+public class MenusTest : GameTest
+{
+	static bool Active(string name) { return GameObject.Find(name) != null; }
+
+	// The host quits and starts again on the same prefs file.
+	static void Restart()
+	{
+		string prefs = Engine.PrefsPath;
+		Engine.Reset();
+		Engine.PrefsPath = prefs;
+		Scenes.Register();
+		Engine.LoadLevel(Scenes.Boot);
+		Run(1);
+	}
+
+	static void Open(string item, string button)
+	{
+		Command("click " + item);
+		Run(1);
+		Command("click " + button);
+		Run(1);
+	}
+
+	[Fact]
+	public void CarouselTurnsTheClickedItemToTheFrontAndShowsItsButtons()
+	{
+		Run(1);
+		Assert.True(Active("ClassicButtons"));
+		Assert.False(Active("GauntletButtons"));
+
+		Command("click Gauntlet");
+		Run(1);
+		Transform gauntlet = GameObject.Find("Gauntlet").transform;
+		Assert.Equal(gauntlet.gameObject, Find<UICenterOnChildCircle>("Carousel").centeredObject);
+		Assert.True((gauntlet.position - GameObject.Find("Front").transform.position).magnitude < 0.01f);
+		Assert.Equal(1f, gauntlet.localScale.x, 3);
+		Assert.True(Active("GauntletButtons"));
+		Assert.False(Active("ClassicButtons"));
+		Assert.Equal(Color.white, Find<JewelDimmer>("Jewel2").GetComponent<UISprite>().color);
+		Assert.Equal(Color.grey, Find<JewelDimmer>("Jewel0").GetComponent<UISprite>().color);
+
+		Open("Extras", "Help");
+		Assert.Equal(ScreenState.Active, Find<GameScreen>("UI_Help(Clone)").State);
+	}
+
+	[Fact]
+	public void TheDlcModeStaysLockedAndAnUnpaidOfferUnlocksNothing()
+	{
+		Run(1);
+		Command("click Brimstone");
+		Run(1);
+		Assert.False(Active("BrimstoneButtons"));
+
+		Find<UIBootStrap>("UIBootStrap").TestIAP();
+		Run(1);
+		Assert.Contains("remove ads\n for $1.99", Find<UILabel>("Message").text);
+		Command("click Yes");
+		Run(1);
+		Assert.False(Active("UI_ConfirmIAP(Clone)"));
+		Assert.False(Active("BrimstoneButtons"));
+	}
+
+	[Fact]
+	public void SensitivityIsKeptAcrossARestart()
+	{
+		Run(1);
+		Open("Extras", "Sensitivity");
+		Assert.Equal(0.5f, Find<UISlider>("SensitivitySlider").sliderValue);
+		Command("slide SensitivitySlider 0.8");
+		Command("click SetSensitivity");
+		Run(1);
+		Assert.False(Active("UI_Sensitivity(Clone)"));
+
+		Restart();
+		Assert.Equal(0.8f, TiltSensitivitySetting.GetTiltSetting());
+		Open("Extras", "Sensitivity");
+		Assert.Equal(0.8f, Find<UISlider>("SensitivitySlider").sliderValue);
+		Command("click DefaultSensitivity");
+		Assert.Equal(0.5f, Find<UISlider>("SensitivitySlider").sliderValue);
+		Assert.Equal(0.8f, TiltSensitivitySetting.GetTiltSetting());
+	}
+
+	[Fact]
+	public void VolumesAndSwitchesAreKeptAcrossARestart()
+	{
+		Run(1);
+		Open("Extras", "Settings");
+		Command("slide SfxSlider 0.3");
+		Command("slide MusicSlider 0.6");
+		Command("click SfxToggle");
+		Command("click SfxToggle");
+		Assert.Equal(1f, AudioVolumeSetup.GetSFXVolume());
+		Command("slide SfxSlider 0.4");
+		Command("click MusicToggle");
+
+		Restart();
+		Assert.Contains("sfx_set_volume SetVolume 0.4", log.ToString());
+		Open("Extras", "Settings");
+		Assert.Equal(0.4f, Find<UISlider>("SfxSlider").sliderValue);
+		Assert.Equal(0f, Find<UISlider>("MusicSlider").sliderValue);
+		Assert.False(AudioVolumeSetup.MusicOn());
+	}
+
+	[Fact]
+	public void HelpAndCreditsPagesTurn()
+	{
+		Run(1);
+		Open("Extras", "Help");
+		Assert.True(Active("HelpPanel0"));
+		Command("click HelpTab2");
+		Assert.True(Active("HelpPanel2"));
+		Assert.False(Active("HelpPanel0"));
+		Command("click Back");
+		Run(1);
+
+		Command("click Credits");
+		Run(1);
+		UICenterOnChild credits = Find<UICenterOnChild>("CreditsList");
+		Assert.Equal("CreditsCode", credits.centeredObject.name);
+		Command("click Dot2");
+		Assert.Equal("CreditsMusic", credits.centeredObject.name);
+		Run(1);
+		Assert.Equal(1f, Find<UIScrollBar>("CreditsScroll").scrollValue);
+	}
+
+	[Fact]
+	public void TheNewsCountDropsOnceReadAndCountsOnlyNewEntries()
+	{
+		string feed = Path.GetTempFileName();
+		string item = "<item><guid>{0}</guid></item>";
+		File.WriteAllText(feed, "<rss><channel>" + string.Format(item, "a") + string.Format(item, "b") + "</channel></rss>");
+		Scenes.NewsFeed = feed;
+		try
+		{
+			Restart();
+			Assert.Equal("2", Find<UILabel>("NewsCount").text);
+			Command("click News");
+			Assert.Contains("OpenURL: http://www.telnetor.com", log.ToString());
+			Assert.False(Active("NewsBubble"));
+
+			Restart();
+			Assert.False(Active("NewsBubble"));
+			File.WriteAllText(feed, "<rss><channel>" + string.Format(item, "c") + string.Format(item, "a") + "</channel></rss>");
+			Restart();
+			Assert.Equal("1", Find<UILabel>("NewsCount").text);
+		}
+		finally { Scenes.NewsFeed = "news.rss"; }
+
+		Open("Extras", "Website");
+		Assert.Contains("clicked_http://www.telnetor.com", log.ToString());
+	}
+
+	[Fact]
+	public void DialogsConfirmAndCancelTheBackKeyCancels()
+	{
+		Run(1);
+		string answer = null;
+		ConfirmDialogue.ShowConfirmRestartScreen(() => answer = "yes", () => answer = "no");
+		Run(1);
+		Command("click Yes");
+		Run(1);
+		Assert.Equal("yes", answer);
+		Assert.False(Active("UI_ConfirmRestart(Clone)"));
+
+		Engine.Platform = RuntimePlatform.Android;
+		ConfirmDialogue.ShowConfirmScreen("Buy?", () => answer = "yes", () => answer = "no");
+		Run(1);
+		Assert.Equal("Buy?", Find<UILabel>("Message").text);
+		Command("key Escape");
+		Run(1);
+		Assert.Equal("no", answer);
+		Assert.False(Active("UI_ConfirmIAP(Clone)"));
+	}
+
+	[Fact]
+	public void AchievementToastsAndChallengeNoticesShowAndDismissThemselves()
+	{
+		Run(1);
+		Messenger<string>.Invoke("ShowAchievementToast", "Dots. Moar Dots.");
+		Run(0.5f);
+		Assert.Equal("Dots. Moar Dots.", Find<UILabel>("AchievementName").text);
+		Run(2);
+		Assert.False(Active("UI_Toast(Clone)"));
+
+		Messenger.Invoke("ChallengeSent");
+		Run(0.5f);
+		Assert.Equal("Challenge Sent", Find<UILabel>("ChallengeText").text);
+		Run(2);
+		Assert.False(Active("UI_ChallengeSent(Clone)"));
+	}
+}
