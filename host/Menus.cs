@@ -73,6 +73,36 @@ public static partial class Scenes
 			Back(screen);
 			return screen;
 		});
+		// Overrides the bare screen of Scenes.cs: the holding positions and the sensitivity toggle.
+		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () =>
+		{
+			GameObject screen = Screen("UI_AssumeThePosition", false);
+			Label(screen, "Title", "ASSUME THE POSITION");
+			ArrowSelection arrow = Add<ArrowSelection>(screen, "Arrow");
+			string[] names = { "regular", "topdown", "custom" };
+			for (int i = 0; i < names.Length; i++)
+			{
+				GameObject button = Child(screen, names[i]);
+				button.transform.localPosition = new Vector3(-300f + 300f * i, 0f, 0f);
+				if (i == 0) button.AddComponent<AssumePositionRegularButton>();
+				else if (i == 1) button.AddComponent<AssumePositionTopDownButton>();
+				else button.AddComponent<AssumePositionCustomButton>();
+				// The mark shows the kept choice when the screen opens.
+				GameObject mark = Child(button, names[i] + "Mark");
+				mark.AddComponent<AssumePositionAutoSelect>().autoSelectName = names[i];
+				HightlightObjectToggle highlight = mark.AddComponent<HightlightObjectToggle>();
+				highlight.buzzSaw = Child(mark, "BuzzSaw");
+				highlight.onLabel = Label(mark, "Selected", "SELECTED " + names[i].ToUpper()).gameObject;
+				highlight.onLabel.SetActive(false);
+			}
+			arrow.regularButton = screen.transform.GetChild(2).gameObject;
+			arrow.topDownButton = screen.transform.GetChild(3).gameObject;
+			arrow.customButton = screen.transform.GetChild(4).gameObject;
+			CalibrationToggleButton toggle = Add<CalibrationToggleButton>(screen, "SensitivityToggle");
+			toggle.buttonLabel = Label(toggle.gameObject, "SensitivityName", "");
+			Back(screen);
+			return screen;
+		});
 		Engine.RegisterPrefab("GameUI/UI_ConfirmRestart", () => Confirm("UI_ConfirmRestart"));
 		Engine.RegisterPrefab("GameUI/UI_ConfirmIAP", () => Confirm("UI_ConfirmIAP"));
 		Engine.RegisterPrefab("GameUI/UI_Toast", () =>

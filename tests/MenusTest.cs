@@ -66,6 +66,28 @@ public class MenusTest : GameTest
 	}
 
 	[Fact]
+	public void TheHoldingPositionAndTheSensitivityToggleAreKept()
+	{
+		Run(1);
+		ScreenManager.instance.AddScreen("UI_AssumeThePosition");
+		Run(1);
+		Assert.Equal("SELECTED REGULAR", Find<UILabel>("Selected").text);
+		Assert.Equal("Normal", Find<UILabel>("SensitivityName").text);
+		Command("click topdown");
+		Command("click SensitivityToggle");
+		Command("click SensitivityToggle");
+		Assert.Equal("Slow", Find<UILabel>("SensitivityName").text);
+		Assert.Equal(0f, TiltSensitivitySetting.GetTiltSetting());
+
+		Restart();
+		ScreenManager.instance.AddScreen("UI_AssumeThePosition");
+		Run(1);
+		Assert.Equal("SELECTED TOPDOWN", Find<UILabel>("Selected").text);
+		Assert.Equal(0f, GameObject.Find("Arrow").transform.localPosition.x, 3);
+		Assert.Equal("Slow", Find<UILabel>("SensitivityName").text);
+	}
+
+	[Fact]
 	public void SensitivityIsKeptAcrossARestart()
 	{
 		Run(1);
