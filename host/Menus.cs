@@ -73,6 +73,7 @@ public static partial class Scenes
 			Back(screen);
 			return screen;
 		});
+		Engine.RegisterPrefab("GameUI/UI_LevelSelect", LevelSelect);
 		// Overrides the bare screen of Scenes.cs: the holding positions and the sensitivity toggle.
 		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () =>
 		{
@@ -100,6 +101,23 @@ public static partial class Scenes
 			arrow.customButton = screen.transform.GetChild(4).gameObject;
 			CalibrationToggleButton toggle = Add<CalibrationToggleButton>(screen, "SensitivityToggle");
 			toggle.buttonLabel = Label(toggle.gameObject, "SensitivityName", "");
+			Back(screen);
+			return screen;
+		});
+		Engine.RegisterPrefab("Menus/CalibrationPlayer", () =>
+		{
+			GameObject player = new GameObject("CalibrationPlayer");
+			player.AddComponent<PlayerControlForCalibration>();
+			return player;
+		});
+		Engine.RegisterPrefab("GameUI/UI_CustomCalibrationScreen", () =>
+		{
+			GameObject screen = Screen("UI_CustomCalibrationScreen", false);
+			Label(screen, "Title", "HOLD THE DEVICE AS YOU PLAY, THEN TAP SET");
+			CalibrationScreenLogic logic = screen.AddComponent<CalibrationScreenLogic>();
+			logic.playerPrefab = Engine.Prefab("Menus/CalibrationPlayer");
+			logic.calibrationCameraPrefab = new GameObject("CalibrationCamera");
+			Add<CalibrationSetButton>(screen, "SetCalibration").logic = logic;
 			Back(screen);
 			return screen;
 		});
@@ -186,6 +204,75 @@ public static partial class Scenes
 		audio.AddComponent<AudioCustomTimer>();
 		screen.AddComponent<AchievementToastListener>();
 		screen.AddComponent<ChallengeListener>();
+		return screen;
+	}
+
+	// A list of levels centred one at a time; the one in front is the level the start button loads.
+	static GameObject LevelSelect()
+	{
+		GameObject screen = Screen("UI_LevelSelect", false);
+		Label(screen, "Title", "LEVEL SELECT");
+		LevelSelectCycleDifficultyButton difficulty = Add<LevelSelectCycleDifficultyButton>(screen, "Difficulty");
+		difficulty.buttonLabel = Label(difficulty.gameObject, "DifficultyName", "");
+		difficulty.difficulties = new List<DifficultyMode.DMode> { DifficultyMode.DMode.Easy, DifficultyMode.DMode.Normal, DifficultyMode.DMode.Hard };
+
+		UIPanel panel = Add<UIPanel>(screen, "LevelPanel");
+		UICenterOnChild center = Child(panel.gameObject, "Levels").AddComponent<UICenterOnChild>();
+		center.gameObject.AddComponent<CenterScalingListener>().center = center;
+		LevelSelectListener listener = screen.AddComponent<LevelSelectListener>();
+		listener.center = center;
+		listener.permaLocked = new List<GameObject>();
+		string[] levels = { "Lockdown", "PointoniumMines", "DotBotFortress" };
+		for (int i = 0; i < levels.Length; i++)
+		{
+			GameObject level = Child(center.gameObject, levels[i]);
+			level.transform.localPosition = new Vector3(600f * i, 0f, 0f);
+			level.AddComponent<LevelSelectTag>().levelName = levels[i];
+			CenterLevelSelectOnClick click = level.AddComponent<CenterLevelSelectOnClick>();
+			click.centerComponent = center;
+			click.target = level.transform;
+			Label(level, levels[i] + "Name", levels[i]);
+
+			LevelSelectMedalViewer medal = Add<LevelSelectMedalViewer>(level, levels[i] + "Medal");
+			medal.difficultyButton = difficulty;
+			medal.lockedObj = Label(medal.gameObject, levels[i] + "MedalLocked", "medal: not won").gameObject;
+			medal.unlockedObj = Label(medal.gameObject, levels[i] + "MedalWon", "medal: won").gameObject;
+			medal.unlockedObj.SetActive(false);
+			LevelSelectMedalViewer.MedalViewEntry[] entries = new LevelSelectMedalViewer.MedalViewEntry[3];
+			for (int d = 0; d < 3; d++)
+			{
+				entries[d] = new LevelSelectMedalViewer.MedalViewEntry();
+				entries[d].mode = (DifficultyMode.DMode)d;
+				entries[d].awardID = ((i * 3) + d) * 3 + (int)AwardType.FinishedGame;
+			}
+			medal.easy = entries[0];
+			medal.normal = entries[1];
+			medal.hard = entries[2];
+
+			HighscoreLoaderView score = Add<HighscoreLoaderView>(level, levels[i] + "Highscore");
+			score.gameType = (GameType)i;
+			score.difficultyButton = difficulty;
+			score.label = score.gameObject.AddComponent<UILabel>();
+			if (i == 2) listener.permaLocked.AddRange(new[] { medal.gameObject, score.gameObject });
+		}
+
+		LevelSelectCheckpointViewer progress = Add<LevelSelectCheckpointViewer>(screen, "Progress");
+		progress.difficultyButton = difficulty;
+		progress.fillBar = progress.gameObject.AddComponent<UIFilledSprite>();
+		progress.playerIcon = Label(progress.gameObject, "PlayerIcon", "you are here").gameObject;
+		progress.checkpoints = new List<GameObject>();
+		progress.barFillValues = new List<float> { 0f, 0.33f, 0.66f, 1f };
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject marker = Label(progress.gameObject, "Checkpoint" + i, "checkpoint " + i).gameObject;
+			marker.transform.localPosition = new Vector3(100f * i, 0f, 0f);
+			progress.checkpoints.Add(marker);
+		}
+
+		listener.unlockLabel = Label(screen, "Locked", "");
+		listener.lockedTargets = new List<GameObject> { listener.unlockLabel.gameObject };
+		listener.unlockedTargets = new List<GameObject> { Add<LevelStartButton>(screen, "Play").gameObject, Add<LevelSelectRestartButton>(screen, "Restart").gameObject };
+		Back(screen);
 		return screen;
 	}
 
