@@ -270,6 +270,7 @@ public static partial class Scenes
 		}
 
 		listener.unlockLabel = Label(screen, "Locked", "");
+		listener.unlockLabel.gameObject.SetActive(false);
 		listener.lockedTargets = new List<GameObject> { listener.unlockLabel.gameObject };
 		listener.unlockedTargets = new List<GameObject> { Add<LevelStartButton>(screen, "Play").gameObject, Add<LevelSelectRestartButton>(screen, "Restart").gameObject };
 		Back(screen);

@@ -66,6 +66,59 @@ public class MenusTest : GameTest
 	}
 
 	[Fact]
+	public void LevelSelectCyclesDifficultyAndShowsMedalProgressAndHighscore()
+	{
+		AwardManager.instance.UnlockAward(GameType.Lockdown, DifficultyMode.DMode.Normal, AwardType.FinishedGame);
+		CheckpointProgressData progress = CheckpointProgressData.GetData("Lockdown", DifficultyMode.DMode.Normal);
+		progress.checkpointCount = 2;
+		progress.Save("Lockdown");
+		SocialGamingManager.SubmitScore(GameLeaderboard.Level1_Normal, 1234);
+		Run(1);
+		Open("Gauntlet", "LevelSelect");
+		Assert.Equal("Easy", Find<UILabel>("DifficultyName").text);
+		Assert.True(Active("LockdownMedalLocked"));
+		Assert.False(Active("PlayerIcon"));
+
+		Command("click Difficulty");
+		Run(1);
+		Assert.Equal("Normal", Find<UILabel>("DifficultyName").text);
+		Assert.True(Active("LockdownMedalWon"));
+		Assert.False(Active("LockdownMedalLocked"));
+		Assert.Equal(GameObject.Find("PlayerIcon").transform.position, GameObject.Find("Progress").transform.GetChild(3).position);
+		Assert.Equal(0.66f, Find<UIFilledSprite>("Progress").fillAmount);
+		Assert.Equal("Highscore: 1,234", Find<UILabel>("LockdownHighscore").text);
+
+		Command("click Play");
+		Run(1);
+		Assert.Equal(DifficultyMode.DMode.Normal, (DifficultyMode.DMode)PlayerPrefs.GetInt(DifficultyMode.GetDifficultyKeyWithLevelName("Lockdown")));
+		Assert.Equal(ScreenState.Active, Find<GameScreen>("UI_AssumeThePosition(Clone)").State);
+	}
+
+	[Fact]
+	public void TheBossLevelStaysLockedBelowNineAwards()
+	{
+		Run(1);
+		Open("Gauntlet", "LevelSelect");
+		Command("click DotBotFortress");
+		Run(1);
+		Assert.Equal("DotBotFortress", UIState.Instance.LevelToLoad);
+		Assert.Equal("Earn 9 more achievements.", Find<UILabel>("Locked").text);
+		Assert.False(Active("Play"));
+
+		for (int d = 0; d < 3; d++)
+			foreach (AwardType type in System.Enum.GetValues(typeof(AwardType)))
+				AwardManager.instance.UnlockAward(GameType.Lockdown, (DifficultyMode.DMode)d, type);
+		Command("click Back");
+		Run(1);
+		Open("Gauntlet", "LevelSelect");
+		Assert.True(Active("DotBotFortressMedal"));
+		Command("click DotBotFortress");
+		Run(1);
+		Assert.True(Active("Play"));
+		Assert.False(Active("Locked"));
+	}
+
+	[Fact]
 	public void TheHoldingPositionAndTheSensitivityToggleAreKept()
 	{
 		Run(1);
