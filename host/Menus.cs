@@ -152,6 +152,7 @@ public static partial class Scenes
 		UICenterOnChildCircle ring = Child(screen, "Carousel").AddComponent<UICenterOnChildCircle>();
 		screen.AddComponent<MenuItemEmitter>().childManager = ring;
 		GameObject[] panels = new GameObject[modes.Length];
+		MenuItemListener[] listeners = new MenuItemListener[modes.Length];
 		for (int i = 0; i < modes.Length; i++)
 		{
 			GameObject item = Child(ring.gameObject, modes[i]);
@@ -167,14 +168,15 @@ public static partial class Scenes
 			UISprite icon = Add<UISprite>(item, "Icon");
 			icon.gameObject.AddComponent<ColorByDistanceTweener>();
 
-			JewelDimmer jewel = Add<JewelDimmer>(screen, "Jewel" + i);
+			// The jewel is lit while its item is in front: a tap on a lit mode item starts the mode.
+			JewelDimmer jewel = Add<JewelDimmer>(item, modes[i] + "Jewel");
 			jewel.targetItem = item;
 			jewel.startDimmed = i > 0;
 			jewel.dimTint = Color.grey;
 			jewel.undimTint = Color.white;
 
 			GameObject buttons = panels[i] = Child(screen, modes[i] + "Buttons");
-			MenuItemListener listener = buttons.AddComponent<MenuItemListener>();
+			MenuItemListener listener = listeners[i] = buttons.AddComponent<MenuItemListener>();
 			listener.targetItem = item;
 			listener.dlcLocked = modes[i] == "Brimstone";
 			buttons.AddComponent<WidgetBaseTransition>();
@@ -190,7 +192,16 @@ public static partial class Scenes
 
 		GoTo(panels[2], "LevelSelect", "UI_LevelSelect").gameObject.AddComponent<ButtonJiggle>();
 
-		Label(screen, "BrimstoneLock", "LOCKED: Brimstone Pinball (DLC)");
+		ring.transform.GetChild(0).gameObject.AddComponent<ClassicButton>();
+		ring.transform.GetChild(1).gameObject.AddComponent<CodeRedButton>();
+
+		DLCPurchaseListener dlc = screen.AddComponent<DLCPurchaseListener>();
+		DLCPurchaseListener.DLCPurchaseFinishedData brimstone = new DLCPurchaseListener.DLCPurchaseFinishedData();
+		brimstone.itemID = DLCConstants.DLC_BRIMSTONE;
+		brimstone.lockSymbol = Label(screen, "BrimstoneLock", "LOCKED").gameObject;
+		brimstone.upsellBladeToDelete = Label(screen, "BrimstoneUpsell", "Brimstone Pinball: get it in the store").gameObject;
+		brimstone.menuListenerToEnable = listeners[3];
+		dlc.items = new List<DLCPurchaseListener.DLCPurchaseFinishedData> { brimstone };
 
 		GameObject extras = panels[4];
 		foreach (string name in new[] { "Settings", "Sensitivity", "Help", "Credits", "Records", "Leaderboards" })

@@ -41,11 +41,16 @@ public class MenusTest : GameTest
 		Assert.Equal(1f, gauntlet.localScale.x, 3);
 		Assert.True(Active("GauntletButtons"));
 		Assert.False(Active("ClassicButtons"));
-		Assert.Equal(Color.white, Find<JewelDimmer>("Jewel2").GetComponent<UISprite>().color);
-		Assert.Equal(Color.grey, Find<JewelDimmer>("Jewel0").GetComponent<UISprite>().color);
+		Assert.Equal(Color.white, Find<JewelDimmer>("GauntletJewel").GetComponent<UISprite>().color);
+		Assert.Equal(Color.grey, Find<JewelDimmer>("ClassicJewel").GetComponent<UISprite>().color);
 
-		Open("Extras", "Help");
-		Assert.Equal(ScreenState.Active, Find<GameScreen>("UI_Help(Clone)").State);
+		Command("click CodeRed");
+		Assert.False(Active("UI_AssumeThePosition(Clone)"));
+		Run(1);
+		Command("click CodeRed");
+		Run(1);
+		Assert.Equal("CodeRed", UIState.Instance.LevelToLoad);
+		Assert.Equal(ScreenState.Active, Find<GameScreen>("UI_AssumeThePosition(Clone)").State);
 	}
 
 	[Fact]
