@@ -74,7 +74,7 @@ public static partial class Scenes
 			return screen;
 		});
 		Engine.RegisterPrefab("GameUI/UI_LevelSelect", LevelSelect);
-		// Overrides the bare screen of Scenes.cs: the holding positions and the sensitivity toggle.
+		// Overrides the screen of Scenes.cs: the holding positions, the sensitivity toggle and the start.
 		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () =>
 		{
 			GameObject screen = Screen("UI_AssumeThePosition", false);
@@ -99,6 +99,7 @@ public static partial class Scenes
 			arrow.regularButton = screen.transform.GetChild(2).gameObject;
 			arrow.topDownButton = screen.transform.GetChild(3).gameObject;
 			arrow.customButton = screen.transform.GetChild(4).gameObject;
+			Add<AssumePositionStartButton>(screen, "Start");
 			CalibrationToggleButton toggle = Add<CalibrationToggleButton>(screen, "SensitivityToggle");
 			toggle.buttonLabel = Label(toggle.gameObject, "SensitivityName", "");
 			Back(screen);
