@@ -73,6 +73,38 @@ public static partial class Scenes
 			Back(screen);
 			return screen;
 		});
+		Engine.RegisterPrefab("GameUI/UI_Records", () =>
+		{
+			GameObject screen = Screen("UI_Records", false);
+			RecordsView view = screen.AddComponent<RecordsView>();
+			view.gamesPlayedLabel = Label(screen, "GamesPlayed", "");
+			view.timePlayedLabel = Label(screen, "TimePlayed", "");
+			Child(screen, "ShowLeaderboards").AddComponent<RecordsShowLeaderboardButton>();
+			Back(screen);
+			return screen;
+		});
+		// The scores submitted to the Lockdown board at Normal, read back through the sign-in service.
+		Engine.RegisterPrefab("GameUI/UI_Leaderboards", () =>
+		{
+			GameObject screen = Screen("UI_Leaderboards", false);
+			// The service's object, tagged as the game finds it.
+			Child(screen, "SocialGamingManager").AddComponent<SocialGamingManager>().tag = "socialGamingManager";
+			GameObject board = Child(screen, "Board");
+			board.AddComponent<WidgetBaseTransition>();
+			LeaderboardView view = board.AddComponent<LeaderboardView>();
+			view.rungLabels = new List<UILabel>();
+			view.scoreLabels = new List<UILabel>();
+			for (int i = 0; i < 5; i++)
+			{
+				view.rungLabels.Add(Label(board, "Rung" + i, ""));
+				view.scoreLabels.Add(Label(board, "Score" + i, ""));
+			}
+			LeaderboardLoaderHelper loading = Label(screen, "Loading", "Loading...").gameObject.AddComponent<LeaderboardLoaderHelper>();
+			loading.targetObject = board;
+			loading.targetModel = board.GetComponent<LeaderboardModel>();
+			Back(screen);
+			return screen;
+		});
 		Engine.RegisterPrefab("GameUI/UI_LevelSelect", LevelSelect);
 		// Overrides the screen of Scenes.cs: the holding positions, the sensitivity toggle and the start.
 		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () =>

@@ -58,6 +58,9 @@ public static partial class Scenes
 			dot.AddComponent<SphereCollider>().radius = 0.15f;
 			dot.AddComponent<Rigidbody>().isKinematic = true;
 			dot.AddComponent<KillPlayerDotCollider>().enemyAI = ai;
+			// The dot's custom states, each off until the dot changes to it.
+			foreach (System.Type state in new[] { typeof(CapturedEnemy), typeof(CatapultedEnemy), typeof(EnemyFollowPath), typeof(EnemyMoveToPoint), typeof(EnemyViralState), typeof(TurretShotEnemy) })
+				((Behaviour)dot.AddComponent(state)).enabled = false;
 			Child(dot, "Body");
 			return dot;
 		});
@@ -102,6 +105,12 @@ public static partial class Scenes
 			GameObject camera = new GameObject("Main Camera");
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>().orthographicSize = 3.2f;
+			camera.AddComponent<CameraFollowPlayer>();
+			BlurTrigger blur = camera.AddComponent<BlurTrigger>();
+			blur.blurCamera = Child(camera, "BlurCamera");
+			blur.blurCamera.AddComponent<Camera>();
+			blur.blurMesh = Child(camera, "BlurMesh").AddComponent<MeshRenderer>();
+			blur.blurMesh.sharedMaterial = new Material();
 
 			GameObject bounds = new GameObject("WorldBounds");
 			bounds.tag = "worldBounds";
@@ -113,7 +122,9 @@ public static partial class Scenes
 			player.tag = "Player";
 			player.AddComponent<SphereCollider>().radius = 0.25f;
 			player.AddComponent<PlayerControl>();
-			player.AddComponent<ZenComboMonitor>();
+			ZenComboMonitor zen = player.AddComponent<ZenComboMonitor>();
+			zen.zenTierTimes = new[] { 2.0f, 4.0f, 6.0f };
+			zen.zenTierNames = new[] { "Zen", "Zen Master", "Zen Legend" };
 			GameObject dotCollider = Child(player, "PlayerDotCollider");
 			dotCollider.tag = "playerDotCollider";
 			SphereCollider trigger = dotCollider.AddComponent<SphereCollider>();
@@ -151,6 +162,11 @@ public static partial class Scenes
 			GameObject pause = Child(hud, "Pause");
 			pause.tag = "pauseTrigger";
 			pause.AddComponent<PauseTriggerListener>();
+
+			WavesInLevel(name);
+			ProgressInLevel(name);
+			WeaponsInLevel(name);
+			BossesInLevel(name);
 		});
 	}
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Ends a pause after a delay in real time, since game time stands still while paused. A delay first
-/// sends "preUnpause", so the round shows its resume countdown while this waits.
+/// sends "preUnpause", so the round shows its resume countdown while this waits, and fades the
+/// pause blur out.
 /// </summary>
 public class PauseWaiter : MonoBehaviour
 {
@@ -18,6 +19,7 @@ public class PauseWaiter : MonoBehaviour
 		PauseWaiter waiter = new GameObject("PauseWaiter").AddComponent<PauseWaiter>();
 		waiter._resumeAt = Time.realtimeSinceStartup + delay;
 		Messenger.Invoke("preUnpause");
+		BlurTrigger.TriggerCamBlurOff();
 	}
 
 	void Update()
