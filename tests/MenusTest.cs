@@ -77,7 +77,7 @@ public class MenusTest : GameTest
 		CheckpointProgressData progress = CheckpointProgressData.GetData("Lockdown", DifficultyMode.DMode.Normal);
 		progress.checkpointCount = 2;
 		progress.Save("Lockdown");
-		SocialGamingManager.SubmitScore(GameLeaderboard.Level1_Normal, 1234);
+		SocialGamingManager.SubmitScore(GameLeaderboard.Level2_Normal, 1234);
 		Run(1);
 		Open("Gauntlet", "LevelSelect");
 		Assert.Equal("Easy", Find<UILabel>("DifficultyName").text);
@@ -91,7 +91,7 @@ public class MenusTest : GameTest
 		Assert.False(Active("LockdownMedalLocked"));
 		Assert.Equal(GameObject.Find("PlayerIcon").transform.position, GameObject.Find("Progress").transform.GetChild(3).position);
 		Assert.Equal(0.66f, Find<UIFilledSprite>("Progress").fillAmount);
-		Assert.Equal("Highscore: 1,234", Find<UILabel>("LockdownHighscore").text);
+		Assert.Equal("Highscore: 1,234", Find<UILabel>("PointoniumMinesHighscore").text);
 
 		Command("click Play");
 		Run(1);
@@ -143,6 +143,65 @@ public class MenusTest : GameTest
 		Assert.Equal("SELECTED TOPDOWN", Find<UILabel>("Selected").text);
 		Assert.Equal(0f, GameObject.Find("Arrow").transform.localPosition.x, 3);
 		Assert.Equal("Slow", Find<UILabel>("SensitivityName").text);
+	}
+
+	[Fact]
+	public void ACustomCalibrationIsKeptAndSteersTheNextRound()
+	{
+		Run(1);
+		Command("click Classic");
+		Run(1);
+		Command("click custom");
+		Run(1.5f);
+		Transform ship = GameObject.Find("CalibrationPlayer(Clone)").transform;
+		Command("tilt 0.3 0 -0.9");
+		Run(0.5f);
+		Assert.NotEqual(Vector3.zero, ship.position);
+		Command("click SetCalibration");
+		Assert.Equal(Vector3.zero, ship.position);
+		Run(0.5f);
+		Assert.Equal(Vector3.zero, ship.position);
+		Command("click Back");
+		Run(1);
+		Command("click Start");
+		Run(7);
+		PlayerControl player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+		Assert.False(player.waitingOnCountDown);
+		Assert.Equal(Vector3.zero, player.transform.position);
+		Command("tilt 0 0.5 -0.7");
+		Run(0.2f);
+		Assert.NotEqual(Vector3.zero, player.transform.position);
+	}
+
+	[Fact]
+	public void RecordsCountGamesAndTimePlayedAndALeaderboardListsSubmittedScores()
+	{
+		Run(1);
+		Command("click Classic");
+		Run(1);
+		Command("click Start");
+		Run(3);
+		// The trackers of the level scene.
+		GameObject.Find("ScoreKeeper").AddComponent<GamesPlayedTracker>();
+		GameObject.Find("ScoreKeeper").AddComponent<TimePlayedTracker>();
+		Run(25);
+		Assert.Equal(ScreenState.Active, Find<GameScreen>("UI_GameOver2(Clone)").State);
+		Command("click MainMenu");
+		Run(3);
+		Open("Extras", "Records");
+		Assert.Equal("1", Find<UILabel>("GamesPlayed").text);
+		Assert.Matches("^00:00:00:[0-9][1-9]$", Find<UILabel>("TimePlayed").text);
+		Command("click ShowLeaderboards");
+		Assert.Contains("SocialGamingManager: ShowLeaderboards", log.ToString());
+		Command("click Back");
+		Run(1);
+
+		SocialGamingManager.SubmitScore(GameLeaderboard.Level1_Normal, 98765);
+		Command("click Leaderboards");
+		Run(1);
+		Assert.Equal("[FFCB1C]1. [FFFFFF]Player", Find<UILabel>("Rung0").text);
+		Assert.Equal("98,765", Find<UILabel>("Score0").text);
+		Assert.False(Active("Loading"));
 	}
 
 	[Fact]
