@@ -80,7 +80,7 @@ public static partial class Scenes
 			view.gamesPlayedLabel = Label(screen, "GamesPlayed", "");
 			view.timePlayedLabel = Label(screen, "TimePlayed", "");
 			Child(screen, "ShowLeaderboards").AddComponent<RecordsShowLeaderboardButton>();
-			Back(screen);
+			Add<GenericExitButton>(screen, "Back").screen = screen.GetComponent<GameScreen>();
 			return screen;
 		});
 		// The scores submitted to the Lockdown board at Normal, read back through the sign-in service.
