@@ -26,6 +26,9 @@ public class RoundTest : GameTest
 		Preferences.SetCodeRedOldSchool(true);
 		ScreenManager.instance.AddScreen("UI_MainMenu");
 		Run(1);
+		// The first tap turns the carousel to Code Red, the second starts it.
+		Command("click CodeRed");
+		Run(1);
 		Command("click CodeRed");
 		Run(1);
 		Command("click Start");
