@@ -1,0 +1,359 @@
+// The menus: the main menu's carousel and the screens its buttons open (settings, help, credits, dialogs).
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// The news feed that the main menu's loader reads: a file on this machine.
+	public static string NewsFeed = "news.rss";
+
+	static readonly string[] modes = { "Classic", "CodeRed", "Gauntlet", "Brimstone", "Extras" };
+
+	static partial void RegisterMenus()
+	{
+		Engine.RegisterPrefab("GameUI/UI_MainMenu", MainMenu);
+		Engine.RegisterPrefab("GameUI/UI_Settings", () =>
+		{
+			GameObject screen = Screen("UI_Settings", false);
+			Label(screen, "Title", "SETTINGS");
+			AudioVolumeSetup setup = screen.AddComponent<AudioVolumeSetup>();
+			setup.sfxSlider = Slider(screen, "SfxSlider", screen, "SFXVolumeChanged");
+			setup.musicSlider = Slider(screen, "MusicSlider", screen, "MusicVolumeChanged");
+			screen.AddComponent<AudioSettingsToggler>();
+			Add<MessengerButton>(screen, "SfxToggle").message = AudioSettingsToggler.MSG_TOGGLE_SFX;
+			Add<MessengerButton>(screen, "MusicToggle").message = AudioSettingsToggler.MSG_TOGGLE_MUSIC;
+			Back(screen);
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_Sensitivity", () =>
+		{
+			GameObject screen = Screen("UI_Sensitivity", false);
+			Label(screen, "Title", "TILT SENSITIVITY");
+			UISlider slider = Slider(screen, "SensitivitySlider", null, null);
+			slider.gameObject.AddComponent<SensitivitySetter>();
+			Add<SetSensitivityButton>(screen, "SetSensitivity").slider = slider;
+			Add<UseDefaultSensitivityButton>(screen, "DefaultSensitivity").slider = slider;
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_Help", () =>
+		{
+			GameObject screen = Screen("UI_Help", false);
+			HelpPanelsHandler handler = screen.AddComponent<HelpPanelsHandler>();
+			handler.panels = new List<GameObject>();
+			string[] pages = { "Tilt to steer the ship.", "Pick-ups arm your weapons.", "Chain kills for combos." };
+			for (int i = 0; i < pages.Length; i++)
+			{
+				handler.panels.Add(Label(screen, "HelpPanel" + i, pages[i]).gameObject);
+				Add<HelpShowPanelButton>(screen, "HelpTab" + i).panelIndex = i;
+			}
+			Back(screen);
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_Credits", () =>
+		{
+			GameObject screen = Screen("UI_Credits", false);
+			UIPanel panel = Add<UIPanel>(screen, "CreditsPanel");
+			GameObject list = Child(panel.gameObject, "CreditsList");
+			UICenterOnChild center = list.AddComponent<UICenterOnChild>();
+			string[] pages = { "Design", "Code", "Music" };
+			for (int i = 0; i < pages.Length; i++)
+			{
+				UILabel page = Label(list, "Credits" + pages[i], pages[i] + " credits");
+				page.transform.localPosition = new Vector3(600f * i, 0f, 0f);
+				PageSelector dot = Add<PageSelector>(screen, "Dot" + i);
+				dot.gameObject.AddComponent<UISprite>();
+				dot.centerManager = center;
+				dot.targetPage = page.gameObject;
+				CenterLevelSelectOnClick turn = dot.gameObject.AddComponent<CenterLevelSelectOnClick>();
+				turn.centerComponent = center;
+				turn.target = page.transform;
+			}
+			list.AddComponent<HelpMenuIntro>().targetPage = list.transform.GetChild(1).gameObject;
+			Add<AutoScroller>(screen, "CreditsScroll").scrollSpeed = 0.01f;
+			Back(screen);
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_Records", () =>
+		{
+			GameObject screen = Screen("UI_Records", false);
+			RecordsView view = screen.AddComponent<RecordsView>();
+			view.gamesPlayedLabel = Label(screen, "GamesPlayed", "");
+			view.timePlayedLabel = Label(screen, "TimePlayed", "");
+			Child(screen, "ShowLeaderboards").AddComponent<RecordsShowLeaderboardButton>();
+			Add<GenericExitButton>(screen, "Back").screen = screen.GetComponent<GameScreen>();
+			return screen;
+		});
+		// The scores submitted to the Lockdown board at Normal, read back through the sign-in service.
+		Engine.RegisterPrefab("GameUI/UI_Leaderboards", () =>
+		{
+			GameObject screen = Screen("UI_Leaderboards", false);
+			// The service's object, tagged as the game finds it.
+			Child(screen, "SocialGamingManager").AddComponent<SocialGamingManager>().tag = "socialGamingManager";
+			GameObject board = Child(screen, "Board");
+			board.AddComponent<WidgetBaseTransition>();
+			LeaderboardView view = board.AddComponent<LeaderboardView>();
+			view.rungLabels = new List<UILabel>();
+			view.scoreLabels = new List<UILabel>();
+			for (int i = 0; i < 5; i++)
+			{
+				view.rungLabels.Add(Label(board, "Rung" + i, ""));
+				view.scoreLabels.Add(Label(board, "Score" + i, ""));
+			}
+			LeaderboardLoaderHelper loading = Label(screen, "Loading", "Loading...").gameObject.AddComponent<LeaderboardLoaderHelper>();
+			loading.targetObject = board;
+			loading.targetModel = board.GetComponent<LeaderboardModel>();
+			Back(screen);
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_LevelSelect", LevelSelect);
+		// Overrides the screen of Scenes.cs: the holding positions, the sensitivity toggle and the start.
+		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () =>
+		{
+			GameObject screen = Screen("UI_AssumeThePosition", false);
+			Label(screen, "Title", "ASSUME THE POSITION");
+			ArrowSelection arrow = Add<ArrowSelection>(screen, "Arrow");
+			string[] names = { "regular", "topdown", "custom" };
+			for (int i = 0; i < names.Length; i++)
+			{
+				GameObject button = Child(screen, names[i]);
+				button.transform.localPosition = new Vector3(-300f + 300f * i, 0f, 0f);
+				if (i == 0) button.AddComponent<AssumePositionRegularButton>();
+				else if (i == 1) button.AddComponent<AssumePositionTopDownButton>();
+				else button.AddComponent<AssumePositionCustomButton>();
+				// The mark shows the kept choice when the screen opens.
+				GameObject mark = Child(button, names[i] + "Mark");
+				mark.AddComponent<AssumePositionAutoSelect>().autoSelectName = names[i];
+				HightlightObjectToggle highlight = mark.AddComponent<HightlightObjectToggle>();
+				highlight.buzzSaw = Child(mark, "BuzzSaw");
+				highlight.onLabel = Label(mark, "Selected", "SELECTED " + names[i].ToUpper()).gameObject;
+				highlight.onLabel.SetActive(false);
+			}
+			arrow.regularButton = screen.transform.GetChild(2).gameObject;
+			arrow.topDownButton = screen.transform.GetChild(3).gameObject;
+			arrow.customButton = screen.transform.GetChild(4).gameObject;
+			Add<AssumePositionStartButton>(screen, "Start");
+			CalibrationToggleButton toggle = Add<CalibrationToggleButton>(screen, "SensitivityToggle");
+			toggle.buttonLabel = Label(toggle.gameObject, "SensitivityName", "");
+			Back(screen);
+			return screen;
+		});
+		Engine.RegisterPrefab("Menus/CalibrationPlayer", () =>
+		{
+			GameObject player = new GameObject("CalibrationPlayer");
+			player.AddComponent<PlayerControlForCalibration>();
+			return player;
+		});
+		Engine.RegisterPrefab("GameUI/UI_CustomCalibrationScreen", () =>
+		{
+			GameObject screen = Screen("UI_CustomCalibrationScreen", false);
+			Label(screen, "Title", "HOLD THE DEVICE AS YOU PLAY, THEN TAP SET");
+			CalibrationScreenLogic logic = screen.AddComponent<CalibrationScreenLogic>();
+			logic.playerPrefab = Engine.Prefab("Menus/CalibrationPlayer");
+			logic.calibrationCameraPrefab = new GameObject("CalibrationCamera");
+			Add<CalibrationSetButton>(screen, "SetCalibration").logic = logic;
+			Back(screen);
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_ConfirmRestart", () => Confirm("UI_ConfirmRestart"));
+		Engine.RegisterPrefab("GameUI/UI_ConfirmIAP", () => Confirm("UI_ConfirmIAP"));
+		Engine.RegisterPrefab("GameUI/UI_Toast", () =>
+		{
+			GameObject screen = Screen("UI_Toast", true);
+			AchievementToast toast = screen.AddComponent<AchievementToast>();
+			toast.achievementName = Label(screen, "AchievementName", "");
+			toast.shadowLabel = Label(screen, "AchievementShadow", "");
+			return screen;
+		});
+		Engine.RegisterPrefab("GameUI/UI_ChallengeSent", () =>
+		{
+			GameObject screen = Screen("UI_ChallengeSent", true);
+			screen.AddComponent<ChallengeMessage>().messageLabel = Label(screen, "ChallengeText", "");
+			screen.AddComponent<TimedDismiss>().delay = 3f;
+			return screen;
+		});
+	}
+
+	// The carousel turns its mode items round a circle; the buttons of the item in front show.
+	static GameObject MainMenu()
+	{
+		GameObject screen = Screen("UI_MainMenu", false);
+		Label(screen, "Title", "MAIN MENU");
+		screen.AddComponent<UIPanel>();
+		screen.AddComponent<AlphaUIPanelTweenHelper>().time = 0.5f;
+		GameObject front = Child(screen, "Front");
+		front.transform.localPosition = new Vector3(0f, -200f, 0f);
+		UICenterOnChildCircle ring = Child(screen, "Carousel").AddComponent<UICenterOnChildCircle>();
+		screen.AddComponent<MenuItemEmitter>().childManager = ring;
+		GameObject[] panels = new GameObject[modes.Length];
+		MenuItemListener[] listeners = new MenuItemListener[modes.Length];
+		for (int i = 0; i < modes.Length; i++)
+		{
+			GameObject item = Child(ring.gameObject, modes[i]);
+			float a = (-90f + 72f * i) * Mathf.Deg2Rad;
+			item.transform.localPosition = new Vector3(Mathf.Cos(a), Mathf.Sin(a), 0f) * 200f;
+			MenuItemFocuser focuser = item.AddComponent<MenuItemFocuser>();
+			focuser.childManager = ring;
+			focuser.targetItem = item;
+			DistanceTweener distance = item.AddComponent<DistanceTweener>();
+			distance.referenceObject = front;
+			distance.maxDistance = 400f;
+			item.AddComponent<ScaleByDistanceTweener>().minScale = 0.6f;
+			UISprite icon = Add<UISprite>(item, "Icon");
+			icon.gameObject.AddComponent<ColorByDistanceTweener>();
+
+			// The jewel is lit while its item is in front: a tap on a lit mode item starts the mode.
+			JewelDimmer jewel = Add<JewelDimmer>(item, modes[i] + "Jewel");
+			jewel.targetItem = item;
+			jewel.startDimmed = i > 0;
+			jewel.dimTint = Color.grey;
+			jewel.undimTint = Color.white;
+
+			GameObject buttons = panels[i] = Child(screen, modes[i] + "Buttons");
+			MenuItemListener listener = listeners[i] = buttons.AddComponent<MenuItemListener>();
+			listener.targetItem = item;
+			listener.dlcLocked = modes[i] == "Brimstone";
+			buttons.AddComponent<WidgetBaseTransition>();
+			Label(buttons, "ModeName", modes[i].ToUpper());
+		}
+		NewsCounter news = Add<NewsCounter>(panels[0], "News");
+		news.gameObject.AddComponent<RSSLoader>().feedURL = NewsFeed;
+		news.goToBlogOnClick = true;
+		news.newsBubble = Child(news.gameObject, "NewsBubble");
+		news.newsBubble.SetActive(false);
+		news.newsBubble.AddComponent<WidgetBaseTransition>();
+		Label(news.newsBubble, "NewsCount", "0");
+
+		GoTo(panels[2], "LevelSelect", "UI_LevelSelect").gameObject.AddComponent<ButtonJiggle>();
+
+		ring.transform.GetChild(0).gameObject.AddComponent<ClassicButton>();
+		ring.transform.GetChild(1).gameObject.AddComponent<CodeRedButton>();
+
+		DLCPurchaseListener dlc = screen.AddComponent<DLCPurchaseListener>();
+		DLCPurchaseListener.DLCPurchaseFinishedData brimstone = new DLCPurchaseListener.DLCPurchaseFinishedData();
+		brimstone.itemID = DLCConstants.DLC_BRIMSTONE;
+		brimstone.lockSymbol = Label(screen, "BrimstoneLock", "LOCKED").gameObject;
+		brimstone.upsellBladeToDelete = Label(screen, "BrimstoneUpsell", "Brimstone Pinball: get it in the store").gameObject;
+		brimstone.menuListenerToEnable = listeners[3];
+		dlc.items = new List<DLCPurchaseListener.DLCPurchaseFinishedData> { brimstone };
+
+		GameObject extras = panels[4];
+		foreach (string name in new[] { "Settings", "Sensitivity", "Help", "Credits", "Records", "Leaderboards" })
+			GoTo(extras, name, "UI_" + name);
+		Add<GenericOpenURLButton>(extras, "Website").url = "http://www.telnetor.com";
+		Add<PlatformSpecificOpenURL>(extras, "RateUs").androidURL = "market://details?id=com.telnetor.tilttolive2";
+
+		GameObject audio = Child(screen, "Audio");
+		audio.AddComponent<VolumeSetter>();
+		audio.AddComponent<AudioMuteBugFix>();
+		audio.AddComponent<AudioCustomTimer>();
+		screen.AddComponent<AchievementToastListener>();
+		screen.AddComponent<ChallengeListener>();
+		return screen;
+	}
+
+	// A list of levels centred one at a time; the one in front is the level the start button loads.
+	static GameObject LevelSelect()
+	{
+		GameObject screen = Screen("UI_LevelSelect", false);
+		Label(screen, "Title", "LEVEL SELECT");
+		LevelSelectCycleDifficultyButton difficulty = Add<LevelSelectCycleDifficultyButton>(screen, "Difficulty");
+		difficulty.buttonLabel = Label(difficulty.gameObject, "DifficultyName", "");
+		difficulty.difficulties = new List<DifficultyMode.DMode> { DifficultyMode.DMode.Easy, DifficultyMode.DMode.Normal, DifficultyMode.DMode.Hard };
+
+		UIPanel panel = Add<UIPanel>(screen, "LevelPanel");
+		UICenterOnChild center = Child(panel.gameObject, "Levels").AddComponent<UICenterOnChild>();
+		center.gameObject.AddComponent<CenterScalingListener>().center = center;
+		LevelSelectListener listener = screen.AddComponent<LevelSelectListener>();
+		listener.center = center;
+		listener.permaLocked = new List<GameObject>();
+		string[] levels = { "Lockdown", "PointoniumMines", "DotBotFortress" };
+		for (int i = 0; i < levels.Length; i++)
+		{
+			GameObject level = Child(center.gameObject, levels[i]);
+			level.transform.localPosition = new Vector3(600f * i, 0f, 0f);
+			level.AddComponent<LevelSelectTag>().levelName = levels[i];
+			CenterLevelSelectOnClick click = level.AddComponent<CenterLevelSelectOnClick>();
+			click.centerComponent = center;
+			click.target = level.transform;
+			Label(level, levels[i] + "Name", levels[i]);
+
+			LevelSelectMedalViewer medal = Add<LevelSelectMedalViewer>(level, levels[i] + "Medal");
+			medal.difficultyButton = difficulty;
+			medal.lockedObj = Label(medal.gameObject, levels[i] + "MedalLocked", "medal: not won").gameObject;
+			medal.unlockedObj = Label(medal.gameObject, levels[i] + "MedalWon", "medal: won").gameObject;
+			medal.unlockedObj.SetActive(false);
+			LevelSelectMedalViewer.MedalViewEntry[] entries = new LevelSelectMedalViewer.MedalViewEntry[3];
+			for (int d = 0; d < 3; d++)
+			{
+				entries[d] = new LevelSelectMedalViewer.MedalViewEntry();
+				entries[d].mode = (DifficultyMode.DMode)d;
+				entries[d].awardID = ((i * 3) + d) * 3 + (int)AwardType.FinishedGame;
+			}
+			medal.easy = entries[0];
+			medal.normal = entries[1];
+			medal.hard = entries[2];
+
+			HighscoreLoaderView score = Add<HighscoreLoaderView>(level, levels[i] + "Highscore");
+			score.gameType = (GameType)i;
+			score.difficultyButton = difficulty;
+			score.label = score.gameObject.AddComponent<UILabel>();
+			if (i == 2) listener.permaLocked.AddRange(new[] { medal.gameObject, score.gameObject });
+		}
+
+		LevelSelectCheckpointViewer progress = Add<LevelSelectCheckpointViewer>(screen, "Progress");
+		progress.difficultyButton = difficulty;
+		progress.fillBar = progress.gameObject.AddComponent<UIFilledSprite>();
+		progress.playerIcon = Label(progress.gameObject, "PlayerIcon", "you are here").gameObject;
+		progress.checkpoints = new List<GameObject>();
+		progress.barFillValues = new List<float> { 0f, 0.33f, 0.66f, 1f };
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject marker = Label(progress.gameObject, "Checkpoint" + i, "checkpoint " + i).gameObject;
+			marker.transform.localPosition = new Vector3(100f * i, 0f, 0f);
+			progress.checkpoints.Add(marker);
+		}
+
+		listener.unlockLabel = Label(screen, "Locked", "");
+		listener.unlockLabel.gameObject.SetActive(false);
+		listener.lockedTargets = new List<GameObject> { listener.unlockLabel.gameObject };
+		listener.unlockedTargets = new List<GameObject> { Add<LevelStartButton>(screen, "Play").gameObject, Add<LevelSelectRestartButton>(screen, "Restart").gameObject };
+		Back(screen);
+		return screen;
+	}
+
+	static T Add<T>(GameObject parent, string name) where T : Component
+	{
+		return Child(parent, name).AddComponent<T>();
+	}
+
+	static GenericGoToScreenButton GoTo(GameObject parent, string name, string screen)
+	{
+		GenericGoToScreenButton button = Add<GenericGoToScreenButton>(parent, name);
+		button.targetScreenName = screen;
+		return button;
+	}
+
+	static void Back(GameObject screen)
+	{
+		Add<BackButton>(screen, "Back").owningScreen = screen.GetComponent<GameScreen>();
+	}
+
+	static UISlider Slider(GameObject parent, string name, GameObject receiver, string function)
+	{
+		UISlider slider = Add<UISlider>(parent, name);
+		slider.eventReceiver = receiver;
+		slider.functionName = function;
+		return slider;
+	}
+}
+
+// Scene wiring, as the editor's event hook would do it: a tap sends a Messenger event.
+public class MessengerButton : MonoBehaviour
+{
+	public string message;
+
+	void OnClick()
+	{
+		Messenger.Invoke(message);
+	}
+}
