@@ -46,7 +46,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Weapons/SatScene", () => new GameObject("SatScene"));
 		Engine.RegisterPrefab("Weapons/Catapult", () =>
 		{
-			CatapultCollider catapult = Trigger(new GameObject("Catapult"), 2.0f).AddComponent<CatapultCollider>();
+			CatapultCollider catapult = Sensor(new GameObject("Catapult"), 2.0f).AddComponent<CatapultCollider>();
 			catapult.useTimeOut = true;
 			catapult.timeLeft = 0.25f;
 			return catapult.gameObject;
@@ -61,14 +61,14 @@ public static partial class Scenes
 			ex.timeToLive = 2.0f;
 			ex.shakeAmount = 0.1f;
 			ex.shakeTime = 0.5f;
-			Kills(Trigger(go, 2.5f), WeaponCounterType.Nuke);
+			Kills(Sensor(go, 2.5f), WeaponCounterType.Nuke);
 			// The blast's glow tints the player.
-			Trigger(Child(go, "Glow"), 3.5f).AddComponent<PlayerColorTrigger>().targetColor = new Color(0.65f, 0.37f, 0f, 1f);
+			Sensor(Child(go, "Glow"), 3.5f).AddComponent<PlayerColorTrigger>().targetColor = new Color(0.65f, 0.37f, 0f, 1f);
 			return go;
 		});
 		Engine.RegisterPrefab("Weapons/SnipeExplosion", () =>
 		{
-			SnipeExplosion ex = Trigger(new GameObject("SnipeExplosion"), 0.5f).AddComponent<SnipeExplosion>();
+			SnipeExplosion ex = Sensor(new GameObject("SnipeExplosion"), 0.5f).AddComponent<SnipeExplosion>();
 			ex.spinSpeed = 180;
 			ex.timeToLive = 2.0f;
 			ex.targetSize = 3.0f;
@@ -80,7 +80,7 @@ public static partial class Scenes
 			GameObject go = new GameObject("AtomicShield");
 			go.tag = "dotcostume";
 			go.AddComponent<AtomicShield>().shieldTime = 8.0f;
-			Trigger(go, 0.6f).AddComponent<CatapultCollider>();
+			Sensor(go, 0.6f).AddComponent<CatapultCollider>();
 			// The costume the player wears under the shield, facing its heading.
 			GameObject costume = Child(go, "Costume");
 			Animation anim = costume.AddComponent<Animation>();
@@ -100,7 +100,7 @@ public static partial class Scenes
 			GameObject go = new GameObject("StickyShield");
 			go.tag = "stickyshield";
 			go.AddComponent<KillCounter>();
-			StickyShield shield = Trigger(go, 0.5f).AddComponent<StickyShield>();
+			StickyShield shield = Sensor(go, 0.5f).AddComponent<StickyShield>();
 			shield.shieldTime = 6.0f;
 			shield.catapultPrefab = Engine.Prefab("Weapons/Catapult");
 			StickyShieldDestroyer destroyer = go.AddComponent<StickyShieldDestroyer>();
@@ -116,7 +116,7 @@ public static partial class Scenes
 		});
 		Engine.RegisterPrefab("Weapons/hungryDot", () =>
 		{
-			GameObject go = Trigger(new GameObject("hungryDot"), 0.15f);
+			GameObject go = Sensor(new GameObject("hungryDot"), 0.15f);
 			go.AddComponent<StickyDotHelper>();
 			go.AddComponent<HungryDotSuck>().suckCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
 			return go;
@@ -126,7 +126,7 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject("Brimstone");
 			go.tag = "brimstone";
-			Kills(Trigger(go, 0.4f), WeaponCounterType.Brimstone);
+			Kills(Sensor(go, 0.4f), WeaponCounterType.Brimstone);
 			go.AddComponent<Rigidbody>().isKinematic = true;
 			go.AddComponent<CapMovementController>().initToRandomDirection = false;
 			BrimstoneRoller roller = go.AddComponent<BrimstoneRoller>();
@@ -147,7 +147,7 @@ public static partial class Scenes
 			mace.anchor = Child(go, "Anchor");
 			mace.anchor.AddComponent<Rigidbody>().isKinematic = true;
 			// No joints here: the ball rides its anchor on the player's tail.
-			mace.maceBall = Trigger(Child(mace.anchor, "MaceBall"), 0.35f);
+			mace.maceBall = Sensor(Child(mace.anchor, "MaceBall"), 0.35f);
 			mace.maceBall.AddComponent<Rigidbody>().useGravity = false;
 			mace.maceBall.AddComponent<MaceEmbed>();
 			Kills(mace.maceBall, WeaponCounterType.Laser);
@@ -182,7 +182,7 @@ public static partial class Scenes
 			manager.scanlinePrefab = Engine.Prefab("Weapons/Scanline");
 			return go;
 		});
-		Engine.RegisterPrefab("Weapons/Reticle", () => Trigger(new GameObject("Reticle"), 0.5f).AddComponent<ReticleControl>().gameObject);
+		Engine.RegisterPrefab("Weapons/Reticle", () => Sensor(new GameObject("Reticle"), 0.5f).AddComponent<ReticleControl>().gameObject);
 		Engine.RegisterPrefab("Weapons/Scanline", () =>
 		{
 			GameObject go = new GameObject("Scanline");
@@ -211,7 +211,7 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject("CrackerBeam");
 			go.AddComponent<PlanetCrackerBeam>();
-			return Kills(Trigger(go, 1.5f), WeaponCounterType.DeathLaser);
+			return Kills(Sensor(go, 1.5f), WeaponCounterType.DeathLaser);
 		});
 
 		foreach (MagicColor color in System.Enum.GetValues(typeof(MagicColor)))
@@ -226,7 +226,7 @@ public static partial class Scenes
 				pellet.speedDecrease = 2.0f;
 				pellet.sizeDecrease = 0.3f;
 				pellet.trailObject = Child(go, "Trail").AddComponent<TrailRenderer>();
-				Kills(Trigger(Child(go, "KillZone"), 0.3f), WeaponCounterType.MagicMissile);
+				Kills(Sensor(Child(go, "KillZone"), 0.3f), WeaponCounterType.MagicMissile);
 				return go;
 			});
 		}
@@ -240,7 +240,6 @@ public static partial class Scenes
 		GameObject camera = GameObject.Find("Main Camera");
 		camera.AddComponent<CameraSetup>();
 		camera.AddComponent<CameraShakeEffects>();
-		camera.AddComponent<SloMotionHandler>();
 		camera.AddComponent<SunShafts>().enabled = false;
 		camera.AddComponent<CameraWhiteFlash>().whiteSprite = Child(camera, "WhiteFlash").AddComponent<tk2dSprite>();
 		Animation blind = camera.AddComponent<Animation>();
@@ -283,7 +282,7 @@ public static partial class Scenes
 	{
 		Engine.RegisterPrefab("Weapons/" + name + "PickUp", () =>
 		{
-			GameObject go = Trigger(new GameObject(name + "PickUp"), 0.3f);
+			GameObject go = Sensor(new GameObject(name + "PickUp"), 0.3f);
 			go.tag = "pickUp";
 			go.AddComponent<Rigidbody>().isKinematic = true;
 			go.AddComponent<CapMovementController>();
@@ -315,7 +314,7 @@ public static partial class Scenes
 		return go;
 	}
 
-	static GameObject Trigger(GameObject go, float radius)
+	static GameObject Sensor(GameObject go, float radius)
 	{
 		SphereCollider col = go.AddComponent<SphereCollider>();
 		col.radius = radius;
