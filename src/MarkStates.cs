@@ -1,0 +1,7 @@
+// The phases of the mark n execute weapon.
+public enum MarkStates
+{
+	Marking,
+	RegainingControl,
+	Executing
+}

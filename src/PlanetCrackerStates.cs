@@ -1,0 +1,7 @@
+// The phases of the planet cracker weapon.
+public enum PlanetCrackerStates
+{
+	Intro,
+	Cracking,
+	Outro
+}
