@@ -59,7 +59,7 @@ public static partial class Scenes
 			dot.AddComponent<Rigidbody>().isKinematic = true;
 			dot.AddComponent<KillPlayerDotCollider>().enemyAI = ai;
 			// The dot's custom states, each off until the dot changes to it.
-			foreach (System.Type state in new[] { typeof(CapturedEnemy), typeof(CatapultedEnemy), typeof(EnemyFollowPath), typeof(EnemyMoveToPoint), typeof(EnemyViralState), typeof(TurretShotEnemy) })
+			foreach (System.Type state in new[] { typeof(CapturedEnemy), typeof(CatapultedEnemy), typeof(EnemyFollowPath), typeof(EnemyMoveToPoint), typeof(EnemyViralState), typeof(TurretShotEnemy), typeof(PhysicsDotBehavior) })
 				((Behaviour)dot.AddComponent(state)).enabled = false;
 			Child(dot, "Body");
 			return dot;

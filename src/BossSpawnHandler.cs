@@ -7,12 +7,13 @@ public class BossSpawnHandler : MonoBehaviour {
 	public List<GameObject> spawnLocations;
 	/// <summary>
 	/// Live boss count shared by all instances. It rises in Start, falls in OnDestroy and never
-	/// goes below zero.
+	/// goes below zero. "BossSpawned" tells of each boss; "dotValueMultipliedPopOut" of the last one gone.
 	/// </summary>
 	public static int BOSS_COUNT = 0;
 	
 	void Start () {
 		BOSS_COUNT++;
+		Messenger.Invoke("BossSpawned");
 		if(spawnLocations.Count > 0) {	
 			int indx = Random.Range (0, spawnLocations.Count);
 			Vector3 spawnPos = spawnLocations[indx].transform.position;
@@ -26,6 +27,7 @@ public class BossSpawnHandler : MonoBehaviour {
 	}
 	
 	void OnDestroy() {
+		if(BOSS_COUNT == 1) Messenger.Invoke("dotValueMultipliedPopOut");
 		BOSS_COUNT--;
 		if(BOSS_COUNT < 0) {
 			BOSS_COUNT = 0;

@@ -68,11 +68,11 @@ public class PhysicsDotBehavior : EnemyBehavior {
 		
 		if( exploded ){
 			
-			Vector3 dir = (explosionEpicenter-_transform.position);
+			Vector3 dir = (_transform.position-explosionEpicenter);
 			float dist = dir.magnitude;
 			dir.Normalize();
 			
-			// The push is scaled by distance toward the epicenter, so farther dots get a stronger
+			// The push away from the epicenter is scaled by distance, so farther dots get a stronger
 			// impulse; the radius argument is not used.
 			gameObject.rigidbody.AddForce( dir*explosionForce*dist, ForceMode.Impulse );
 		}
