@@ -1,3 +1,4 @@
+#pragma warning disable xUnit1026 // both theories share one table of the bosses
 using System;
 using System.Collections.Generic;
 using UnityEngine;
