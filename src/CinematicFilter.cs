@@ -1,4 +1,4 @@
-// The cinematic camera filter that weapons and boss intros turn on and off: a static switch.
+// The on/off switch of the cinematic camera filter that weapons and boss intros turn on and off.
 public static class CinematicFilter
 {
 	static bool _on;

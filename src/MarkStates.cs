@@ -1,4 +1,4 @@
-// The phases of mark n execute: Marking, then RegainingControl, then Executing.
+// The phases of the mark n execute weapon.
 public enum MarkStates
 {
 	Marking,

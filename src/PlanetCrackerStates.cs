@@ -1,4 +1,4 @@
-// The phases of the planet cracker: Intro (satellite scene), Cracking (the beam), Outro.
+// The phases of the planet cracker weapon.
 public enum PlanetCrackerStates
 {
 	Intro,

@@ -1,14 +1,22 @@
 using UnityEngine;
 
-// Plays animClipName (the editor picks it by selectedIndex) on its object's Animation each time it is enabled.
+// Plays a clip of its object's Animation each time it is switched on: the one named animClipName,
+// else the selectedIndex-th one.
 public class PlayAnimClip : MonoBehaviour
 {
 	public int selectedIndex;
-	public string animClipName;
+	public string animClipName = string.Empty;
 
 	void OnEnable()
 	{
-		if (animation != null && !string.IsNullOrEmpty(animClipName))
-			animation.Play(animClipName);
+		Animation anim = GetComponent<Animation>();
+		if (anim == null)
+			return;
+		string clip = animClipName;
+		int i = 0;
+		foreach (AnimationState s in anim)
+			if (string.IsNullOrEmpty(clip) && i++ == selectedIndex)
+				clip = s.name;
+		anim.Play(clip);
 	}
 }
