@@ -1,5 +1,6 @@
 // Pick-ups and weapons: the pick-up monitor a round starts, each pick-up with the weapon it gives, and
-// what the weapons find on a level's camera, player, pool and walls.
+// what the weapons find on a level's camera, player and pool (the walls, white flash and camera shake
+// come with the bosses' part of a level, the slow-motion handler with the waves' part).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -239,9 +240,7 @@ public static partial class Scenes
 
 		GameObject camera = GameObject.Find("Main Camera");
 		camera.AddComponent<CameraSetup>();
-		camera.AddComponent<CameraShakeEffects>();
 		camera.AddComponent<SunShafts>().enabled = false;
-		camera.AddComponent<CameraWhiteFlash>().whiteSprite = Child(camera, "WhiteFlash").AddComponent<tk2dSprite>();
 		Animation blind = camera.AddComponent<Animation>();
 		blind.playAutomatically = false;
 		blind.AddClip(new AnimationClip { name = "BlindingNukeAnimation", length = 1.5f }, "BlindingNukeAnimation");
@@ -262,18 +261,6 @@ public static partial class Scenes
 		foreach (string name in new[] { "hungryDot", "Marker Target", "Marker_Tracer", "muzzleFlash", "MagicMissileBlue", "MagicMissileGreen", "MagicMissilePurple", "MagicMissileYellow" })
 			pooled.Add(Engine.Prefab("Weapons/" + name));
 		pool.objectPrefabs = pooled.ToArray();
-
-		// The arena's walls, just outside the world boundary: lasers stop at them and the mace sticks in them.
-		foreach (string side in new[] { "left", "right", "top", "bottom" })
-		{
-			GameObject wall = new GameObject(side + "Wall");
-			wall.tag = side + "Wall";
-			wall.layer = LayerMask.NameToLayer("solidColliderCollisionLayer");
-			bool upright = side == "left" || side == "right";
-			float sign = side == "left" || side == "bottom" ? -1 : 1;
-			wall.transform.position = upright ? new Vector3(sign * 6.19f, 0, 0) : new Vector3(0, sign * 3.7f, 0);
-			wall.AddComponent<BoxCollider>().size = upright ? new Vector3(1, 8.4f, 10) : new Vector3(13.4f, 1, 10);
-		}
 	}
 
 	// Pick-ups drift about the arena, bouncing off the walls and each other, until the player touches one.
@@ -329,12 +316,6 @@ public static partial class Scenes
 		counter.counterType = type;
 		go.AddComponent<DotKillGenericCollider>().GetComponent<DotKillData>().killCounter = counter;
 		go.GetComponent<DotKillData>().dotDeathPrefabName = "DotDeath";
-		return go;
-	}
-
-	static GameObject Timed(GameObject go, float seconds)
-	{
-		go.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = seconds;
 		return go;
 	}
 }
