@@ -47,8 +47,8 @@ public class Fade2DSprite : MonoBehaviour {
 
         timeLeft -= TimeManager.deltaTime;
 
-        // Progress passes 1 once timeLeft goes negative, so the alpha is carried past zero by the
-        // unclamped lerp; fadeTime of zero divides by zero.
+        // Progress passes 1 once timeLeft goes negative; Lerp clamps it, so the alpha stops at zero.
+        // A fadeTime of zero divides by zero.
         float progress = 1 - timeLeft / fadeTime;
         float alpha = Mathf.Lerp(_origColor.a, 0, progress);
 

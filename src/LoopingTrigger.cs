@@ -30,6 +30,7 @@ public class LoopingTrigger : MonoBehaviour
 	
 	private float _offsetLeft;
 	private float _silenceLeft;
+	private float _realDelta, _lastRealTime;
 
 	#endregion
 
@@ -39,11 +40,14 @@ public class LoopingTrigger : MonoBehaviour
 	{
 		_silenceLeft = 0;
 		_offsetLeft = offset;
+		_lastRealTime = Time.realtimeSinceStartup;
 	}
 	
 	// Update is called once per frame
 	void Update()
 	{
+		_realDelta = Time.realtimeSinceStartup - _lastRealTime;
+		_lastRealTime = Time.realtimeSinceStartup;
 		// The offset keeps decreasing until it reaches zero, after which it is held at 0 so that
 		// it never grows negative.
 		_offsetLeft -= getDelta();
@@ -77,9 +81,8 @@ public class LoopingTrigger : MonoBehaviour
 	{
 		if (ignoreTimeScale)
 		{
-			// The ignore path uses Unity's own delta, which still follows Time.timeScale, rather
-			// than a real-time source.
-			return Time.deltaTime;
+			// Real time, so pauses and slow motion do not hold the loop back.
+			return _realDelta;
 		}
 		else
 		{

@@ -15,15 +15,14 @@ public class PlaySpriteAnimClip : MonoBehaviour
 
 	#region unity pasrtan
 
-	void Start () 
+	void Awake () 
 	{
 		_animator = GetComponent<tk2dSpriteAnimator>();
 	}
 
 	void OnEnable()
 	{
-		// Start runs only after the first OnEnable, so the first enable finds no animator and
-		// plays nothing here; later enables restart the clip from frame zero.
+		// Awake runs before the first OnEnable, so every enable, the first too, plays the clip from frame zero.
 		if(_animator != null)
 		{
 			// Resetting first makes every re-enable start the clip from its first frame instead of

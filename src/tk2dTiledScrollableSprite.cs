@@ -546,7 +546,6 @@ public class tk2dTiledScrollableSprite : tk2dBaseSprite {
 																		Mathf.Lerp(spriteDef.uvs[0].y, spriteDef.uvs[3].y, localUV_botright.x));
 						
 						uv[offset + vertexCount + 0] = new Vector2(localUVasFlip_topleft.x, localUVasFlip_topleft.y);
-						// The order of vertices 1 and 2 is swapped relative to the Tk2d case.
 						uv[offset + vertexCount + 2] = new Vector2(localUVasFlip_bottomright.x, localUVasFlip_topleft.y);
 						uv[offset + vertexCount + 1] = new Vector2(localUVasFlip_topleft.x, localUVasFlip_bottomright.y);
 						uv[offset + vertexCount + 3] = new Vector2(localUVasFlip_bottomright.x, localUVasFlip_bottomright.y);

@@ -57,8 +57,8 @@ namespace HutongGames.PlayMaker.Actions
             }
 
             // The step is fixed from the entry frame's delta time. Example: 0.02 s frame over 2 s
-            // gives 0.01 per frame, so the level only roughly tracks time if frame rate varies.
-            _volStep = TimeManager.deltaTime / _timeLeft;
+            // from volume 1 gives 0.01 per frame, so the level only roughly tracks time if frame rate varies.
+            _volStep = _vol * TimeManager.deltaTime / _timeLeft;
         }
 
         public override void OnUpdate()
