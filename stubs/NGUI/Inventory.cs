@@ -11,6 +11,7 @@ public class InvBaseItem
 	public Slot slot;
 	public int minItemLevel = 1;
 	public int maxItemLevel = 50;
+	public GameObject attachment;
 }
 
 public class InvGameItem
@@ -61,6 +62,10 @@ public class InvEquipment : MonoBehaviour
 	{
 		InvGameItem prev = mItems[(int)slot];
 		mItems[(int)slot] = item;
+		// The slot's attachment points (the game's InvAttachmentPoint) show the item's model.
+		foreach (MonoBehaviour p in GetComponentsInChildren<MonoBehaviour>())
+			if (p.GetType().Name == "InvAttachmentPoint" && (InvBaseItem.Slot)p.GetType().GetField("slot").GetValue(p) == slot)
+				p.GetType().GetMethod("Attach").Invoke(p, new object[] { item != null ? item.baseItem.attachment : null });
 		return prev;
 	}
 
@@ -85,6 +90,15 @@ public class UIItemStorage : MonoBehaviour
 
 public abstract class UIItemSlot : MonoBehaviour
 {
+	static InvGameItem mDraggedItem;
+	public UILabel label;
+
 	protected abstract InvGameItem observedItem { get; }
 	protected abstract InvGameItem Replace(InvGameItem item);
+
+	// A tap picks up the slot's item, or puts the held one down in its place.
+	void OnClick() { if (mDraggedItem != null || observedItem != null) mDraggedItem = Replace(mDraggedItem); }
+
+	// The slot shows its item (NGUI draws its icon and name): here quality, id and level.
+	void Update() { if (label != null) { InvGameItem i = observedItem; label.text = i == null ? "" : i.quality + " item " + i.baseItem.id + " level " + i.itemLevel; } }
 }
