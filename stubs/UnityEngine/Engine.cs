@@ -65,6 +65,9 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// Scene objects go as on a level load, so the game's listeners and singletons let go of them.
+			foreach (GameObject g in new List<GameObject>(AllObjects))
+				if ((object)g.transform._parent == null) try { DestroyNow(g); } catch (Exception) { }
 			foreach (GameObject g in AllAndAssets) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); assets.Clear(); comps.Clear(); pending.Clear(); mode = 0;
 			sceneNames.Clear(); scenes.Clear(); prefabDefs.Clear(); prefabs.Clear();
@@ -96,6 +99,7 @@ namespace UnityEngine
 				foreach (Type t in rc.types)
 					if (t != null && !t.IsAbstract && go.GetComponent(t) == null) AddComponent(go, t);
 			Component c = (Component)Activator.CreateInstance(type, true);
+			Defaults(c, type, 0);
 			c.go = go;
 			go.components.Add(c);
 			Attach(c);
@@ -228,6 +232,24 @@ namespace UnityEngine
 				foreach (FieldInfo f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (all || Serialized(f)) f.SetValue(to, CopyValue(f.GetValue(from), map));
 			}
+		}
+		// As Unity's serialiser does, a serialised field is never null: empty arrays, lists and strings, new plain objects.
+		static void Defaults(object o, Type t, int depth)
+		{
+			for (Type k = t; k != null && k != typeof(object) && !Core(k) && k.Assembly != stubs; k = k.BaseType)
+				foreach (FieldInfo f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type ft = f.FieldType;
+					if (!Serialized(f) || f.GetValue(o) != null || typeof(Object).IsAssignableFrom(ft) || ft.IsValueType) continue;
+					if (ft == typeof(string)) f.SetValue(o, "");
+					else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType || (ft.Assembly != stubs && depth < 5))
+					{
+						object v = Activator.CreateInstance(ft, true);
+						if (!ft.IsGenericType) Defaults(v, ft, depth + 1);
+						f.SetValue(o, v);
+					}
+				}
 		}
 		static bool Serialized(FieldInfo f)
 		{
