@@ -34,6 +34,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Examples/ThemeResetter", () => { GameObject go = new GameObject("ThemeResetter"); go.AddComponent<ThemePlayer>().themesToPlay = new[] { "music/theme_reset" }; return go; });
 		Engine.RegisterPrefab("Examples/Spark", () => { GameObject go = new GameObject("Spark"); go.transform.localPosition = new Vector3(0, 1, 0); return go; });
 		Engine.RegisterPrefab("Examples/Sword", () => new GameObject("Sword"));
+		Engine.RegisterPrefab("GameUI/UI_DebugHUD", () => Screen("UI_DebugHUD", false));
 		foreach (string wave in new[] { "LineWave", "CircleWave", "AxeBossEncounter" }) Engine.RegisterPrefab("Examples/" + wave, () => new GameObject(wave));
 	}
 
@@ -120,6 +121,11 @@ public static partial class Scenes
 		GameObject player = new GameObject("Player");
 		player.tag = "Player";
 		player.transform.position = new Vector3(3, 4, 0);
+		player.AddComponent<PlayerControl>();
+		// A costume's masked animator follows the frame its manager takes from the player's speed.
+		GameObject costume = new GameObject("Costume");
+		costume.AddComponent<tk2dSpriteAnimatorMasked>();
+		costume.AddComponent<DotCostumeFrameAdaptor>().GetComponent<DotCostumeFrameManager>().maxSpeed = 1f;
 		Set<SnapFollowComponent>(new GameObject("Marker"), s => { s.followPlayer = true; s.startOnTarget = true; });
 		new GameObject("Shadow").AddComponent<FollowObjectScript>().target = player;
 		Set<SpawnPrefab>(new GameObject("Spawner"), s => { s.prefab = Engine.Prefab("Examples/Spark"); s.spawnAsChild = true; });
@@ -173,6 +179,7 @@ public static partial class Scenes
 		Camera cam = new GameObject("Main Camera").AddComponent<Camera>();
 		cam.tag = "MainCamera";
 		GameObject tools = new GameObject("DebugTools");
+		tools.AddComponent<UIBootStrap>().startingScreenName = "UI_DebugHUD";
 		tools.AddComponent<WavePickerSpawner>().wavePrefabs = new System.Collections.Generic.List<GameObject> { Engine.Prefab("Examples/LineWave"), Engine.Prefab("Examples/CircleWave") };
 		tools.AddComponent<EncounterPickerSpawner>().encounterWavePrefabs = new System.Collections.Generic.List<GameObject> { Engine.Prefab("Examples/AxeBossEncounter") };
 		tools.AddComponent<SFXTest>();
@@ -183,5 +190,9 @@ public static partial class Scenes
 		hidden.SetActive(false);
 		tools.AddComponent<FindDisabledSprites>();
 		new GameObject("Cursor").AddComponent<FollowMouse>();
+		tools.AddComponent<QuickReset>();
+		tools.AddComponent<FreezeButton>();
+		// The player's crash, which the round sends.
+		Button("Crash", () => Messenger.Invoke("PlayerCrashedAndBurned"));
 	}
 }

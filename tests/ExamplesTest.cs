@@ -94,6 +94,7 @@ public class ExamplesTest : GameTest
 		Assert.Equal(new Vector3(3, 4, 0), GameObject.Find("Shadow").transform.position);
 		Assert.Equal(new Vector3(0, 1, 0), GameObject.Find("Spark(Clone)").transform.localPosition);
 		Assert.Equal(Color.red, Get<tk2dSprite>("Tinted").color);
+		Assert.Equal(9, typeof(tk2dSpriteAnimator).GetField("frame", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Get<tk2dSpriteAnimatorMasked>("Costume")));
 		Assert.InRange(Enumerable.Range(0, 4).Count(i => GameObject.Find("Stars").transform.GetChild(i).gameObject.activeSelf), 2, 3);
 		Assert.InRange(GameObject.Find("Tilted").transform.localRotation.eulerAngles.z, 10f, 20f);
 		Assert.InRange(GameObject.Find("Jitter").transform.localPosition.x, -1f, 1f);
@@ -168,5 +169,14 @@ public class ExamplesTest : GameTest
 		Engine.MousePosition = new Vector3(1136, 640, 0);
 		Run(0.1f);
 		Assert.Equal(new Vector3(5f * 1136 / 640, 5, 0), GameObject.Find("Cursor").transform.position);
+		Command("click Freeze!");
+		Run(0.05f);
+		Assert.Equal(0f, TimeManager.timeScale);
+		Run(1.1f);
+		Assert.Equal(1f, TimeManager.timeScale);
+		Command("click Crash");
+		Run(1.5f);
+		Assert.Equal("EmptyLoadingScene", Application.loadedLevelName);
+		Assert.Equal("BrimstoneSoccer_pinsoccer", SceneLoader.TargetLevel);
 	}
 }
