@@ -94,8 +94,24 @@ public class AwardManager : MonoBehaviour
 		return _awards.FindAll(a => a.level == level).Count;
 	}
 
+	/// <summary>
+	/// Unlocks an achievement once (kept in the prefs, "|"-separated) and shows its toast.
+	/// </summary>
+	public void UnlockAchievement(string name)
+	{
+		string unlocked = PlayerPrefs.GetString("achievements", "");
+		if (("|" + unlocked + "|").Contains("|" + name + "|"))
+		{
+			return;
+		}
+		PlayerPrefs.SetString("achievements", unlocked + "|" + name);
+		Debug.Log("achievement unlocked: " + name);
+		Messenger<string>.Invoke("ShowAchievementToast", name);
+	}
+
 	public void ResetAllAwards()
 	{
+		PlayerPrefs.SetString("achievements", "");
 		foreach (AwardDataComponent award in _awards)
 		{
 			award.unlocked = false;

@@ -49,5 +49,9 @@ public class BumpThatTrigger : MonoBehaviour {
 	}
 	
 	private void CheckKills() {
+		if(_kills >= maxKills) {
+			AwardManager.instance.UnlockAchievement("Bump That");
+			enabled = false;
+		}
 	}
 }

@@ -23,6 +23,7 @@ public class CantTouchThisTrigger : MonoBehaviour {
 				_nextCheckTime = _timeElapsed + thresholdCheck;
 			}
 			if(_timeElapsed > maxTime) {
+				AwardManager.instance.UnlockAchievement("Can't Touch This");
 				this.enabled = false;
 			}
 		}

@@ -3,11 +3,12 @@ using UnityEngine;
 /// <summary>
 /// Tracks a run of the loaded level at its difficulty: counts the checkpoints cleared and saves the
 /// count, and on start tells the level where the player starts ("onload": the start, or the last
-/// checkpoint reached with the count).
+/// checkpoint reached with the count). Clearing the last one finishes the level.
 /// </summary>
 public class CheckpointMonitor : MonoBehaviour
 {
 	public static string MSG_CHECKPOINT_CLEARED = "checkpointCleared";
+	public static string MSG_LEVEL_FINISHED = "levelFinished";
 
 	// The level's number of checkpoints; clearing them all finishes it.
 	public int checkpointsInLevel;
@@ -61,5 +62,10 @@ public class CheckpointMonitor : MonoBehaviour
 	{
 		_progress.checkpointCount++;
 		_progress.Save(Application.loadedLevelName);
+		if (Finished)
+		{
+			Messenger.Invoke(MSG_LEVEL_FINISHED);
+			GameObject.FindGameObjectWithTag("GameController").GetComponent<GameFlowControl>().OnCompleteLevel();
+		}
 	}
 }

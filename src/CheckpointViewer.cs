@@ -26,10 +26,12 @@ public class CheckpointViewer : MonoBehaviour {
     private void Init()
     {
         GameObject gc = GameObject.FindGameObjectWithTag("GameController");
+        // A level without a difficulty set-up (the endless modes) has no checkpoints to show.
+        DifficultyModeSetup setup = gc == null ? null : gc.GetComponent<DifficultyModeSetup>();
         if (gc != null)
         {
 
-            CheckpointMonitor monitor = gc.GetComponent<DifficultyModeSetup>().currentMonitor;
+            CheckpointMonitor monitor = setup == null ? null : setup.currentMonitor;
             if (monitor != null)
             {
                 if (monitor.Finished)
@@ -121,8 +123,9 @@ public class CheckpointViewer : MonoBehaviour {
             GameObject gc = GameObject.FindGameObjectWithTag("GameController");
             if (gc != null) {
 
-                CheckpointMonitor monitor = gc.GetComponent<DifficultyModeSetup>().currentMonitor;
-                if (monitor.Finished)
+                DifficultyModeSetup setup = gc.GetComponent<DifficultyModeSetup>();
+                CheckpointMonitor monitor = setup == null ? null : setup.currentMonitor;
+                if (monitor != null && monitor.Finished)
                 {
                     ShowFinished();
                 }

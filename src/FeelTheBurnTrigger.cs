@@ -30,5 +30,9 @@ public class FeelTheBurnTrigger : MonoBehaviour {
 	}
 	
 	private void CheckKills() {
+		if(_kills >= maxKills) {
+			AwardManager.instance.UnlockAchievement("Feel The Burn");
+			enabled = false;
+		}
 	}
 }

@@ -3,6 +3,8 @@ using UnityEngine;
 public class HotPotatoTrigger : MonoBehaviour
 {
 	float _timeSinceLastHit;
+	// Seconds without touching the brimstone that unlock the achievement.
+	public float maxTime = 30f;
 
 	void Start () 
     {
@@ -14,6 +16,10 @@ public class HotPotatoTrigger : MonoBehaviour
     {
 		// Uses TimeManager.deltaTime rather than Time.deltaTime.
 		_timeSinceLastHit += TimeManager.deltaTime;
+		if(_timeSinceLastHit > maxTime) {
+			AwardManager.instance.UnlockAchievement("Hot Potato");
+			enabled = false;
+		}
 	}
 
   void OnEnable()

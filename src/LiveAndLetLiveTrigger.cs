@@ -58,8 +58,9 @@ public class LiveAndLetLiveTrigger : MonoBehaviour {
 
             if (_timeElapsed > stillTime)
             {
-                // Past stillTime (30 seconds by default) the trigger switches itself off, which
-                // also removes its listeners.
+                // Past stillTime (30 seconds by default) of play the achievement unlocks and the
+                // trigger switches itself off, which also removes its listeners.
+                if (!GameFlowControl.IsGameOver) AwardManager.instance.UnlockAchievement("Live And Let Live");
                 enabled = false;
             }
         }

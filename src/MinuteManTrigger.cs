@@ -19,5 +19,11 @@ public class MinuteManTrigger : MonoBehaviour
   {
     // Counts TimeManager time from the first frame; nothing resets it.
     _timeElapsed += TimeManager.deltaTime;
+    // A full minute of a round that is still on.
+    if( _timeElapsed >= 60f && _scoreKeeper != null && !GameFlowControl.IsGameOver )
+    {
+      AwardManager.instance.UnlockAchievement("Minute Man");
+      enabled = false;
+    }
   }
 }

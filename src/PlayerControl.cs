@@ -18,6 +18,8 @@ public class PlayerControl : MonoBehaviour
 	public float reviveDelay = 2.0f;
 	public float reviveInvincibleTime = 2.0f;
 	public float endGameDelay = 1.0f;
+	// Where the level has one: shown while the player waits to revive; landing in its rings pays a bonus.
+	public RevivalTarget revivalTarget;
 
 	[HideInInspector]
 	public bool waitingOnCountDown;
@@ -160,6 +162,10 @@ public class PlayerControl : MonoBehaviour
 		if (revivalEnabled && _livesLeft > 0)
 		{
 			Messenger.Invoke("playerhitAndLived");
+			if (revivalTarget != null)
+			{
+				revivalTarget.ShowReviveSequence();
+			}
 			Invoke("Revive", reviveDelay);
 		}
 		else
@@ -174,6 +180,10 @@ public class PlayerControl : MonoBehaviour
 		_alive = true;
 		MakeInvincible(reviveInvincibleTime);
 		Messenger.Invoke("PlayerRevived");
+		if (revivalTarget != null && revivalTarget.AddBonus(gameObject))
+		{
+			revivalTarget.ShowBonusSequence();
+		}
 		GameObject.FindGameObjectWithTag("GameController").GetComponent<GameFlowControl>().OnPlayerRevive();
 	}
 

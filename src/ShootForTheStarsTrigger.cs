@@ -3,6 +3,7 @@ using UnityEngine;
 public class ShootForTheStarsTrigger : MonoBehaviour
 {
 	int _wallHits;
+	public int maxHits = 10;
 
 	void Start ()
 	{
@@ -29,5 +30,10 @@ public class ShootForTheStarsTrigger : MonoBehaviour
   void OnHitGoal(int val, int val2, Vector3 pos)
   {
     _wallHits++;
+    if( _wallHits >= maxHits )
+    {
+      AwardManager.instance.UnlockAchievement("Shoot For The Stars");
+      enabled = false;
+    }
   }
 }

@@ -3,6 +3,7 @@ using UnityEngine;
 public class SorceryTrigger : MonoBehaviour
 {
 	int _count;
+	public int maxCount = 50;
 
 	void Start () 
     {
@@ -23,6 +24,11 @@ public class SorceryTrigger : MonoBehaviour
   void OnCombo(ComboChainLink link)
   {
     _count++;
+    if( _count >= maxCount )
+    {
+      AwardManager.instance.UnlockAchievement("Sorcery");
+      enabled = false;
+    }
   }
 
   void Update() 

@@ -72,6 +72,11 @@ public class ThreesCompanyTrigger : MonoBehaviour
 	void Commit()
 	{
 		PlayerPrefs.SetInt(_prefKey, _count);
+		// Three games in a row at the threshold.
+		if( _count >= 3 )
+		{
+			AwardManager.instance.UnlockAchievement("Three's Company");
+		}
 	}
 
   void Update()

@@ -52,6 +52,8 @@ public class WeaponOfChoiceTrigger : MonoBehaviour
       _stillValid = ValidatePickUps();
   		if( valid && !_stillValid )
       {
+        // The initial weapons were given up: this round can no longer earn it.
+        enabled = false;
       }
     }
 	}
@@ -64,6 +66,11 @@ public class WeaponOfChoiceTrigger : MonoBehaviour
 
 	void OnScoreUpdate(int currentScore)
 	{
+    if( _stillValid && currentScore >= thresholdScore )
+    {
+      AwardManager.instance.UnlockAchievement("Weapon Of Choice");
+      enabled = false;
+    }
 	}
 
   bool ValidatePickUps()

@@ -3,6 +3,7 @@ using UnityEngine;
 public class WishUponAStarBeamTrigger : MonoBehaviour
 {
 	int _kills;
+	public int maxKills = 10;
 
 	void Start ()
 	{
@@ -27,5 +28,10 @@ public class WishUponAStarBeamTrigger : MonoBehaviour
   void OnStarbeamKill()
   {
     _kills++;
+    if( _kills >= maxKills )
+    {
+      AwardManager.instance.UnlockAchievement("Wish Upon A Star Beam");
+      enabled = false;
+    }
   }
 }

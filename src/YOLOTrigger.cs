@@ -49,6 +49,8 @@ public class YOLOTrigger : IgnoreTimeScale
 
       if( elapsedTime >= disableTime )
       {        
+        // Lived through disableTime without a crash.
+        AwardManager.instance.UnlockAchievement("YOLO");
         enabled = false;
       }
     }
@@ -59,7 +61,7 @@ public class YOLOTrigger : IgnoreTimeScale
     if( !paused )
     {
       // Resuming the app resets the real-time delta so the time spent suspended is not added.
-      ResetTimer();
+      UpdateRealTimeDelta();
     }
   }
 }
