@@ -36,7 +36,6 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Round/WaveSpawners", () =>
 		{
 			GameObject go = new GameObject("WaveSpawners");
-			go.tag = "enemySpawner";
 			SpawnerComponent spawner = go.AddComponent<SpawnerComponent>();
 			SpawnerComponent.SpawnerGate gate = new SpawnerComponent.SpawnerGate();
 			gate.spawnCount = 1000;
@@ -92,6 +91,7 @@ public static partial class Scenes
 			difficulty.difficulties = new List<DifficultyMode.DMode> { DifficultyMode.DMode.Easy, DifficultyMode.DMode.Normal, DifficultyMode.DMode.Hard };
 			Child(screen, "Retry").AddComponent<GameOverRetryButton>().nextDifficulty = difficulty;
 			Child(screen, "MainMenu").AddComponent<GameOverMainButton>();
+			ProgressInGameOver(screen);
 			return screen;
 		});
 	}

@@ -65,7 +65,8 @@ public class CheckpointMonitor : MonoBehaviour
 		if (Finished)
 		{
 			Messenger.Invoke(MSG_LEVEL_FINISHED);
-			GameObject.FindGameObjectWithTag("GameController").GetComponent<GameFlowControl>().OnCompleteLevel();
+			// The monitor sits on the game controller or a child of it.
+			transform.root.gameObject.SendMessage("OnCompleteLevel", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
