@@ -9,7 +9,7 @@ public static partial class Scenes
 
 	static partial void RegisterProgress()
 	{
-		Level(Gauntlet, GameType.LevelThree);
+		Level(Gauntlet, GameType.PointoniumMines);
 		Engine.RegisterPrefab("Progress/Checkpoint", () =>
 		{
 			GameObject go = new GameObject("Checkpoint");
@@ -48,7 +48,7 @@ public static partial class Scenes
 	}
 
 	// A level of the gauntlet kind: lives by difficulty, a revival target, checkpoints and medals.
-	public const string Gauntlet = "LevelThree";
+	public const string Gauntlet = "PointoniumMines";
 
 	// Every level keeps the achievement triggers; the tutorial level (Lockdown) its tutorial.
 	static partial void ProgressInLevel(string level)
@@ -107,7 +107,7 @@ public static partial class Scenes
 	{
 		GameObject go = Child(parent, name);
 		SpawnerComponent spawner = go.AddComponent<SpawnerComponent>();
-		spawner.initialDelay = 20.0f;
+		spawner.initialDelay = 8.0f;
 		spawner.gateList = new List<SpawnerComponent.SpawnerGate>();
 		for (int i = 0; i < checkpoints; i++)
 		{
@@ -116,7 +116,7 @@ public static partial class Scenes
 			gate.checkpointGate = true;
 			SpawnerComponent.SpawnerDataEntry entry = new SpawnerComponent.SpawnerDataEntry();
 			entry.prefab = Engine.Prefab("Progress/Checkpoint");
-			entry.delayTilNextPrefab = i < checkpoints - 1 ? 20.0f : 1000.0f;
+			entry.delayTilNextPrefab = i < checkpoints - 1 ? 10.0f : 1000.0f;
 			gate.spawnList = new List<SpawnerComponent.SpawnerDataEntry> { entry };
 			spawner.gateList.Add(gate);
 		}
@@ -152,7 +152,7 @@ public static partial class Scenes
 				viewer.levels.Add(entry);
 			}
 		}
-		Label(screen, "MedalCount", "").gameObject.AddComponent<TotalAwardsCountLabel>().gameType = GameType.LevelThree;
+		Label(screen, "MedalCount", "").gameObject.AddComponent<TotalAwardsCountLabel>().gameType = GameType.PointoniumMines;
 
 		CheckpointViewer progress = Child(screen, "Progress").AddComponent<CheckpointViewer>();
 		progress.finishedBanner = Label(progress.gameObject, "Finished", "Level finished!").gameObject;

@@ -17,7 +17,8 @@ public class Checkpoint : MonoBehaviour {
 			return;
 		}
 		
-		if(other.gameObject.CompareTag("Player")) {
+		// Only a living player clears it; a crashed one waits for its revive.
+		if(other.gameObject.CompareTag("Player") && other.gameObject.GetComponent<PlayerControl>().IsAlive()) {
 			_triggered = true;
 			
 			Fabric.EventManager.Instance.PostEvent("common/checkpoint", Fabric.EventAction.PlaySound, this.gameObject);

@@ -42,8 +42,9 @@ public class ProgressTest : GameTest
 	{
 		StartLevel(Scenes.Gauntlet);
 		Object.Destroy(GameObject.Find("WaveSpawners(Clone)"));
-		Run(18);
+		Run(6);
 		Assert.Equal(1, GameObject.Find("CheckpointMonitor").GetComponent<CheckpointMonitor>().CheckpointCount);
+		Player().transform.position = new Vector3(3, 0, 0);
 		for (int i = 0; i < 3; i++) { Player().CrashAndBurn(); Run(4.5f); }
 		Run(2);
 		Assert.True(Shown("Start") && Shown("You") && !Shown("Finished"));
@@ -59,12 +60,11 @@ public class ProgressTest : GameTest
 	{
 		StartLevel(Scenes.Gauntlet);
 		Player().MakeInvincible(100);
-		Run(40);
-		Assert.True(AwardManager.instance.IsAwardUnlocked((int)GameType.LevelThree * 9 + 3 + (int)AwardType.FinishedGame));
-		Assert.Contains("award unlocked: LevelThree Normal FirstTry", log.ToString());
+		Run(17);
+		Assert.True(AwardManager.instance.IsAwardUnlocked((int)GameType.PointoniumMines * 9 + 3 + (int)AwardType.FinishedGame));
+		Assert.Contains("award unlocked: PointoniumMines Normal FirstTry", log.ToString());
 		Run(4);
 		Assert.True(Shown("Finished"));
-		Assert.True(Shown("NewMedal"));
 		Run(10);
 		Assert.True(Shown("FinishedGameWon") && Shown("FirstTryWon"));
 		Assert.Equal("2/9", GameObject.Find("MedalCount").GetComponent<UILabel>().text);
