@@ -106,6 +106,7 @@ public static partial class Scenes
 	static GameObject CheckpointSpawner(GameObject parent, string name, int checkpoints)
 	{
 		GameObject go = Child(parent, name);
+		Label(go, "Run", checkpoints == 2 ? "Run from the start" : "Run from the checkpoint");
 		SpawnerComponent spawner = go.AddComponent<SpawnerComponent>();
 		spawner.initialDelay = 8.0f;
 		spawner.gateList = new List<SpawnerComponent.SpawnerGate>();
