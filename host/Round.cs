@@ -167,6 +167,7 @@ public static partial class Scenes
 			ProgressInLevel(name);
 			WeaponsInLevel(name);
 			BossesInLevel(name);
+			BallInLevel(name);
 		});
 	}
 }

@@ -69,8 +69,8 @@ public class GoalArray : MonoBehaviour {
             g.SetActive(false);
         }
 
-        // The upper bound is exclusive: minGoals 1 and maxGoals 3 yields 1 or 2 goals.
-        int goalCount = Random.Range(minGoals, maxGoals);
+        // The integer Random.Range excludes its maximum, so one is added for maxGoals to be reached.
+        int goalCount = Random.Range(minGoals, maxGoals + 1);
         List<GameObject> candidates = new List<GameObject>(goals);
         // Only the last goal activated in the previous swap is excluded, so goalCount must not
         // exceed goals.Count minus one.
