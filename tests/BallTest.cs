@@ -1,8 +1,12 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
+// Issue 9's job: the ball table, from the Brimstone tutorial's skip button to a superball.
 public class BallTest : GameTest
 {
+	// As the Brimstone mode's button leaves it: the ball level chosen and its tutorial open.
 	void StartBallRound()
 	{
 		Run(1);
@@ -13,18 +17,146 @@ public class BallTest : GameTest
 		Run(3);
 	}
 
+	static int Score() { return GameObject.FindGameObjectWithTag("scoreKeeper").GetComponent<ScoreData>().score; }
+
+	static GameObject Ball() { return GameObject.FindGameObjectWithTag("soccerball"); }
+
+	// Puts the ball in a trigger for a moment, then back in the middle.
+	static void Touch(GameObject target)
+	{
+		Ball().transform.position = target.transform.position;
+		Run(0.1f);
+		Ball().transform.position = Vector3.zero;
+		Run(0.2f);
+	}
+
+	static GameObject ActiveWallGoal()
+	{
+		foreach (GameObject g in GameObject.Find("WallGoals").GetComponent<GoalArray>().goals) if (g.activeSelf) return g;
+		return null;
+	}
+
 	[Fact]
-	public void Explore()
+	public void ABallRoundLaunchesScoresKillsBarriersAndRunsASuperball()
 	{
 		StartBallRound();
+		Assert.Equal(Scenes.BallLevel, Application.loadedLevelName);
+		Assert.Null(Ball());
 		Run(5);
-		Transform pt = GameObject.FindGameObjectWithTag("Player").transform;
-		log.AppendLine("ballstart " + GameObject.FindGameObjectWithTag("soccerball").transform.position);
-		foreach (string c in System.IO.File.ReadAllLines("/tmp/b9/cmds"))
+		Assert.NotNull(Ball());
+		// The dots would end the round before the stars are lit.
+		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().MakeInvincible(60);
+
+		// The player rams the resting ball from the right: it flies left, into a bumper.
+		Command("tilt 0 0 -1");
+		Run(1);
+		Command("tilt -0.7 0.7 -0.7");
+		Run(0.55f);
+		Command("tilt -1 0 0");
+		Run(1.5f);
+		Assert.Contains("weapon/brimstone_hit_player", log.ToString());
+		Assert.Contains("common/pinball_hit", log.ToString());
+		Command("tilt -0.7 0 -0.7");
+
+		// A goal scores a point and moves to the other side.
+		GoalSwitcher goals = GameObject.Find("SoccerGoals").GetComponent<GoalSwitcher>();
+		GameObject goal = goals.goals.Find(g => g.activeSelf);
+		int score = Score();
+		Touch(goal);
+		Assert.Equal(score + 1, Score());
+		Assert.False(goal.activeSelf);
+		Assert.Single(goals.goals.FindAll(g => g.activeSelf));
+
+		// Three hits kill a barrier for its points, with a pop-out.
+		PinBarrier barrier = PinBarrier.AllBarriers.Find(b => b.IsSpawned && b.health == 3);
+		GameObject target = barrier.gameObject;
+		score = Score();
+		for (int i = 0; i < 3; i++) Touch(target);
+		Assert.True(target == null);
+		Assert.True(Score() >= score + PinballScoreKeeper.pinBarrierValue);
+		Assert.Contains("vo/baron/kill", log.ToString());
+
+		// Twenty wall-goal hits light the stars and make the ball a superball, which ends after its time.
+		Run(6);
+		Callback started = () => log.AppendLine("SUPERBALL ON"), ended = () => log.AppendLine("SUPERBALL OFF");
+		Messenger.AddListener("SuperBallStarted", started);
+		Messenger.AddListener("SuperBallEnded", ended);
+		List<GameObject> stars = GameObject.Find("BgStars").GetComponent<StarMonitor>().orderedStarList;
+		for (int i = 0; i < SuperBallCounter.GoalTriggerAmount - 1; i++) Touch(ActiveWallGoal());
+		Run(2);
+		Assert.Equal(9, stars.FindAll(s => s.activeSelf).Count);
+		Touch(ActiveWallGoal());
+		Assert.True(Ball().GetComponent<SoccerBall>().InPlowMode());
+		Assert.Contains("SUPERBALL ON", log.ToString());
+		Assert.Null(ActiveWallGoal());
+		Run(5);
+		Messenger.RemoveListener("SuperBallStarted", started);
+		Messenger.RemoveListener("SuperBallEnded", ended);
+		Assert.Contains("SUPERBALL OFF", log.ToString());
+		Assert.False(Ball().GetComponent<SoccerBall>().InPlowMode());
+		Assert.Empty(stars.FindAll(s => s.activeSelf));
+	}
+
+	// Each barrier once spawned, with the player out of the dots' reach.
+	List<PinBarrier> BallRoundWithBarriers()
+	{
+		StartBallRound();
+		Run(6);
+		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().MakeInvincible(100);
+		Assert.Equal(3, PinBarrier.AllBarriers.FindAll(b => b.IsSpawned).Count);
+		return new List<PinBarrier>(PinBarrier.AllBarriers);
+	}
+
+	[Fact]
+	public void OnlyAnUnbrokenRunOfHitsOnOneBarrierIsPerfect()
+	{
+		List<PinBarrier> barriers = BallRoundWithBarriers();
+		List<string> links = new List<string>();
+		Callback<ComboChainLink> onLink = l => links.Add(l.LinkName);
+		Messenger<ComboChainLink>.AddListener("comboLinkAdded", onLink);
+		Touch(barriers[0].gameObject);
+		Touch(barriers[1].gameObject);
+		for (int i = 0; i < 2; i++) Touch(barriers[0].gameObject);
+		Assert.DoesNotContain("Perfect", links);
+		int score = Score();
+		for (int i = 0; i < 3; i++) Touch(barriers[2].gameObject);
+		Messenger<ComboChainLink>.RemoveListener("comboLinkAdded", onLink);
+		Assert.Contains("Perfect", links);
+		Assert.True(Score() >= score + PinballScoreKeeper.pinBarrierValue + PinballScoreKeeper.perfectBonusValue);
+	}
+
+	[Fact]
+	public void ThreeQuickWallHitsFireAStarBeamThatKillsTheBarriersInItsWay()
+	{
+		List<PinBarrier> barriers = BallRoundWithBarriers();
+		GameObject wall = ActiveWallGoal();
+		Ball().transform.position = wall.transform.position;
+		for (int i = 0; i < 3; i++)
 		{
-			Command(c);
-			log.AppendLine(c + " player " + pt.position + " ball " + GameObject.FindGameObjectWithTag("soccerball").transform.position + " score " + GameObject.Find("Score").GetComponent<UILabel>().text);
+			Run(0.05f);
+			Ball().transform.position = Vector3.zero;
+			Run(0.05f);
+			Ball().transform.position = wall.transform.position;
 		}
-		System.IO.File.WriteAllText("/tmp/b9/log.txt", log.ToString());
+		Run(0.5f);
+		Assert.Contains("weapon/starbeam", log.ToString());
+		foreach (PinBarrier b in barriers)
+			Assert.Equal(Mathf.Abs(b.transform.position.x - wall.transform.position.x) < 0.9f, b == null);
+	}
+
+	[Fact]
+	public void TheWallGoalsSwapBetweenMinGoalsAndMaxGoals()
+	{
+		StartBallRound();
+		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().MakeInvincible(100);
+		GoalArray walls = GameObject.Find("WallGoals").GetComponent<GoalArray>();
+		List<int> counts = new List<int>();
+		for (int i = 0; i < 12; i++)
+		{
+			Run(walls.switchInterval);
+			counts.Add(walls.goals.FindAll(g => g.activeSelf).Count);
+		}
+		Assert.Equal(walls.minGoals, counts.Min());
+		Assert.Equal(walls.maxGoals, counts.Max());
 	}
 }
