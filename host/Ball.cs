@@ -173,6 +173,7 @@ public static partial class Scenes
 		Box(pad, new Vector3(1f, 0.6f, 1f)).gameObject.AddComponent<Rigidbody>().isKinematic = true;
 		WeightedSwitchController weighted = pad.AddComponent<WeightedSwitchController>();
 		weighted.animComponent = Anim(pad, "press", 0.2f, "release", 0.2f, "hum", 1f);
+		weighted.animComponent.GetClip("hum").wrapMode = WrapMode.Loop;
 		weighted.enterClipName = "press";
 		weighted.exitClipName = "release";
 		weighted.stayLoopName = "hum";

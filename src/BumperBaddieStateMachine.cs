@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class BumperBaddieStateMachine : MonoBehaviour
 {
-	public enum State { Spawning, Idle, Hit, Dying }
+	enum State { Spawning, Idle, Hit, Dying }
 
 	public float spawnTime = 1.0f;
 	public float hitTime = 0.2f;
 	public string spawnClip = "spawn";
 	public string hitClip = "hit";
 
-	public State state;
+	State state;
 	float _timeLeft;
 
 	void Start()

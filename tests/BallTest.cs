@@ -140,6 +140,7 @@ public class BallTest : GameTest
 		}
 		Run(0.5f);
 		Assert.Contains("weapon/starbeam", log.ToString());
+		Assert.Contains(barriers, b => b == null);
 		foreach (PinBarrier b in barriers)
 			Assert.Equal(Mathf.Abs(b.transform.position.x - wall.transform.position.x) < 0.9f, b == null);
 	}
@@ -158,5 +159,20 @@ public class BallTest : GameTest
 		}
 		Assert.Equal(walls.minGoals, counts.Min());
 		Assert.Equal(walls.maxGoals, counts.Max());
+	}
+
+	[Fact]
+	public void TheWeightedSwitchHumsWhileThePlayerStandsOnIt()
+	{
+		StartBallRound();
+		Run(4);
+		Animation pad = GameObject.Find("WeightedSwitch").GetComponent<Animation>();
+		Command("tilt -0.7 -0.7 -0.7");
+		Run(1.5f);
+		Assert.True(pad["hum"].enabled);
+		Command("tilt -0.7 0.7 -0.7");
+		Run(0.6f);
+		Assert.True(pad["release"].enabled);
+		Assert.False(pad["hum"].enabled);
 	}
 }
