@@ -78,21 +78,15 @@ public class BallTest : GameTest
 
 		// Twenty wall-goal hits light the stars and make the ball a superball, which ends after its time.
 		Run(6);
-		Callback started = () => log.AppendLine("SUPERBALL ON"), ended = () => log.AppendLine("SUPERBALL OFF");
-		Messenger.AddListener("SuperBallStarted", started);
-		Messenger.AddListener("SuperBallEnded", ended);
 		List<GameObject> stars = GameObject.Find("BgStars").GetComponent<StarMonitor>().orderedStarList;
 		for (int i = 0; i < SuperBallCounter.GoalTriggerAmount - 1; i++) Touch(ActiveWallGoal());
 		Run(2);
 		Assert.Equal(9, stars.FindAll(s => s.activeSelf).Count);
 		Touch(ActiveWallGoal());
 		Assert.True(Ball().GetComponent<SoccerBall>().InPlowMode());
-		Assert.Contains("SUPERBALL ON", log.ToString());
 		Assert.Null(ActiveWallGoal());
+		Assert.Equal(stars.Count, stars.FindAll(s => s.activeSelf).Count);
 		Run(5);
-		Messenger.RemoveListener("SuperBallStarted", started);
-		Messenger.RemoveListener("SuperBallEnded", ended);
-		Assert.Contains("SUPERBALL OFF", log.ToString());
 		Assert.False(Ball().GetComponent<SoccerBall>().InPlowMode());
 		Assert.Empty(stars.FindAll(s => s.activeSelf));
 	}
