@@ -17,14 +17,6 @@ public static partial class Scenes
 		});
 
 		Engine.RegisterPrefab("GameUI/Font", () => { GameObject font = new GameObject("Font"); font.AddComponent<UIFont>(); return font; });
-		Engine.RegisterPrefab("GameUI/UI_MainMenu", () =>
-		{
-			GameObject screen = Screen("UI_MainMenu", false);
-			Label(screen, "Title", "MAIN MENU");
-			Child(screen, "Classic").AddComponent<ClassicButton>();
-			Child(screen, "CodeRed").AddComponent<CodeRedButton>();
-			return screen;
-		});
 		Engine.RegisterPrefab("GameUI/UI_Confirm", () => Confirm("UI_Confirm"));
 		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () =>
 		{
