@@ -175,8 +175,7 @@ public class ExamplesTest : GameTest
 		Run(1.1f);
 		Assert.Equal(1f, TimeManager.timeScale);
 		Command("click Crash");
-		Run(1.5f);
-		Assert.Equal("EmptyLoadingScene", Application.loadedLevelName);
-		Assert.Equal("BrimstoneSoccer_pinsoccer", SceneLoader.TargetLevel);
+		Run(2f);
+		Assert.Equal("BrimstoneSoccer_pinsoccer", Application.loadedLevelName);
 	}
 }
