@@ -15,7 +15,7 @@ public class WeaponsTest : GameTest
 		Run(1);
 		Command("click Start");
 		Run(7);
-		GameFlowControl.ClearWaveSpawners();
+		Object.Destroy(GameObject.Find("WaveSpawners(Clone)"));
 		Object.Destroy(GameObject.Find("PickUpMonitor(Clone)"));
 		foreach (GameObject p in GameObject.FindGameObjectsWithTag("pickUp"))
 			p.GetComponent<PickUp>().Pop();
