@@ -235,8 +235,10 @@ public static partial class Scenes
 
 	static partial void WeaponsInLevel(string level)
 	{
-		GameObject.Find("GameController").GetComponent<GameFlowControl>().pickUpMonitorPrefab =
-			Engine.Prefab(level == "Lockdown" ? "Weapons/TutorialPickUpMonitor" : "Weapons/PickUpMonitor");
+		// Pick-ups come in the classic and code red levels (Lockdown is the tutorial).
+		if (level == "Lockdown" || level.StartsWith("Classic") || level.StartsWith("CodeRed"))
+			GameObject.Find("GameController").GetComponent<GameFlowControl>().pickUpMonitorPrefab =
+				Engine.Prefab(level == "Lockdown" ? "Weapons/TutorialPickUpMonitor" : "Weapons/PickUpMonitor");
 
 		GameObject camera = GameObject.Find("Main Camera");
 		camera.AddComponent<CameraSetup>();
