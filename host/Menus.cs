@@ -239,8 +239,8 @@ public static partial class Scenes
 		GameObject extras = panels[4];
 		foreach (string name in new[] { "Settings", "Sensitivity", "Help", "Credits", "Records", "Leaderboards" })
 			GoTo(extras, name, "UI_" + name);
-		Add<GenericOpenURLButton>(extras, "Website").url = "http://www.telnetor.com";
-		Add<PlatformSpecificOpenURL>(extras, "RateUs").androidURL = "market://details?id=com.telnetor.tilttolive2";
+		Add<GenericOpenURLButton>(extras, "Website").url = "http://example.com";
+		Add<PlatformSpecificOpenURL>(extras, "RateUs").androidURL = "market://details?id=example";
 
 		GameObject audio = Child(screen, "Audio");
 		audio.AddComponent<VolumeSetter>();

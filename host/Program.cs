@@ -47,6 +47,9 @@ public static class Program
 				Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 				Engine.Step();
 				break;
+			case "load":
+				Engine.LoadLevel(words[1]);
+				break;
 			case "show":
 				Show();
 				break;

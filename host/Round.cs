@@ -145,6 +145,8 @@ public static partial class Scenes
 			scoreKeeper.tag = "scoreKeeper";
 			scoreKeeper.AddComponent<LeaderboardModel>();
 			scoreKeeper.AddComponent<ScoreData>();
+			scoreKeeper.AddComponent<GamesPlayedTracker>();
+			scoreKeeper.AddComponent<TimePlayedTracker>();
 
 			new GameObject("CollisionResolver").AddComponent<CollisionResolver>().playerObject = player;
 			new GameObject("ComboMonitor").AddComponent<ComboMonitor>();
@@ -158,6 +160,9 @@ public static partial class Scenes
 			score.topScoreNameLabel = Label(hud, "HighscoreName", "");
 			score.crownImage = Child(hud, "Crown");
 			hud.AddComponent<ComboViewMonitor>().comboLabel = Label(hud, "Combo", "");
+
+			hud.AddComponent<AchievementToastListener>();
+			hud.AddComponent<ChallengeListener>();
 
 			GameObject pause = Child(hud, "Pause");
 			pause.tag = "pauseTrigger";

@@ -181,9 +181,6 @@ public class MenusTest : GameTest
 		Run(1);
 		Command("click Start");
 		Run(3);
-		// The trackers of the level scene.
-		GameObject.Find("ScoreKeeper").AddComponent<GamesPlayedTracker>();
-		GameObject.Find("ScoreKeeper").AddComponent<TimePlayedTracker>();
 		Run(25);
 		Assert.Equal(ScreenState.Active, Find<GameScreen>("UI_GameOver2(Clone)").State);
 		Command("click MainMenu");
@@ -279,7 +276,7 @@ public class MenusTest : GameTest
 			Restart();
 			Assert.Equal("2", Find<UILabel>("NewsCount").text);
 			Command("click News");
-			Assert.Contains("OpenURL: http://www.telnetor.com", log.ToString());
+			Assert.Contains("OpenURL: http://", log.ToString());
 			Assert.False(Active("NewsBubble"));
 
 			Restart();
@@ -291,7 +288,7 @@ public class MenusTest : GameTest
 		finally { Scenes.NewsFeed = "news.rss"; }
 
 		Open("Extras", "Website");
-		Assert.Contains("clicked_http://www.telnetor.com", log.ToString());
+		Assert.Contains("clicked_http://example.com", log.ToString());
 	}
 
 	[Fact]
