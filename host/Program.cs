@@ -85,6 +85,14 @@ public static class Program
 		{
 			if (screen.gameObject.activeInHierarchy) Console.WriteLine("screen: " + screen.name + " (" + screen.State + ")");
 		}
+		// The arena: the dots, the waves sending them and the bosses on screen.
+		int dots = GameObject.FindGameObjectsWithTag("enemyDot").Length;
+		if (dots > 0) Console.WriteLine("dots: " + dots);
+		foreach (EnemyWaveBase wave in Resources.FindObjectsOfTypeAll(typeof(EnemyWaveBase)))
+		{
+			if (wave.gameObject.activeInHierarchy) Console.WriteLine("wave: " + wave.name);
+		}
+		foreach (GameObject boss in GameObject.FindGameObjectsWithTag("boss")) Console.WriteLine("boss: " + boss.name);
 		foreach (UILabel label in Resources.FindObjectsOfTypeAll(typeof(UILabel)))
 		{
 			if (label.gameObject.activeInHierarchy && label.enabled) Console.WriteLine("label " + label.name + ": " + label.text);
