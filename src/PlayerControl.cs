@@ -77,9 +77,7 @@ public class PlayerControl : MonoBehaviour
 		}
 		_livesLeft = totalLives;
 
-		// The same rotation the reticles build from the calibration axis.
-		Vector3 axis = GetCalibrationAxis();
-		_axis = new Quaternion(-axis.x, -axis.y, -axis.z, 0) * new Quaternion(0, 0, -1, 0);
+		_axis = CalibrationRotation();
 
 		GameObject bounds = GameObject.FindGameObjectWithTag("worldBounds");
 		if (bounds != null)
@@ -112,15 +110,12 @@ public class PlayerControl : MonoBehaviour
 			return;
 		}
 
-		Vector3 tilt = GetTilt();
-		_isInDeadZone = InTiltDeadZone(tilt, tiltDeadZone);
+		Vector3 velocity = TiltVelocity(_axis, tiltDeadZone, slowTiltFactor, hyperTiltFactor);
+		_isInDeadZone = velocity == Vector3.zero;
 		if (_isInDeadZone)
 		{
 			return;
 		}
-
-		float factor = Mathf.Lerp(slowTiltFactor, hyperTiltFactor, TiltSensitivitySetting.GetTiltSetting());
-		Vector3 velocity = new Vector3(tilt.x * TiltSensitivitySetting.xAdjust, tilt.y * TiltSensitivitySetting.yAdjust, 0) * factor;
 		// The heading keeps the tilt's strength: the costume and the spring read its size.
 		lastHeading = velocity;
 		if (velocity.magnitude > playerSpeed)
@@ -137,13 +132,26 @@ public class PlayerControl : MonoBehaviour
 		transform.position = position;
 	}
 
-	// The accelerometer reading turned into a direction on the screen's plane, as the reticles do.
-	Vector3 GetTilt()
+	// The same rotation the reticles build from the calibration axis.
+	public static Quaternion CalibrationRotation()
+	{
+		Vector3 axis = GetCalibrationAxis();
+		return new Quaternion(-axis.x, -axis.y, -axis.z, 0) * new Quaternion(0, 0, -1, 0);
+	}
+
+	// The accelerometer reading turned into a velocity on the screen's plane, as the reticles read it,
+	// scaled by the sensitivity setting; zero inside the dead zone.
+	public static Vector3 TiltVelocity(Quaternion axis, float deadZone, float slowTiltFactor, float hyperTiltFactor)
 	{
 		Vector3 accel = Input.acceleration;
-		Quaternion accelQ = new Quaternion(-accel.y, accel.x, accel.z, 0) * _axis;
-		Vector3 movement = new Vector3(accelQ.x, accelQ.y, accelQ.z);
-		return new Vector3(-movement.y, movement.x, 0);
+		Quaternion accelQ = new Quaternion(-accel.y, accel.x, accel.z, 0) * axis;
+		Vector3 tilt = new Vector3(-accelQ.y, accelQ.x, 0);
+		if (InTiltDeadZone(tilt, deadZone))
+		{
+			return Vector3.zero;
+		}
+		float factor = Mathf.Lerp(slowTiltFactor, hyperTiltFactor, TiltSensitivitySetting.GetTiltSetting());
+		return new Vector3(tilt.x * TiltSensitivitySetting.xAdjust, tilt.y * TiltSensitivitySetting.yAdjust, 0) * factor;
 	}
 
 	public void CrashAndBurn()

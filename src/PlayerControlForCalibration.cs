@@ -34,26 +34,21 @@ public class PlayerControlForCalibration : MonoBehaviour
 
 	void Recalibrate()
 	{
-		Vector3 axis = PlayerControl.GetCalibrationAxis();
-		_axis = new Quaternion(-axis.x, -axis.y, -axis.z, 0) * new Quaternion(0, 0, -1, 0);
+		_axis = PlayerControl.CalibrationRotation();
 	}
 
 	void Update()
 	{
-		Vector3 accel = Input.acceleration;
-		Quaternion q = new Quaternion(-accel.y, accel.x, accel.z, 0) * _axis;
-		Vector3 tilt = new Vector3(-q.y, q.x, 0);
-		if (PlayerControl.InTiltDeadZone(tilt, tiltDeadZone))
+		Vector3 velocity = PlayerControl.TiltVelocity(_axis, tiltDeadZone, slowTiltFactor, hyperTiltFactor);
+		if (velocity == Vector3.zero)
 		{
 			return;
 		}
-		float factor = Mathf.Lerp(slowTiltFactor, hyperTiltFactor, TiltSensitivitySetting.GetTiltSetting());
-		Vector3 velocity = new Vector3(tilt.x * TiltSensitivitySetting.xAdjust, tilt.y * TiltSensitivitySetting.yAdjust, 0) * factor;
+		lastHeading = velocity;
 		if (velocity.magnitude > playerSpeed)
 		{
 			velocity = velocity.normalized * playerSpeed;
 		}
-		lastHeading = velocity.normalized;
 		transform.position += velocity * Time.deltaTime;
 	}
 }
