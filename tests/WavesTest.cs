@@ -95,18 +95,6 @@ public class WavesTest : GameTest
 		Assert.NotEqual(held, dot.transform.position);
 	}
 
-	[Fact]
-	public void SlowMotionEasesTimeDownAndBackUp()
-	{
-		StartClassic();
-		Camera.main.GetComponent<SloMotionHandler>().StartSlowingDown();
-		Run(0.4f);
-		Assert.InRange(Time.timeScale, 0.4f, 0.42f);
-		Assert.Equal(Time.timeScale * 0.0166667f, Time.fixedDeltaTime, 5);
-		Run(3);
-		Assert.Equal(1, Time.timeScale);
-	}
-
 	// A spawner's gates, its JSON state across a retry, and the PlayMaker gate and wait actions.
 	[Fact]
 	public void SpawnerGatesResumeAfterTheLastCheckpointAndPlayMakerAdvancesThem()

@@ -120,6 +120,7 @@ public class WeaponsTest : GameTest
 		Collect("SlowMo");
 		Run(0.5f);
 		Assert.InRange(Time.timeScale, 0.4f, 0.45f);
+		Assert.Equal(Time.timeScale * 0.0166667f, Time.fixedDeltaTime, 5);
 		Run(4);
 		Assert.Equal(1, Time.timeScale);
 	}
