@@ -18,12 +18,6 @@ public static partial class Scenes
 
 		Engine.RegisterPrefab("GameUI/Font", () => { GameObject font = new GameObject("Font"); font.AddComponent<UIFont>(); return font; });
 		Engine.RegisterPrefab("GameUI/UI_Confirm", () => Confirm("UI_Confirm"));
-		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () =>
-		{
-			GameObject screen = Screen("UI_AssumeThePosition", false);
-			Child(screen, "Start").AddComponent<AssumePositionStartButton>();
-			return screen;
-		});
 		RegisterMenus();
 		RegisterRound();
 		RegisterWaves();
