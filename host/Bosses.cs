@@ -9,7 +9,16 @@ public static partial class Scenes
 
 	static partial void RegisterBosses()
 	{
-		Engine.RegisterPrefab("Bosses/Intro", () => new GameObject("BossIntro"));
+		// The intro closes an iris on the arena in real time through the freeze, the cinematic filter off.
+		Engine.RegisterPrefab("Bosses/Intro", () =>
+		{
+			GameObject intro = new GameObject("BossIntro");
+			IrisMesh iris = intro.AddComponent<IrisMesh>();
+			iris.irisSize = 0.5f;
+			iris.shrinkTime = 1.5f;
+			intro.AddComponent<CinematicFilterCancel>();
+			return intro;
+		});
 		Engine.RegisterPrefab("Bosses/Jewel", () =>
 		{
 			GameObject jewel = new GameObject("Jewel");
@@ -73,7 +82,12 @@ public static partial class Scenes
 			cap.collisionHelper.onCollisionPrefab = Engine.Prefab("Bosses/WallHit");
 			bomb.AddComponent<CapMovementMotor>().speed = 3;
 			bomb.AddComponent<CapMovementFriction>().friction = 0.999f;
-			Death(bomb, Child(bomb, "Fuse"), 6);
+			GameObject fuse = Child(bomb, "Fuse");
+			fuse.AddComponent<RotationAnimationHelper>();
+			RotationVariationPattern spark = fuse.AddComponent<RotationVariationPattern>();
+			spark.pattern = new List<RotationDescription> { new RotationDescription { time = 1, speed = 360 }, new RotationDescription { time = 0.5f, speed = -90 } };
+			spark.transitionTimeBetweenSpeeds = 0.2f;
+			Death(bomb, fuse, 6);
 			return At(bomb, -3, 1.5f);
 		});
 		Level("DotBotFortress", GameType.LevelThree);
@@ -103,11 +117,55 @@ public static partial class Scenes
 		pool.objectPrefabs = pooled.ToArray();
 		if (level != "DotBotFortress")
 			return;
+		FortressSetPieces();
 		GauntletEncounterSpawner gauntlet = new GameObject("GauntletEncounterSpawner").AddComponent<GauntletEncounterSpawner>();
 		gauntlet.timeBetweenBosses = 5;
 		gauntlet.encounterWavePrefabs = new List<GameObject>();
 		foreach (string boss in BossNames)
 			gauntlet.encounterWavePrefabs.Add(Engine.Prefab("Bosses/" + boss + "Encounter"));
+	}
+
+	// The fortress's machinery round the arena: a smasher, a piston, sliding twin doors, and a door
+	// that a floor switch cranks open while the player stands on it.
+	static void FortressSetPieces()
+	{
+		TranslationPingPingAnimationHelper slide = Slider("Smasher", 0, 3.6f, 0, -0.8f);
+		slide.initialStartCallback = "StartedSmashers";
+		slide.finishedABCallback = "PlaySmash";
+		SmasherAudio smasher = slide.gameObject.AddComponent<SmasherAudio>();
+		smasher.smashEvent = "lockdown/smasherthud";
+		smasher.grindEvent = "lockdown/smashergrind";
+		slide = Slider("Piston", -6.2f, -2.5f, 0.8f, 0);
+		slide.finishedABCallback = "PlayPistonOut";
+		slide.finishedBACallback = "PlayPistonIn";
+		PistonAudio piston = slide.gameObject.AddComponent<PistonAudio>();
+		piston.outEvent = "boss/piston_out";
+		piston.inEvent = "boss/piston_in";
+		slide = Slider("TwinDoors", 6.2f, 2.5f, 0, -0.6f);
+		slide.startingTweenCallback = "PlayTwinsAudio";
+		slide.gameObject.AddComponent<TwinsSlidingAudio>().eventName = "boss/twins_slide";
+		GameObject door = new GameObject("CrankDoor");
+		door.transform.position = new Vector3(6.2f, -2.5f, 0);
+		Clip(door, "Open", 1, false);
+		GameObject lever = new GameObject("FloorSwitch");
+		lever.transform.position = new Vector3(5, -2.5f, 0);
+		SphereCollider pad = lever.AddComponent<SphereCollider>();
+		pad.radius = 0.3f;
+		pad.isTrigger = true;
+		lever.AddComponent<Rigidbody>().isKinematic = true;
+		LeverAnimationTrigger crank = lever.AddComponent<LeverAnimationTrigger>();
+		crank.animationComponent = door.GetComponent<Animation>();
+		crank.animationClipName = "Open";
+	}
+
+	// A part sliding back and forth from where it stands by (dx, dy); its ends tell its own scripts.
+	static TranslationPingPingAnimationHelper Slider(string name, float x, float y, float dx, float dy)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = new Vector3(x, y, 0);
+		TranslationPingPingAnimationHelper slide = go.AddComponent<TranslationPingPingAnimationHelper>();
+		slide.pointB = new Vector3(dx, dy, 0);
+		return slide;
 	}
 
 	static void Wall(string tag, float x, float y, float w, float h)
@@ -261,15 +319,21 @@ public static partial class Scenes
 		At(root, 0.05f, true, axe);
 	}
 
-	// The crate tumbles with a fuse; touching it kills. When the fuse runs out it bursts into dots.
+	// The crate drifts, tumbling, off the walls with a fuse; its shell kills. Its weak point gives at 3 s,
+	// knocking it up out through the top, and it drops jewels; when the fuse runs out it bursts into dots.
 	static void Crate(GameObject root)
 	{
 		GameObject crate = Child(root, "Crate");
 		crate.tag = "crateBox";
 		crate.AddComponent<Rigidbody>().useGravity = false;
-		BoxCollider box = crate.AddComponent<BoxCollider>();
-		box.size = new Vector3(0.8f, 0.8f, 1);
-		box.isTrigger = true;
+		crate.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 1);
+		CapMovementControllerWithPhysics drift = crate.AddComponent<CapMovementControllerWithPhysics>();
+		drift.initToRandomDirection = false;
+		drift.direction = new Vector3(0.6f, -0.8f, 0);
+		drift.speed = 90;
+		SphereCollider shell = Child(crate, "Shell").AddComponent<SphereCollider>();
+		shell.radius = 0.45f;
+		shell.isTrigger = true;
 		CrateBossHelper fuse = crate.AddComponent<CrateBossHelper>();
 		fuse.crateBossOwner = root;
 		fuse.crateTimer = Child(crate, "Timer");
@@ -280,6 +344,14 @@ public static partial class Scenes
 		boss.colliderObject = crate;
 		boss.dotSpawnMarkers = new List<GameObject> { Part(crate, "Dot1", -0.3f, 0.3f), Part(crate, "Dot2", 0.3f, 0.3f), Part(crate, "Dot3", -0.3f, -0.3f), Part(crate, "Dot4", 0.3f, -0.3f) };
 		At(root, 0.05f, true, fuse);
+		// The weak point's clock, on the boss's own object: both ends message the CrateBoss.
+		TranslationPingPingAnimationHelper weakpoint = root.AddComponent<TranslationPingPingAnimationHelper>();
+		weakpoint.aToBtime = 3;
+		weakpoint.bToAtime = 0.5f;
+		weakpoint.pointBArrivalWaitTime = 0;
+		weakpoint.pointAArrivalWaitTime = 10;
+		weakpoint.finishedABCallback = "OnWeakpointDestroyed";
+		weakpoint.finishedBACallback = "OnBossDefeated";
 	}
 
 	// A carriage shuttles along the top with a spinning dot gun; its hull kills. It blows up after 8 s.
@@ -310,6 +382,12 @@ public static partial class Scenes
 		GameObject nozzle = Child(root, "Nozzle");
 		nozzle.transform.localRotation = Quaternion.AngleAxis(90, Vector3.forward);
 		Gun(nozzle, 0.3f, 1.5f).angleSpread = 40;
+		// The nozzle sweeps 60 degrees about straight up, pausing at each edge.
+		nozzle.AddComponent<RotationAnimationHelper>().zSpeed = 50;
+		RotationSwitcherByAngle sweep = nozzle.AddComponent<RotationSwitcherByAngle>();
+		sweep.centerAngle = 90;
+		sweep.angleSpread = 60;
+		sweep.switchPauseTime = 0.2f;
 		At(root, 0.05f, true, spout);
 	}
 
@@ -346,9 +424,16 @@ public static partial class Scenes
 		Death(root, turret, 8);
 	}
 
-	// The ninja gathers a ring of dots about it, then flings them one by one; its body kills.
+	// The ninja drifts after the player, gathers a ring of dots about it, then flings them one by one;
+	// its body kills.
 	static void Ninja(GameObject root)
 	{
+		Rigidbody body = root.AddComponent<Rigidbody>();
+		body.useGravity = false;
+		body.drag = 2;
+		FollowPlayerWithPhysics drift = root.AddComponent<FollowPlayerWithPhysics>();
+		drift.followForce = 1.5f;
+		drift.freezePhysicsOnDisable = true;
 		Hurts(root, 0.3f);
 		NinjaLauncher launcher = root.AddComponent<NinjaLauncher>();
 		launcher.waitTime = 1;
@@ -370,7 +455,17 @@ public static partial class Scenes
 		FollowPlayer follow = root.AddComponent<FollowPlayer>();
 		follow.speed = 0.8f;
 		At(root, 0.05f, true, follow);
-		At(root, 8, false, follow);
-		Death(root, Child(root, "Belly"), 8);
+		ScriptDisabler stop = root.AddComponent<ScriptDisabler>();
+		stop.targetScript = follow;
+		stop.delay = 8;
+		// Its belly churns one way, then the other.
+		GameObject belly = Child(root, "Belly");
+		belly.AddComponent<RotationAnimationHelper>().zSpeed = 120;
+		RotationPingPongAnimationHelper churn = belly.AddComponent<RotationPingPongAnimationHelper>();
+		churn.forwardRotationTime = churn.backwardRotationTime = 1;
+		churn.forwardRotationSpeed = 120;
+		churn.backwardRotationSpeed = -120;
+		churn.easeTransitionTime = 0.3f;
+		Death(root, belly, 8);
 	}
 }

@@ -245,13 +245,11 @@ public class LeverAnimationTrigger : MonoBehaviour {
 
             //calling this will override any current speed easing that is happening
             Go.to(this, easeTimeForClose, new GoTweenConfig().floatProp("CurrentSpeed", backwardSpeed, false).setEaseType(easeTypeForClose));
+            StopCrankUp();
+            PlayCrankDown();
+            EventManager.Instance.PostEvent(_switchRelease, EventAction.PlaySound, gameObject);
+            _currentState = LeverState.Closing;
         }
-        // These run for any collider leaving, not only the player, and always set the state to
-        // Closing.
-        StopCrankUp();
-        PlayCrankDown();
-        EventManager.Instance.PostEvent(_switchRelease, EventAction.PlaySound, gameObject);
-        _currentState = LeverState.Closing;
         
     }
 

@@ -90,7 +90,7 @@ public class RotationSwitcherByAngle : MonoBehaviour
 				angle = centerAngle + angleSpread / 2f * Mathf.Sign(delta);
 				Quaternion rot = Quaternion.AngleAxis(angle, new Vector3(0, 0, 1));
 				gameObject.transform.localRotation = rot;
-				_rotHelper.zSpeed *= -1 * Mathf.Sign(delta);
+				_rotHelper.zSpeed = -Mathf.Sign(delta) * Mathf.Abs(_rotHelper.zSpeed);
 				
 				// The helper is disabled on the next pause frames, then re-enabled once the pause
 				// runs out.

@@ -1,6 +1,7 @@
 #pragma warning disable xUnit1026 // both theories share one table of the bosses
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -43,11 +44,14 @@ public class BossesTest : GameTest
 		{ "Ninja", "NinjaBoss(Clone)", false }, { "HungryDot", "HungryDotBoss(Clone)", true },
 	};
 
-	// The intro froze the round, emptied the arena and opened the iris on the player to the boss theme;
-	// then the boss runs on game time.
+	// The intro's iris closed on the arena through the freeze; then it emptied the arena and opened the
+	// iris on the player to the boss theme; then the boss runs on game time.
 	void Encounter(string boss)
 	{
 		BossLevel(boss);
+		Assert.True(Until(() => GameObject.Find("BossIntro(Clone)") != null, 12));
+		Assert.True(Until(() => Find<IrisMesh>("BossIntro(Clone)").irisSize == 0.5f, 3));
+		Assert.Equal(0, TimeManager.timeScale);
 		Assert.True(Until(() => BossSpawnHandler.BOSS_COUNT > 0, 12));
 		Assert.Equal(0, TimeManager.timeScale);
 		Assert.Empty(CollisionResolver.Instance.allEnemies);
@@ -64,15 +68,22 @@ public class BossesTest : GameTest
 	{
 		Encounter(boss);
 		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().MakeInvincible(60);
-		bool dots = false, wreck = false;
+		bool dots = false, wreck = false, sweptBack = false;
+		float low = 90;
 		Assert.True(Until(() =>
 		{
 			dots |= CollisionResolver.Instance.allEnemies.Length > 0;
 			wreck |= GameObject.Find("Wreck(Clone)") != null;
+			// The spout's nozzle turns back at both edges of its sweep.
+			GameObject nozzle = GameObject.Find("Nozzle");
+			float z = nozzle != null ? nozzle.transform.localRotation.eulerAngles.z : 90;
+			low = Mathf.Min(low, z);
+			sweptBack |= low < 65 && z > 100;
 			return BossSpawnHandler.BOSS_COUNT == 0;
 		}, 20));
 		Assert.Contains("dotValueMultipliedPopOut", heard);
 		Assert.Equal(wrecked, wreck);
+		Assert.Equal(boss == "Spout", sweptBack);
 		Assert.True(dots || wrecked);
 		Assert.DoesNotContain("PlayerCrashedAndBurned", heard);
 	}
@@ -86,5 +97,36 @@ public class BossesTest : GameTest
 		GameObject.FindGameObjectWithTag("Player").transform.position = GameObject.Find(killer).transform.position;
 		Run(0.2f);
 		Assert.Contains("PlayerCrashedAndBurned", heard);
+	}
+
+	// Its weak point gives 3 s in: the crate is knocked up and drops its jewels, its fuse still burning.
+	[Fact]
+	public void TheCratesWeakPointGivesJewels()
+	{
+		Encounter("Crate");
+		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().MakeInvincible(60);
+		Assert.True(Until(() => GameObject.Find("Jewel") != null, 4));
+		Assert.True(Find<Rigidbody>("Crate").velocity.y > 2);
+		Assert.Empty(CollisionResolver.Instance.allEnemies);
+	}
+
+	// The fortress's floor switch cranks its door open while the player stands on it, and the player
+	// leaving (not each of its colliders) starts it closing once.
+	[Fact]
+	public void TheFloorSwitchCranksTheDoorForThePlayer()
+	{
+		BossLevel("Axe");
+		GameObject.Find("GauntletEncounterSpawner").SetActive(false);
+		PlayerControl player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+		player.MakeInvincible(60);
+		player.transform.position = GameObject.Find("FloorSwitch").transform.position;
+		Run(2);
+		AnimationState open = Find<Animation>("CrankDoor")["Open"];
+		Assert.True(open.normalizedTime > 0.4f);
+		int at = log.Length;
+		player.transform.position = Vector3.zero;
+		Run(2);
+		Assert.True(open.normalizedTime < 0.3f);
+		Assert.Single(Regex.Matches(log.ToString(at, log.Length - at), "switch_hit_up PlaySound"));
 	}
 }
