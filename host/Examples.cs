@@ -30,12 +30,11 @@ public static partial class Scenes
 		Engine.RegisterScene(SoundExample, Sound);
 		Engine.RegisterScene(VisualsExample, Visuals);
 		Engine.RegisterScene(InventoryExample, Inventory);
-		Engine.RegisterScene(DebugExample, DebugTools);
+		Level(DebugExample, GameType.Lockdown, DebugTools);
 		Engine.RegisterPrefab("Examples/ThemeResetter", () => { GameObject go = new GameObject("ThemeResetter"); go.AddComponent<ThemePlayer>().themesToPlay = new[] { "music/theme_reset" }; return go; });
 		Engine.RegisterPrefab("Examples/Spark", () => { GameObject go = new GameObject("Spark"); go.transform.localPosition = new Vector3(0, 1, 0); return go; });
 		Engine.RegisterPrefab("Examples/Sword", () => new GameObject("Sword"));
 		Engine.RegisterPrefab("GameUI/UI_DebugHUD", () => Screen("UI_DebugHUD", false));
-		foreach (string wave in new[] { "LineWave", "CircleWave", "AxeBossEncounter" }) Engine.RegisterPrefab("Examples/" + wave, () => new GameObject(wave));
 	}
 
 	// J32: music and sounds post their events to the audio device at the moments their code says.
@@ -173,15 +172,18 @@ public static partial class Scenes
 		Set<UIStorageSlot>(new GameObject("BagSlot"), s => { s.storage = bag; s.label = Label(s.gameObject, "BagItem", ""); });
 	}
 
-	// J35: the debug tools act when their buttons are clicked.
+	// J35: the debug tools, dropped into a round, act when their buttons are clicked: they send any wave
+	// or boss encounter of the game.
 	static void DebugTools()
 	{
-		Camera cam = new GameObject("Main Camera").AddComponent<Camera>();
-		cam.tag = "MainCamera";
 		GameObject tools = new GameObject("DebugTools");
 		tools.AddComponent<UIBootStrap>().startingScreenName = "UI_DebugHUD";
-		tools.AddComponent<WavePickerSpawner>().wavePrefabs = new System.Collections.Generic.List<GameObject> { Engine.Prefab("Examples/LineWave"), Engine.Prefab("Examples/CircleWave") };
-		tools.AddComponent<EncounterPickerSpawner>().encounterWavePrefabs = new System.Collections.Generic.List<GameObject> { Engine.Prefab("Examples/AxeBossEncounter") };
+		WavePickerSpawner waves = tools.AddComponent<WavePickerSpawner>();
+		foreach (SpawnerComponent.SpawnerDataEntry entry in Engine.Prefab("Waves/WaveSpawners").GetComponent<SpawnerComponent>().gateList[0].spawnList)
+			waves.wavePrefabs.Add(entry.prefab);
+		EncounterPickerSpawner encounters = tools.AddComponent<EncounterPickerSpawner>();
+		foreach (string boss in BossNames)
+			encounters.encounterWavePrefabs.Add(Engine.Prefab("Bosses/" + boss + "Encounter"));
 		tools.AddComponent<SFXTest>();
 		tools.AddComponent<AudioSource>();
 		tools.AddComponent<AudioTest>();
@@ -190,9 +192,6 @@ public static partial class Scenes
 		hidden.SetActive(false);
 		tools.AddComponent<FindDisabledSprites>();
 		new GameObject("Cursor").AddComponent<FollowMouse>();
-		tools.AddComponent<QuickReset>();
 		tools.AddComponent<FreezeButton>();
-		// The player's crash, which the round sends.
-		Button("Crash", () => Messenger.Invoke("PlayerCrashedAndBurned"));
 	}
 }

@@ -48,7 +48,9 @@ public static class Program
 				Engine.Step();
 				break;
 			case "load":
-				Engine.LoadLevel(words[1]);
+				// Only the examples: the game's own levels are reached through its menus and their locks.
+				if (words[1].StartsWith("Examples_")) Engine.LoadLevel(words[1]);
+				else Console.WriteLine("only the examples load directly: " + words[1]);
 				break;
 			case "show":
 				Show();

@@ -105,7 +105,7 @@ public static partial class Scenes
 
 	// A level of the classic kind: the player, the game controller with its countdown and waves, the
 	// score keeper, the collision resolver, the combo monitor, the pool, the HUD and the pause trigger.
-	static void Level(string name, GameType type)
+	static void Level(string name, GameType type, System.Action extras = null)
 	{
 		Engine.RegisterScene(name, () =>
 		{
@@ -180,6 +180,7 @@ public static partial class Scenes
 			WeaponsInLevel(name);
 			BossesInLevel(name);
 			BallInLevel(name);
+			if (extras != null) extras();
 		});
 	}
 }

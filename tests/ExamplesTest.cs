@@ -157,24 +157,29 @@ public class ExamplesTest : GameTest
 		Assert.Contains("disabled: HiddenIcon", log.ToString());
 		Run(0.1f);
 		Assert.Equal(20, DifficultyCurveHandler.maxDifficulty);
-		Command("click LineWave");
-		Command("click CircleWave");
-		Command("click AxeBossEncounter");
+		Command("click EnemyWaveRandom");
+		Command("click EnemyWaveCircle");
+		Command("click AxeEncounter");
 		Command("click Theme");
 		Run(0.1f);
-		Assert.NotNull(GameObject.Find("LineWave(Clone)"));
-		Assert.Null(GameObject.Find("CircleWave(Clone)"));
-		Assert.NotNull(GameObject.Find("AxeBossEncounter(Clone)"));
+		Assert.NotNull(GameObject.Find("EnemyWaveRandom(Clone)"));
+		Assert.Null(GameObject.Find("EnemyWaveCircle(Clone)"));
+		Assert.NotNull(GameObject.Find("AxeEncounter(Clone)"));
 		Assert.Contains("SwitchPreset InGameMusic ThemeMusic", log.ToString());
 		Engine.MousePosition = new Vector3(1136, 640, 0);
 		Run(0.1f);
-		Assert.Equal(new Vector3(5f * 1136 / 640, 5, 0), GameObject.Find("Cursor").transform.position);
+		Camera cam = Camera.main;
+		Vector3 corner = cam.transform.position + new Vector3(cam.orthographicSize * 1136 / 640, cam.orthographicSize, 0);
+		corner.z = 0;
+		Assert.True((corner - GameObject.Find("Cursor").transform.position).magnitude < 0.01f);
 		Command("click Freeze!");
 		Run(0.05f);
 		Assert.Equal(0f, TimeManager.timeScale);
 		Run(1.1f);
 		Assert.Equal(1f, TimeManager.timeScale);
-		Command("click Crash");
+		// The quick reset is a developer's tool for the ball level, which is sold apart: only a test adds it.
+		new GameObject("QuickReset").AddComponent<QuickReset>();
+		Messenger.Invoke("PlayerCrashedAndBurned");
 		Run(2f);
 		Assert.Equal("BrimstoneSoccer_pinsoccer", Application.loadedLevelName);
 	}
