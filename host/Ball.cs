@@ -216,9 +216,11 @@ public static partial class Scenes
 	{
 		GameObject barrier = new GameObject("PinBarrier");
 		barrier.tag = "pinbarrier";
-		barrier.AddComponent<SphereCollider>().radius = 0.35f;
+		barrier.AddComponent<CapsuleCollider>().radius = 0.35f;
 		barrier.collider.enabled = false;
 		PinBarrier pin = barrier.AddComponent<PinBarrier>();
+		// Of two barriers spawned on one spot, the older goes.
+		barrier.AddComponent<StationaryDestroyer>();
 		pin.health = 3;
 		pin.normalDeathPrefab = Engine.Prefab("Ball/BarrierDeath");
 		barrier.AddComponent<BumperBaddieStateMachine>();

@@ -208,6 +208,13 @@ public static partial class Scenes
 	static GameObject At(GameObject root, float x, float y)
 	{
 		root.transform.position = new Vector3(x, y, 0);
+		// As the boss comes, the player is put on the arena's other side.
+		PlayerSpawnHandler spawn = Child(root, "PlayerSpawn").AddComponent<PlayerSpawnHandler>();
+		foreach (float at in new[] { -1.5f, 1.5f })
+		{
+			spawn.spawnLocations.Add(Child(spawn.gameObject, "SpawnLocation"));
+			spawn.spawnLocations[spawn.spawnLocations.Count - 1].transform.position = new Vector3(x > 0 ? -3 : 3, at, 0);
+		}
 		return root;
 	}
 

@@ -60,7 +60,8 @@ public static partial class Scenes
 			// The dot's custom states, each off until the dot changes to it.
 			foreach (System.Type state in new[] { typeof(CapturedEnemy), typeof(CatapultedEnemy), typeof(EnemyFollowPath), typeof(EnemyMoveToPoint), typeof(EnemyViralState), typeof(TurretShotEnemy), typeof(PhysicsDotBehavior) })
 				((Behaviour)dot.AddComponent(state)).enabled = false;
-			Child(dot, "Body");
+			// Its sprite animation starts again each time the pool hands the dot out.
+			Child(dot, "Body").AddComponent<PoolSpriteAnimator>();
 			// What the weapons' triggers touch.
 			GameObject hit = Child(dot, "DotCollider");
 			hit.tag = "enemyDotCollider";
@@ -69,6 +70,13 @@ public static partial class Scenes
 			hitCollider.radius = 0.15f;
 			hitCollider.isTrigger = true;
 			return dot;
+		});
+		// The intro ship's skid trails.
+		Engine.RegisterPrefab("Round/SkidTrails", () =>
+		{
+			GameObject trails = new GameObject("SkidTrails");
+			Label(trails, "SkidTrails", "skid trails");
+			return trails;
 		});
 		Engine.RegisterPrefab("Round/DotDeath", () =>
 		{
@@ -118,6 +126,7 @@ public static partial class Scenes
 			blur.blurCamera.AddComponent<Camera>();
 			blur.blurMesh = Child(camera, "BlurMesh").AddComponent<MeshRenderer>();
 			blur.blurMesh.sharedMaterial = new Material();
+			camera.AddComponent<CameraZoomEffects>();
 
 			GameObject bounds = new GameObject("WorldBounds");
 			bounds.tag = "worldBounds";
@@ -128,7 +137,10 @@ public static partial class Scenes
 			GameObject player = new GameObject("Player");
 			player.tag = "Player";
 			player.AddComponent<SphereCollider>().radius = 0.25f;
+			// The ship turns to the tilt, and faces it while it stands (its heading set before PlayerControl moves it).
+			player.AddComponent<LastHeadingSetter>();
 			player.AddComponent<PlayerControl>();
+			Ship(player);
 			ZenComboMonitor zen = player.AddComponent<ZenComboMonitor>();
 			zen.zenTierTimes = new[] { 2.0f, 4.0f, 6.0f };
 			zen.zenTierNames = new[] { "Zen", "Zen Master", "Zen Legend" };
@@ -154,6 +166,14 @@ public static partial class Scenes
 			scoreKeeper.AddComponent<ScoreData>();
 			scoreKeeper.AddComponent<GamesPlayedTracker>();
 			scoreKeeper.AddComponent<TimePlayedTracker>();
+
+			// The backdrop trails the camera; the intro flies the player in.
+			FollowWithDampening backdrop = new GameObject("Backdrop").AddComponent<FollowWithDampening>();
+			backdrop.target = camera.transform;
+			backdrop.dampening = 0.5f;
+			backdrop.startOnTarget = true;
+			Intro();
+			controller.AddComponent<DifficultyCurveHandler>();
 
 			new GameObject("CollisionResolver").AddComponent<CollisionResolver>().playerObject = player;
 			new GameObject("ComboMonitor").AddComponent<ComboMonitor>();
@@ -182,5 +202,61 @@ public static partial class Scenes
 			BallInLevel(name);
 			if (extras != null) extras();
 		});
+	}
+
+	// The ship's parts: the banking pivot with its animator, the thrust spring, the edges and the shadow.
+	static void Ship(GameObject player)
+	{
+		GameObject pivot = Child(player, "Ship");
+		Animator animator = pivot.AddComponent<Animator>();
+		pivot.AddComponent<PlayerBankingControl>();
+		player.AddComponent<PlayerAnimControl>().animator = animator;
+		LeftRightBoundary edges = player.AddComponent<LeftRightBoundary>();
+		edges.leftBoundaryInset = edges.rightBoundaryInset = 0.25f;
+
+		PlayerSpringControl spring = Child(player, "Spring").AddComponent<PlayerSpringControl>();
+		spring.player = player.GetComponent<PlayerControl>();
+		spring.playerAnim = animator;
+		spring.anchor = Child(spring.gameObject, "SpringAnchor");
+		spring.anchor.AddComponent<Rigidbody>().isKinematic = true;
+		spring.springPoint = Child(spring.gameObject, "SpringPoint").AddComponent<Rigidbody>();
+		spring.springPoint.useGravity = false;
+		spring.springPoint.gameObject.AddComponent<SpringJoint>().connectedBody = spring.anchor.GetComponent<Rigidbody>();
+		spring.threshold = 1.0f;
+		spring.maxDistance = 1.0f;
+		spring.backMaxDistance = 0.5f;
+
+		PlayerShadow shadow = new GameObject("PlayerShadow").AddComponent<PlayerShadow>();
+		shadow.player = player;
+		shadow.offset = new Vector3(0.1f, -0.15f, 0.1f);
+	}
+
+	// The intro: a ship flies in along its path to the player's place during the countdown, skids, and
+	// hands over to the player, whose own ship is hidden until then. The game removes it at the start.
+	static void Intro()
+	{
+		GameObject intro = new GameObject("PlayerIntro");
+		intro.tag = "playerIntro";
+		GameObject ship = Child(intro, "IntroShip");
+		Label(ship, "IntroShip", "intro ship");
+		iTweenPath path = intro.AddComponent<iTweenPath>();
+		path.nodes = new List<Vector3> { new Vector3(-5.4f, -2.9f, 0), new Vector3(-3, 1.5f, 0), new Vector3(-1, 0.5f, 0), Vector3.zero };
+		PlayerIntro flight = intro.AddComponent<PlayerIntro>();
+		flight.playerIntroObject = ship;
+		flight.playerPath = path;
+		flight.particlePrefab = Engine.Prefab("Round/SkidTrails");
+		// The clip moves the ship along the path and starts the skid as it lands.
+		AnimationClip clip = new AnimationClip();
+		clip.name = "PlayerIntro";
+		clip.length = 2.5f;
+		clip.SetCurve("", typeof(PlayerIntro), "deltaTime", new AnimationCurve(new Keyframe(0, 0), new Keyframe(2.5f, 1)));
+		clip.AddEvent(new AnimationEvent { time = 2.0f, functionName = "SpawnSkidTrails" });
+		Animation anim = intro.AddComponent<Animation>();
+		anim.AddClip(clip, clip.name);
+		anim.clip = clip;
+		Child(intro, "HideShip").AddComponent<PlayerMeshHider>();
+		PlayerMeshHider show = Child(intro, "ShowShip").AddComponent<PlayerMeshHider>();
+		show.showMesh = true;
+		show.delay = 2.5f;
 	}
 }

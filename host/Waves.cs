@@ -1,6 +1,8 @@
 // The waves: every wave type and spawner a classic level sends, the skewer and gem pool prefabs, and
 // the camera's slow motion.
 using System.Collections.Generic;
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 public static partial class Scenes
@@ -87,15 +89,22 @@ public static partial class Scenes
 			control.barrelMount.transform.localPosition = new Vector3(0.3f, 0, 0);
 			turret.AddComponent<LineCollider>().point2 = control.barrelMount;
 			turret.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = 7;
+			// It lands in a puff from the pool, and goes when the player crashes.
+			turret.AddComponent<SpawnPooledObject>().prefabName = "DotDeath";
+			turret.AddComponent<DestroyOnPlayerHit>();
 			return turret;
 		});
 		// The level's spawner: every wave type once, then all of them shuffled, one every four seconds.
+		// Its state machine moves it on to the shuffled gate once the first pass is through.
 		Engine.RegisterPrefab("Waves/WaveSpawners", () =>
 		{
 			GameObject go = new GameObject("WaveSpawners");
 			go.tag = "enemySpawner";
 			SpawnerComponent spawner = go.AddComponent<SpawnerComponent>();
-			spawner.gateList = new List<SpawnerComponent.SpawnerGate> { Gate(waveTypes.Length, false), Gate(1000, true) };
+			spawner.gateList = new List<SpawnerComponent.SpawnerGate> { Gate(1000, false), Gate(1000, true) };
+			PlayMakerFSM fsm = go.AddComponent<PlayMakerFSM>();
+			fsm.actions.Add(new SYVEVOWait { timeToWait = spawner.initialDelay + 4 * (waveTypes.Length - 1) + 2 });
+			fsm.nextStates.Add(new List<FsmStateAction> { new SYVEVOAdvanceGate { delayForInitialSpawn = 2 } });
 			return go;
 		});
 
@@ -149,6 +158,7 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject(name);
 			go.transform.position = new Vector3(x, y, 0);
+			go.AddComponent<WaveGate>();
 			setUp(go.AddComponent<T>());
 			return go;
 		});

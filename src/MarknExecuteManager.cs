@@ -241,6 +241,7 @@ public class MarknExecuteManager : MonoBehaviour {
         muzzleFlash.transform.rotation = quat;
 
         collisionManager.KillEnemy(enemy);
+        Camera.main.GetComponent<CameraZoomEffects>().PunchZoom(punchZoomAmount, punchZoomTime);
 
         paintedEnemies.RemoveAt(0);
     }

@@ -17,11 +17,10 @@ public class SpawnPooledObject : MonoBehaviour
 		GameObject go = ObjectPool.instance.GetObjectForType( prefabName, false );
 		if (go != null)
 		{
-			// The pooled object is parented unconditionally; spawnAsChild is not read here. A null
-			// from the pool means nothing spawns.
-			go.transform.parent = gameObject.transform;
+			// A null from the pool means nothing spawns.
+			if (spawnAsChild) go.transform.parent = gameObject.transform;
 			// translate in transform to match parent
-			go.transform.localPosition = Vector3.zero;
+			go.transform.position = gameObject.transform.position;
 			
 			// match rotation
 			// but only if it inherits rotation

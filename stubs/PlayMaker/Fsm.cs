@@ -27,6 +27,8 @@ namespace HutongGames.PlayMaker
 public class PlayMakerFSM : MonoBehaviour
 {
 	public List<HutongGames.PlayMaker.FsmStateAction> actions = new List<HutongGames.PlayMaker.FsmStateAction>();
+	// The states after it, in turn: each entered when the one before has finished (its FINISHED transition).
+	public List<List<HutongGames.PlayMaker.FsmStateAction>> nextStates = new List<List<HutongGames.PlayMaker.FsmStateAction>>();
 	public bool Finished;
 	bool _started;
 
@@ -50,5 +52,12 @@ public class PlayMakerFSM : MonoBehaviour
 		Check();
 	}
 
-	void Check() { Finished = actions.TrueForAll(a => a.finished); }
+	void Check()
+	{
+		Finished = actions.TrueForAll(a => a.finished);
+		if (!Finished || nextStates.Count == 0) return;
+		actions = nextStates[0];
+		nextStates.RemoveAt(0);
+		Enter();
+	}
 }

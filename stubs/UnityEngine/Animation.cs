@@ -16,6 +16,19 @@ namespace UnityEngine
 	{
 		public float length;
 		public WrapMode wrapMode;
+		internal readonly List<(string path, System.Type type, string name, AnimationCurve curve)> curves = new List<(string, System.Type, string, AnimationCurve)>();
+		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+
+		// A curve drives a field or property of a component on the animated object (or the child at relativePath).
+		public void SetCurve(string relativePath, System.Type type, string propertyName, AnimationCurve curve) { curves.Add((relativePath, type, propertyName, curve)); }
+		// An event sends its function to the animated object when the clip's time passes it.
+		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+	}
+
+	public class AnimationEvent
+	{
+		public float time;
+		public string functionName;
 	}
 
 	public class AnimationState : TrackedReference
@@ -132,11 +145,29 @@ namespace UnityEngine
 
 		public void Sample() { }
 
+		// Sets what the clip's curves drive at the state's time (its end once it stopped) and sends the events passed.
+		void Sample(AnimationState s, float from)
+		{
+			float to = s.enabled ? s.time : s.length;
+			foreach (var c in s.clip.curves)
+			{
+				Component target = null;
+				if (c.path == "") target = GetComponent(c.type);
+				else foreach (Transform child in transform) if (child.name == c.path) target = child.GetComponent(c.type);
+				if (target == null) continue;
+				var f = c.type.GetField(c.name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+				if (f != null) f.SetValue(target, c.curve.Evaluate(to));
+				else c.type.GetProperty(c.name)?.SetValue(target, c.curve.Evaluate(to));
+			}
+			foreach (AnimationEvent e in s.clip.events.ToArray())
+				if (e.time > from && e.time <= to || to < from && (e.time > from || e.time <= to)) SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
+		}
+
 		void IFrameStep.FrameStep(float deltaTime)
 		{
 			Live l = Run;
 			if (!l.started) { l.started = true; if (playAutomatically && !isPlaying) Play(); }
-			foreach (AnimationState s in l.states) if (s.enabled) s.Advance(deltaTime);
+			foreach (AnimationState s in l.states) if (s.enabled) { float from = s.time; s.Advance(deltaTime); Sample(s, from); }
 			if (l.queue.Count > 0 && !isPlaying) { string n = l.queue[0]; l.queue.RemoveAt(0); Play(n); }
 		}
 	}

@@ -34,6 +34,14 @@ namespace UnityEngine
 
 	public class Joint : Component { }
 
+	// Pulls its body toward the connected body, damped, with Unity's default strengths.
+	public class SpringJoint : Joint
+	{
+		public Rigidbody connectedBody;
+		public float spring = 10f, damper = 0.2f;
+		internal void Pull(Rigidbody rb) { if (connectedBody != null) rb.AddForce((connectedBody.transform.position - transform.position) * spring - rb.velocity * damper); }
+	}
+
 	public class HingeJoint : Joint
 	{
 		public JointSpring spring;

@@ -65,7 +65,11 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in Engine.AllObjects)
 				if (go.activeInHierarchy)
-					foreach (Rigidbody rb in go.GetComponents<Rigidbody>()) rb.Integrate(dt);
+					foreach (Rigidbody rb in go.GetComponents<Rigidbody>())
+					{
+						foreach (SpringJoint j in go.GetComponents<SpringJoint>()) j.Pull(rb);
+						rb.Integrate(dt);
+					}
 			ignored.RemoveWhere(p => p.Item1 == null || p.Item2 == null);
 
 			List<Collider> cols = Colliders();
