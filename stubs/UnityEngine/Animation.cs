@@ -19,7 +19,7 @@ namespace UnityEngine
 		internal readonly List<(string path, System.Type type, string name, AnimationCurve curve)> curves = new List<(string, System.Type, string, AnimationCurve)>();
 		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
 
-		// A curve drives a field or property of a component on the animated object (or the child at relativePath).
+		// A curve drives a field or property of a component on the animated object (or its child named relativePath).
 		public void SetCurve(string relativePath, System.Type type, string propertyName, AnimationCurve curve) { curves.Add((relativePath, type, propertyName, curve)); }
 		// An event sends its function to the animated object when the clip's time passes it.
 		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
