@@ -1,4 +1,5 @@
-// The ball mode: the pinball-soccer table level, its ball, barriers, goals, stars and the tutorial screen.
+// The ball mode: its buttons in the main menu, the tutorial screen, the pinball-soccer table level, its
+// ball, barriers, goals, stars, music and awards.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -106,6 +107,21 @@ public static partial class Scenes
 		});
 	}
 
+	// The mode's buttons in the main menu, shown once the add-on is bought: play opens the tutorial on the
+	// way into the table. The purchase's sound, and the menu's camera that flashes white for it.
+	static void BallInMenu(GameObject screen, DLCPurchaseListener.DLCPurchaseFinishedData addOn, GameObject buttons)
+	{
+		GameObject play = Child(buttons, "PlayBrimstone");
+		play.AddComponent<PickLevelButton>().levelName = BallLevel;
+		play.AddComponent<GenericGoToScreenButton>().targetScreenName = "UI_BrimstoneTutorial";
+		addOn.unlockSoundClip = new AudioClip();
+		addOn.unlockSoundClip.name = "brimstone_unlocked";
+		GameObject camera = Child(screen, "MenuCamera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraWhiteFlash>().whiteSprite = Child(camera, "WhiteFlash").AddComponent<tk2dSprite>();
+	}
+
 	// The table: launcher and intro, soccer goals, the wall goals that light the stars, the stars, the
 	// score keeper, the perfect-hit combo, the announcer, the bonus-round music and a weighted switch.
 	static partial void BallInLevel(string level)
@@ -114,8 +130,22 @@ public static partial class Scenes
 		GameObject.Find("GameController").GetComponent<GameFlowControl>().waveSpawnersPrefab = Engine.Prefab("Ball/Spawners");
 
 		new GameObject("BallLauncher").AddComponent<BallLauncher>().ballPrefab = Engine.Prefab("Ball/SoccerBall");
-		// The intro animation's event launches the ball as the countdown ends.
-		new GameObject("PinballIntro").AddComponent<PinballIntroHook>().Invoke("LaunchBall", 3f);
+		// The intro animation's event launches the ball as the countdown ends; its punk fanfare plays till then.
+		GameObject intro = new GameObject("PinballIntro");
+		intro.AddComponent<PinballIntroHook>().Invoke("LaunchBall", 3f);
+		PunkMusic punk = intro.AddComponent<PunkMusic>();
+		GameObject killer = Child(intro, "PunkMusicKiller");
+		killer.SetActive(false);
+		killer.AddComponent<PunkMusicKiller>().music = punk;
+		GameObjectEnablerHelper launched = new GameObjectEnablerHelper();
+		launched.target = killer;
+		launched.delay = 3f;
+		intro.AddComponent<GameObjectToggler>().objects = new List<GameObjectEnablerHelper> { launched };
+		// A crash starts the table over; the ball mode's awards.
+		new GameObject("QuickReset").AddComponent<QuickReset>();
+		GameObject achievements = GameObject.Find("Achievements");
+		foreach (System.Type trigger in new[] { typeof(BumpThatTrigger), typeof(FeelTheBurnTrigger), typeof(HotPotatoTrigger), typeof(ShootForTheStarsTrigger), typeof(WishUponAStarBeamTrigger) })
+			achievements.AddComponent(trigger);
 
 		GoalSwitcher switcher = new GameObject("SoccerGoals").AddComponent<GoalSwitcher>();
 		switcher.goals = new List<GameObject>();
@@ -224,5 +254,16 @@ public static partial class Scenes
 		barrier.AddComponent<BumperBaddieStateMachine>();
 		Anim(barrier, "spawn", 1f, "hit", 0.2f);
 		return barrier;
+	}
+}
+
+// Scene wiring, as the editor's button hook would: a tap picks the level that the next screens load.
+public class PickLevelButton : MonoBehaviour
+{
+	public string levelName;
+
+	void OnClick()
+	{
+		UIState.Instance.LevelToLoad = levelName;
 	}
 }

@@ -31,7 +31,8 @@ public static partial class Scenes
 		Engine.RegisterScene(VisualsExample, Visuals);
 		Engine.RegisterScene(InventoryExample, Inventory);
 		Level(DebugExample, GameType.Lockdown, DebugTools);
-		Engine.RegisterPrefab("Examples/ThemeResetter", () => { GameObject go = new GameObject("ThemeResetter"); go.AddComponent<ThemePlayer>().themesToPlay = new[] { "music/theme_reset" }; return go; });
+		// The theme's restart that the music of the menu and of each level spawns after the holding-position screen.
+		Engine.RegisterPrefab("Music/ThemeResetter", () => { GameObject go = new GameObject("ThemeResetter"); go.AddComponent<ThemePlayer>().themesToPlay = new[] { "music/theme_reset" }; return go; });
 		Engine.RegisterPrefab("Examples/Spark", () => { GameObject go = new GameObject("Spark"); go.transform.localPosition = new Vector3(0, 1, 0); return go; });
 		Engine.RegisterPrefab("Examples/Sword", () => new GameObject("Sword"));
 		Engine.RegisterPrefab("GameUI/UI_DebugHUD", () => Screen("UI_DebugHUD", false));
@@ -40,14 +41,9 @@ public static partial class Scenes
 	// J32: music and sounds post their events to the audio device at the moments their code says.
 	static void Sound()
 	{
-		GameObject music = new GameObject("Music");
-		music.AddComponent<ThemePlayer>().themesToPlay = new[] { "music/theme" };
-		Set<SwapPreset>(music, s => { s.from = "InGameMusic"; s.to = "ThemeMusic"; });
-		music.AddComponent<WarpMusic>();
+		GameObject music = Music(false);
 		music.AddComponent<Fabric.SequenceComponent>();
 		music.AddComponent<PlaySequenceIndexListener>();
-		music.AddComponent<PauseAudioListener>().soundEventName = "music/theme";
-		music.AddComponent<ThemeMusicResetter>().themeResetterPrefab = Engine.Prefab("Examples/ThemeResetter");
 
 		GameObject sfx = new GameObject("Sfx");
 		sfx.AddComponent<BasicAudioTrigger>().eventName = "sfx/blip";

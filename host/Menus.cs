@@ -235,6 +235,7 @@ public static partial class Scenes
 		brimstone.upsellBladeToDelete = Label(screen, "BrimstoneUpsell", "Brimstone Pinball: get it in the store").gameObject;
 		brimstone.menuListenerToEnable = listeners[3];
 		dlc.items = new List<DLCPurchaseListener.DLCPurchaseFinishedData> { brimstone };
+		BallInMenu(screen, brimstone, panels[3]);
 
 		GameObject extras = panels[4];
 		foreach (string name in new[] { "Settings", "Sensitivity", "Help", "Credits", "Records", "Leaderboards" })

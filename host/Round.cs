@@ -180,6 +180,7 @@ public static partial class Scenes
 			WeaponsInLevel(name);
 			BossesInLevel(name);
 			BallInLevel(name);
+			MusicInScene(name);
 			if (extras != null) extras();
 		});
 	}

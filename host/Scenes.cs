@@ -14,6 +14,7 @@ public static partial class Scenes
 		{
 			UIBootStrap boot = new GameObject("UIBootStrap").AddComponent<UIBootStrap>();
 			boot.startingScreenName = "UI_MainMenu";
+			MusicInScene(Boot);
 		});
 
 		Engine.RegisterPrefab("GameUI/Font", () => { GameObject font = new GameObject("Font"); font.AddComponent<UIFont>(); return font; });
@@ -43,6 +44,8 @@ public static partial class Scenes
 	static partial void ProgressInLevel(string level);
 	static partial void WeaponsInLevel(string level);
 	static partial void BossesInLevel(string level);
+	// The music of the main menu and of every level (host/Music.cs).
+	static partial void MusicInScene(string scene);
 
 	internal static GameObject Screen(string name, bool popUp)
 	{

@@ -26,6 +26,8 @@ public class DLCPurchaseListener : MonoBehaviour
 	{
 		_disabledCompletionLogic = false;
 		Messenger.AddListener( "DisableDLCCompletionLogic", DisableCompletionLogic );
+		Unibiller.onPurchaseComplete += HandleonPurchaseComplete;
+		Unibiller.onTransactionsRestored += HandleonTransactionsRestored;
 	}
 	
 	void DisableCompletionLogic()
@@ -33,6 +35,30 @@ public class DLCPurchaseListener : MonoBehaviour
 		_disabledCompletionLogic = true;
 	}
 	
+	/// <summary>
+	/// A purchase made while the menu is open unlocks its item with the sound and effects, and shows
+	/// the mode's buttons if its item is in front.
+	/// </summary>
+	void HandleonPurchaseComplete (PurchasableItem purchased)
+	{
+		if (_disabledCompletionLogic) return;
+		foreach (DLCPurchaseFinishedData item in items)
+		{
+			if (item.itemID != purchased.Id) continue;
+			Unlock(item);
+			AudioSource.PlayClipAtPoint(item.unlockSoundClip, transform.position);
+			DoFX();
+		}
+		Messenger.Invoke("ReemittChangeItem");
+	}
+
+	void Unlock(DLCPurchaseFinishedData item)
+	{
+		Destroy(item.lockSymbol);
+		Destroy(item.upsellBladeToDelete);
+		item.menuListenerToEnable.dlcLocked = false;
+	}
+
 	void HandleonTransactionsRestored (bool obj)
 	{
 		GameStartUp.LoadLevel("MainMenu");
@@ -49,13 +75,19 @@ public class DLCPurchaseListener : MonoBehaviour
 
 	void OnDestroy()
 	{
-		// Unsubscribes so the Messenger never calls into a destroyed listener.
+		// Unsubscribes so the Messenger and the store never call into a destroyed listener.
 		Messenger.RemoveListener( "DisableDLCCompletionLogic", DisableCompletionLogic );
+		Unibiller.onPurchaseComplete -= HandleonPurchaseComplete;
+		Unibiller.onTransactionsRestored -= HandleonTransactionsRestored;
 	}
 	
+	// Items bought before are unlocked quietly.
 	void Start()
 	{
-	
+		foreach (DLCPurchaseFinishedData item in items)
+		{
+			if (Unibiller.GetPurchaseCount(item.itemID) > 0) Unlock(item);
+		}
 	}
 	
 	// Update is called once per frame

@@ -6,15 +6,58 @@ using Xunit;
 // Issue 9's job: the ball table, from the Brimstone tutorial's skip button to a superball.
 public class BallTest : GameTest
 {
-	// As the Brimstone mode's button leaves it: the ball level chosen and its tutorial open.
+	// The add-on bought by the test's own call, then the Brimstone mode's play button and its tutorial's skip.
 	void StartBallRound()
 	{
 		Run(1);
-		UIState.Instance.LevelToLoad = Scenes.BallLevel;
-		ScreenManager.instance.AddScreen("UI_BrimstoneTutorial");
+		Unibiller.CompletePurchase(DLCConstants.DLC_BRIMSTONE);
+		Command("click Brimstone");
+		Run(1);
+		Command("click PlayBrimstone");
 		Run(1);
 		Command("click Skip");
 		Run(3);
+	}
+
+	// Issue 14: the menu unlocks the bought add-on with its sound and flash; the mode's tutorial leads to
+	// the table, which plays its theme and punk fanfare and holds the ball mode's awards.
+	[Fact]
+	public void TheBoughtAddOnOpensTheTableWithItsTutorialMusicAndAwards()
+	{
+		Run(1);
+		Command("click Brimstone");
+		Run(1);
+		Assert.Null(GameObject.Find("PlayBrimstone"));
+		Unibiller.CompletePurchase(DLCConstants.DLC_BRIMSTONE);
+		Run(0.5f);
+		Assert.Null(GameObject.Find("BrimstoneLock"));
+		Assert.Null(GameObject.Find("BrimstoneUpsell"));
+		Assert.Contains("AudioSource: PlayClipAtPoint brimstone_unlocked", log.ToString());
+		Assert.Contains("common/revival_target_enter_stage PlaySound", log.ToString());
+		Command("click PlayBrimstone");
+		Run(1);
+		Assert.Equal(ScreenState.Active, Find<GameScreen>("UI_BrimstoneTutorial(Clone)").State);
+
+		int at = log.Length;
+		Command("click Skip");
+		Run(8);
+		Assert.Equal(Scenes.BallLevel, Application.loadedLevelName);
+		string music = log.ToString().Substring(at);
+		foreach (string e in new[] { "music/theme PlaySound", "SwitchPreset ThemeMusic InGameMusic", "music/superball_theme PlaySound", "SetParameter music/all_themes SuperballVolume 0" })
+			Assert.Contains(e, music);
+
+		PlayerControl player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+		player.MakeInvincible(4);
+		for (int i = 0; i < 10; i++) Touch(ActiveWallGoal());
+		Assert.Contains("achievement unlocked: Shoot For The Stars", log.ToString());
+
+		// A crash starts the table over.
+		Run(1.5f);
+		player.CrashAndBurn();
+		at = log.Length;
+		Run(3);
+		Assert.Equal(Scenes.BallLevel, Application.loadedLevelName);
+		Assert.Contains("music/superball_theme PlaySound", log.ToString().Substring(at));
 	}
 
 	static int Score() { return GameObject.FindGameObjectWithTag("scoreKeeper").GetComponent<ScoreData>().score; }

@@ -177,10 +177,5 @@ public class ExamplesTest : GameTest
 		Assert.Equal(0f, TimeManager.timeScale);
 		Run(1.1f);
 		Assert.Equal(1f, TimeManager.timeScale);
-		// The quick reset is a developer's tool for the ball level, which is sold apart: only a test adds it.
-		new GameObject("QuickReset").AddComponent<QuickReset>();
-		Messenger.Invoke("PlayerCrashedAndBurned");
-		Run(2f);
-		Assert.Equal("BrimstoneSoccer_pinsoccer", Application.loadedLevelName);
 	}
 }

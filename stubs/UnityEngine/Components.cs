@@ -14,9 +14,10 @@ namespace UnityEngine
 
 	public class AudioClip : Object { }
 
-	// Silent: the data read back is zeros.
+	// Silent: the data read back is zeros; a clip played prints its name.
 	public class AudioSource : Behaviour
 	{
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Debug.Log("AudioSource: PlayClipAtPoint " + clip.name); }
 		public void GetOutputData(float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }
 		public void GetSpectrumData(float[] samples, int channel, FFTWindow window) { Array.Clear(samples, 0, samples.Length); }
 		public float[] GetSpectrumData(int numSamples, int channel, FFTWindow window) { return new float[numSamples]; }

@@ -76,6 +76,7 @@ namespace UnityEngine
 			Application.platformValue = RuntimePlatform.IPhonePlayer; Application.levelName = ""; Application.levelIndex = -1;
 			GUILayout.clicked = null;
 			PlayerPrefs.prefs = null;
+			global::Unibiller.Reset();
 			Random.Reseed(12345);
 		}
 
