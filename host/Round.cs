@@ -200,6 +200,7 @@ public static partial class Scenes
 			WeaponsInLevel(name);
 			BossesInLevel(name);
 			BallInLevel(name);
+			MusicInScene(name);
 			if (extras != null) extras();
 		});
 	}
