@@ -16,9 +16,21 @@ public static partial class Scenes
 		{
 			GameObject screen = Screen("UI_Settings", false);
 			Label(screen, "Title", "SETTINGS");
+			screen.AddComponent<UIPanel>();
+			WidgetAlphaTransition fade = screen.AddComponent<WidgetAlphaTransition>();
+			fade.transitionInEnabled = fade.transitionOutEnabled = true;
+			fade.alphaInStart = fade.alphaOutEnd = 0f;
+			fade.alphaInTime = fade.alphaOutTime = 0.4f;
 			AudioVolumeSetup setup = screen.AddComponent<AudioVolumeSetup>();
 			setup.sfxSlider = Slider(screen, "SfxSlider", screen, "SFXVolumeChanged");
 			setup.musicSlider = Slider(screen, "MusicSlider", screen, "MusicVolumeChanged");
+			foreach (UISlider slider in new[] { setup.sfxSlider, setup.musicSlider })
+			{
+				WidgetScaleTransition grow = slider.gameObject.AddComponent<WidgetScaleTransition>();
+				grow.transitionInEnabled = grow.transitionOutEnabled = grow.initializeAtStartScale = true;
+				grow.transInStartScale = grow.transOutEndScale = new Vector3(0.01f, 0.01f, 1f);
+				grow.scaleInTime = grow.scaleOutTime = 0.3f;
+			}
 			screen.AddComponent<AudioSettingsToggler>();
 			Add<MessengerButton>(screen, "SfxToggle").message = AudioSettingsToggler.MSG_TOGGLE_SFX;
 			Add<MessengerButton>(screen, "MusicToggle").message = AudioSettingsToggler.MSG_TOGGLE_MUSIC;
@@ -33,6 +45,12 @@ public static partial class Scenes
 			slider.gameObject.AddComponent<SensitivitySetter>();
 			Add<SetSensitivityButton>(screen, "SetSensitivity").slider = slider;
 			Add<UseDefaultSensitivityButton>(screen, "DefaultSensitivity").slider = slider;
+			WidgetTransition rise = slider.gameObject.AddComponent<WidgetTransition>();
+			rise.transInPositionEnabled = rise.transOutPositionEnabled = true;
+			rise.transInStartPosition = rise.transOutEndPosition = new Vector3(0f, -300f, 0f);
+			rise.positionInTime = 0.4f;
+			rise.positionOutTime = 0.3f;
+			Back(screen);
 			return screen;
 		});
 		Engine.RegisterPrefab("GameUI/UI_Help", () =>
@@ -44,7 +62,13 @@ public static partial class Scenes
 			for (int i = 0; i < pages.Length; i++)
 			{
 				handler.panels.Add(Label(screen, "HelpPanel" + i, pages[i]).gameObject);
-				Add<HelpShowPanelButton>(screen, "HelpTab" + i).panelIndex = i;
+				HelpShowPanelButton tab = Add<HelpShowPanelButton>(screen, "HelpTab" + i);
+				tab.panelIndex = i;
+				WidgetRotationTransition turn = tab.gameObject.AddComponent<WidgetRotationTransition>();
+				turn.transitionInEnabled = turn.transitionOutEnabled = true;
+				turn.transInStartRotation = new Vector3(0f, 0f, 90f);
+				turn.transOutEndRotation = new Vector3(0f, 0f, -90f);
+				turn.rotationInTime = turn.rotationOutTime = 0.3f;
 			}
 			Back(screen);
 			return screen;
@@ -53,6 +77,16 @@ public static partial class Scenes
 		{
 			GameObject screen = Screen("UI_Credits", false);
 			UIPanel panel = Add<UIPanel>(screen, "CreditsPanel");
+			panel.clipRange = new Vector4(0f, 0f, 600f, 400f);
+			panel.gameObject.AddComponent<HoldUIPanelClipping>();
+			Animation clips = panel.gameObject.AddComponent<Animation>();
+			clips.playAutomatically = false;
+			WidgetCannedTransition canned = panel.gameObject.AddComponent<WidgetCannedTransition>();
+			canned.transitionInEnabled = canned.transitionOutEnabled = true;
+			canned.transInAnim = new AnimationClip { name = "CreditsIn", length = 0.5f };
+			canned.transOutAnim = new AnimationClip { name = "CreditsOut", length = 0.3f };
+			clips.AddClip(canned.transInAnim, "CreditsIn");
+			clips.AddClip(canned.transOutAnim, "CreditsOut");
 			GameObject list = Child(panel.gameObject, "CreditsList");
 			UICenterOnChild center = list.AddComponent<UICenterOnChild>();
 			string[] pages = { "Design", "Code", "Music" };
@@ -81,6 +115,16 @@ public static partial class Scenes
 			view.timePlayedLabel = Label(screen, "TimePlayed", "");
 			Child(screen, "ShowLeaderboards").AddComponent<RecordsShowLeaderboardButton>();
 			Add<GenericExitButton>(screen, "Back").screen = screen.GetComponent<GameScreen>();
+			CascadeTransitionIn cascade = Add<CascadeTransitionIn>(screen, "Cascade");
+			cascade.initialDelay = cascade.gapDelay = 0.1f;
+			cascade.animationName = "RowIn";
+			cascade._cascadedObjects = new List<GameObject> { view.gamesPlayedLabel.gameObject, view.timePlayedLabel.gameObject, screen.transform.GetChild(2).gameObject };
+			foreach (GameObject row in cascade._cascadedObjects)
+			{
+				Animation rowIn = row.AddComponent<Animation>();
+				rowIn.playAutomatically = false;
+				rowIn.AddClip(new AnimationClip { name = "RowIn", length = 0.3f }, "RowIn");
+			}
 			return screen;
 		});
 		// The scores submitted to the Lockdown board at Normal, read back through the sign-in service.
@@ -122,8 +166,9 @@ public static partial class Scenes
 				else button.AddComponent<AssumePositionCustomButton>();
 				// The mark shows the kept choice when the screen opens.
 				GameObject mark = Child(button, names[i] + "Mark");
-				mark.AddComponent<AssumePositionAutoSelect>().autoSelectName = names[i];
-				HightlightObjectToggle highlight = mark.AddComponent<HightlightObjectToggle>();
+				button.AddComponent<AssumePositionAutoSelect>().autoSelectName = names[i];
+				button.GetComponent<UICheckbox>().radioButtonRoot = screen.transform;
+				HightlightObjectToggle highlight = button.AddComponent<HightlightObjectToggle>();
 				highlight.buzzSaw = Child(mark, "BuzzSaw");
 				highlight.onLabel = Label(mark, "Selected", "SELECTED " + names[i].ToUpper()).gameObject;
 				highlight.onLabel.SetActive(false);
@@ -154,7 +199,15 @@ public static partial class Scenes
 			Back(screen);
 			return screen;
 		});
-		Engine.RegisterPrefab("GameUI/UI_ConfirmRestart", () => Confirm("UI_ConfirmRestart"));
+		Engine.RegisterPrefab("GameUI/UI_ConfirmRestart", () =>
+		{
+			GameObject screen = Confirm("UI_ConfirmRestart");
+			UIScreenShakeTransition shake = screen.AddComponent<UIScreenShakeTransition>();
+			shake.amount = 0.02f;
+			shake.time = 0.2f;
+			shake.delay = 0.1f;
+			return screen;
+		});
 		Engine.RegisterPrefab("GameUI/UI_ConfirmIAP", () => Confirm("UI_ConfirmIAP"));
 		Engine.RegisterPrefab("GameUI/UI_Toast", () =>
 		{
@@ -178,6 +231,12 @@ public static partial class Scenes
 	{
 		GameObject screen = Screen("UI_MainMenu", false);
 		Label(screen, "Title", "MAIN MENU");
+		UISprite banner = Add<UISprite>(screen, "TitleBanner");
+		GoKitColorUISpriteTransitionComponent fade = banner.gameObject.AddComponent<GoKitColorUISpriteTransitionComponent>();
+		fade.transitionInEnabled = fade.transitionOutEnabled = fade.alphaOnly = fade.timeScaleIndependent = true;
+		fade.inFrom = fade.outTo = new Color(1f, 1f, 1f, 0f);
+		fade.inTime = fade.outTime = 0.3f;
+		banner.gameObject.AddComponent<NGUIPixelPerfectHelper>();
 		screen.AddComponent<UIPanel>();
 		screen.AddComponent<AlphaUIPanelTweenHelper>().time = 0.5f;
 		GameObject front = Child(screen, "Front");
@@ -207,6 +266,7 @@ public static partial class Scenes
 			jewel.startDimmed = i > 0;
 			jewel.dimTint = Color.grey;
 			jewel.undimTint = Color.white;
+			jewel.gameObject.AddComponent<JewelFocuser>().childManager = ring;
 
 			GameObject buttons = panels[i] = Child(screen, modes[i] + "Buttons");
 			MenuItemListener listener = listeners[i] = buttons.AddComponent<MenuItemListener>();
@@ -223,7 +283,14 @@ public static partial class Scenes
 		news.newsBubble.AddComponent<WidgetBaseTransition>();
 		Label(news.newsBubble, "NewsCount", "0");
 
-		GoTo(panels[2], "LevelSelect", "UI_LevelSelect").gameObject.AddComponent<ButtonJiggle>();
+		GameObject levelSelect = GoTo(panels[2], "LevelSelect", "UI_LevelSelect").gameObject;
+		levelSelect.AddComponent<ButtonJiggle>();
+		GameObjectToggler toggler = Add<GameObjectToggler>(panels[2], "LevelSelectToggler");
+		toggler.ignoreTimescale = true;
+		toggler.objects = new List<GameObjectEnablerHelper> { new GameObjectEnablerHelper { target = levelSelect, delay = 0.3f } };
+		MainMenuUIFix fix = panels[2].AddComponent<MainMenuUIFix>();
+		fix.button = levelSelect;
+		fix.lvlSelectToggler = toggler.gameObject;
 
 		ring.transform.GetChild(0).gameObject.AddComponent<ClassicButton>();
 		ring.transform.GetChild(1).gameObject.AddComponent<CodeRedButton>();
@@ -255,8 +322,27 @@ public static partial class Scenes
 	static GameObject LevelSelect()
 	{
 		GameObject screen = Screen("UI_LevelSelect", false);
-		Label(screen, "Title", "LEVEL SELECT");
+		UILabel title = Label(screen, "Title", "LEVEL SELECT");
+		title.transform.localPosition = new Vector3(0f, 250f, 0f);
+		WidgetPositionTransition drop = title.gameObject.AddComponent<WidgetPositionTransition>();
+		drop.transitionInEnabled = drop.transitionOutEnabled = true;
+		drop.transInStartPosition = drop.transOutEndPosition = new Vector3(0f, 400f, 0f);
+		drop.transInEndPosition = drop.transOutStartPosition = title.transform.localPosition;
+		drop.positionInTime = 0.4f;
+		drop.positionOutTime = 0.3f;
+		GoKitFillSpriteTransitionComponent underline = Add<UIFilledSprite>(title.gameObject, "Underline").gameObject.AddComponent<GoKitFillSpriteTransitionComponent>();
+		underline.transitionInEnabled = underline.transitionOutEnabled = true;
+		underline._currentFill = 0f;
+		underline.fillInTo = 1f;
+		underline.fillOutTo = 0f;
+		underline.inTime = 0.4f;
+		underline.outTime = 0.3f;
 		LevelSelectCycleDifficultyButton difficulty = Add<LevelSelectCycleDifficultyButton>(screen, "Difficulty");
+		GoKitScaleTransitionComponent grow = difficulty.gameObject.AddComponent<GoKitScaleTransitionComponent>();
+		grow.transitionInEnabled = grow.transitionOutEnabled = true;
+		grow.reverseInScale = false;
+		grow.scaleInFrom = grow.scaleOutTo = Vector3.zero;
+		grow.inTime = grow.outTime = 0.3f;
 		difficulty.buttonLabel = Label(difficulty.gameObject, "DifficultyName", "");
 		difficulty.difficulties = new List<DifficultyMode.DMode> { DifficultyMode.DMode.Easy, DifficultyMode.DMode.Normal, DifficultyMode.DMode.Hard };
 
@@ -305,8 +391,8 @@ public static partial class Scenes
 		progress.fillBar = progress.gameObject.AddComponent<UIFilledSprite>();
 		progress.playerIcon = Label(progress.gameObject, "PlayerIcon", "you are here").gameObject;
 		progress.checkpoints = new List<GameObject>();
-		progress.barFillValues = new List<float> { 0f, 0.33f, 0.66f, 1f };
-		for (int i = 0; i < 4; i++)
+		progress.barFillValues = new List<float> { 0f, 0.5f, 1f };
+		for (int i = 0; i < 3; i++)
 		{
 			GameObject marker = Label(progress.gameObject, "Checkpoint" + i, "checkpoint " + i).gameObject;
 			marker.transform.localPosition = new Vector3(100f * i, 0f, 0f);
@@ -317,8 +403,24 @@ public static partial class Scenes
 		listener.unlockLabel.gameObject.SetActive(false);
 		listener.lockedTargets = new List<GameObject> { listener.unlockLabel.gameObject };
 		listener.unlockedTargets = new List<GameObject> { Add<LevelStartButton>(screen, "Play").gameObject, Add<LevelSelectRestartButton>(screen, "Restart").gameObject };
+		for (int i = 0; i < 2; i++)
+		{
+			Transform button = listener.unlockedTargets[i].transform;
+			button.localPosition = new Vector3(-150f + 300f * i, -250f, 0f);
+			GoKitPositionTransitionComponent rise = button.gameObject.AddComponent<GoKitPositionTransitionComponent>();
+			rise.transitionInEnabled = rise.transitionOutEnabled = true;
+			rise.positionInFrom = rise.positionOutTo = button.localPosition + new Vector3(0f, -300f, 0f);
+			rise.inTime = rise.outTime = 0.3f;
+		}
 		Back(screen);
 		return screen;
+	}
+
+	static partial void MenusInLevel(string level)
+	{
+		new GameObject("AudioLoader").AddComponent<LazyLoadAudio>().audioPrefab = Engine.Prefab("Audio/AudioManager");
+		GameObject tutorial = GameObject.Find("Tutorial");
+		if (tutorial != null) tutorial.GetComponent<EmptyArenaTrigger>().endTutorial.AddComponent<LoadClassicOnDelay>().delay = 3f;
 	}
 
 	static T Add<T>(GameObject parent, string name) where T : Component

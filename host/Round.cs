@@ -180,6 +180,7 @@ public static partial class Scenes
 			WeaponsInLevel(name);
 			BossesInLevel(name);
 			BallInLevel(name);
+			MenusInLevel(name);
 			if (extras != null) extras();
 		});
 	}

@@ -1,5 +1,6 @@
 // The host's registry: the scenes and prefabs the run needs, built in code as the editor would have
 // saved them (the objects, their components from src/ and the field values); no art.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes
@@ -12,8 +13,61 @@ public static partial class Scenes
 		Engine.Platform = RuntimePlatform.Android;
 		Engine.RegisterScene(Boot, () =>
 		{
+			// The audio manager comes first, so that it is there before anything sounds.
+			new GameObject("AudioLoader").AddComponent<LazyLoadAudio>().audioPrefab = Engine.Prefab("Audio/AudioManager");
+			// NGUI's root: the font and atlas for this screen, and the UI camera that the UI's shakes move.
+			GameObject root = new GameObject("UI Root");
+			root.AddComponent<UIRoot>();
+			GameObject uiCamera = Child(root, "UICamera");
+			uiCamera.layer = LayerMask.NameToLayer("2D UI");
+			uiCamera.AddComponent<CameraShakeEffects>().isUISpecificShake = true;
+			GUIRootHeightManager height = root.AddComponent<GUIRootHeightManager>();
+			height.guiCam = uiCamera.AddComponent<Camera>();
+			height.atlasRef = Engine.Prefab("GameUI/Atlas").GetComponent<UIAtlas>();
+			NGUIResolutionSetup resolution = root.AddComponent<NGUIResolutionSetup>();
+			resolution.usedAtlasses = new[] { height.atlasRef };
+			resolution.usedFonts = new[] { Engine.Prefab("GameUI/Font").GetComponent<UIFont>() };
+			resolution.sdAtlasses = new[] { "Menu_SD" };
+			resolution.retinaAtlasses = new[] { "Menu_Retina" };
+			resolution.hdAtlasses = new[] { "Menu_HD" };
+			resolution.hdretAtlasses = new[] { "Menu_HDRetina" };
+			resolution.sdFonts = new[] { "Font_SD" };
+			resolution.retFonts = new[] { "Font_Retina" };
+			resolution.hdFonts = new[] { "Font_HD" };
+			resolution.udFonts = new[] { "Font_UD" };
+			// The menu's background dots: their camera fits the screen's shape, their quad fills the camera.
+			GameObject dotCamera = new GameObject("DotCamera");
+			dotCamera.AddComponent<Camera>();
+			dotCamera.AddComponent<AndroidDotCamScaler>();
+			GameObject dots = new GameObject("DotRenderer");
+			dots.transform.localScale = new Vector3(1.5f, 1f, 1f);
+			dots.AddComponent<DotRendererScaler>().dotCam = dotCamera.GetComponent<Camera>();
+
 			UIBootStrap boot = new GameObject("UIBootStrap").AddComponent<UIBootStrap>();
 			boot.startingScreenName = "UI_MainMenu";
+		});
+		Engine.RegisterPrefab("GameUI/Atlas", () => { GameObject atlas = new GameObject("Atlas"); atlas.AddComponent<UIAtlas>(); return atlas; });
+		foreach (string size in new[] { "SD", "Retina", "HD", "HDRetina", "UD" })
+		{
+			string name = size;
+			Engine.RegisterPrefab("nguiatlases/Menu_" + name, () => { GameObject atlas = new GameObject("Menu_" + name); atlas.AddComponent<UIAtlas>(); return atlas; });
+			Engine.RegisterPrefab("nguifonts/Fonts/Font_" + name, () => { GameObject font = new GameObject("Font_" + name); font.AddComponent<UIFont>(); return font; });
+		}
+		// The audio manager, kept across loads by its Fabric manager: its effects are silenced while a
+		// level loads and come back a second after any scene but the loading scene.
+		Engine.RegisterPrefab("Audio/AudioManager", () =>
+		{
+			GameObject audio = new GameObject("AudioManager");
+			audio.tag = "audioManager";
+			audio.AddComponent<Fabric.FabricManager>();
+			AudioPoolSilencer silencer = audio.AddComponent<AudioPoolSilencer>();
+			silencer.sfxChild = Child(audio, "SFXPool");
+			List<int> levels = new List<int>();
+			string[] names = Engine.SceneNames;
+			for (int i = 0; i < names.Length; i++)
+				if (names[i] != "EmptyLoadingScene") levels.Add(i);
+			silencer.levelsToDisableOn = levels.ToArray();
+			return audio;
 		});
 
 		Engine.RegisterPrefab("GameUI/Font", () => { GameObject font = new GameObject("Font"); font.AddComponent<UIFont>(); return font; });
@@ -26,6 +80,12 @@ public static partial class Scenes
 		RegisterBosses();
 		RegisterBall();
 		RegisterExamples();
+		// A developer's scene: loading it clears every award, then the menu opens.
+		Engine.RegisterScene("Examples_AwardReset", () =>
+		{
+			new GameObject("AwardDataResetter").AddComponent<AwardDataResetter>();
+			new GameObject("UIBootStrap").AddComponent<UIBootStrap>().startingScreenName = "UI_MainMenu";
+		});
 	}
 
 	// Each area of the game registers its own scenes and prefabs, in a file of its own.
@@ -43,6 +103,7 @@ public static partial class Scenes
 	static partial void ProgressInLevel(string level);
 	static partial void WeaponsInLevel(string level);
 	static partial void BossesInLevel(string level);
+	static partial void MenusInLevel(string level);
 
 	internal static GameObject Screen(string name, bool popUp)
 	{

@@ -15,11 +15,11 @@ public class ConfirmButton : ButtonBase {
 	}
 
 	protected override void _OnClick(){
+		ScreenManager.instance.PopScreen();
+		
 		if(isYes)
 			dialog.OnConfirm();
 		else
 			dialog.OnCancel();
-		
-		ScreenManager.instance.PopScreen();
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The main menu's carousel: its children sit on a circle round this object, and centring one turns
 /// the circle about z until that child is at the front (straight below the centre), in turnTime seconds.
 /// </summary>
-public class UICenterOnChildCircle : MonoBehaviour
+public class UICenterOnChildCircle : UICenterOnChild
 {
 	public float turnTime = 0.3f;
 
@@ -15,7 +15,7 @@ public class UICenterOnChildCircle : MonoBehaviour
 	float _timeLeft;
 	IndependentTimeScale _timeScaler;
 
-	public GameObject centeredObject
+	public new GameObject centeredObject
 	{
 		get { return _centered; }
 	}
@@ -48,7 +48,7 @@ public class UICenterOnChildCircle : MonoBehaviour
 		return Mathf.DeltaAngle(Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg, -90f);
 	}
 
-	public void CenterTo(Transform target)
+	public override void CenterTo(Transform target)
 	{
 		if (target == null) return;
 		_from = _angle;

@@ -90,13 +90,32 @@ public class MenusTest : GameTest
 		Assert.True(Active("LockdownMedalWon"));
 		Assert.False(Active("LockdownMedalLocked"));
 		Assert.Equal(GameObject.Find("PlayerIcon").transform.position, GameObject.Find("Progress").transform.GetChild(3).position);
-		Assert.Equal(0.66f, Find<UIFilledSprite>("Progress").fillAmount);
+		Assert.Equal(1f, Find<UIFilledSprite>("Progress").fillAmount);
 		Assert.Equal("Highscore: 1,234", Find<UILabel>("PointoniumMinesHighscore").text);
 
 		Command("click Play");
 		Run(1);
 		Assert.Equal(DifficultyMode.DMode.Normal, (DifficultyMode.DMode)PlayerPrefs.GetInt(DifficultyMode.GetDifficultyKeyWithLevelName("Lockdown")));
 		Assert.Equal(ScreenState.Active, Find<GameScreen>("UI_AssumeThePosition(Clone)").State);
+	}
+
+	[Fact]
+	public void RestartFromTheLevelSelectClearsTheProgressOnceConfirmed()
+	{
+		CheckpointProgressData progress = CheckpointProgressData.GetData("Lockdown", DifficultyMode.DMode.Easy);
+		progress.checkpointCount = 1;
+		progress.Save("Lockdown");
+		Run(1);
+		Open("Gauntlet", "LevelSelect");
+		Assert.True(Active("PlayerIcon"));
+		Command("click Restart");
+		Run(1);
+		Command("click Yes");
+		Run(1);
+		Assert.False(Active("UI_ConfirmRestart(Clone)"));
+		Assert.Equal(ScreenState.Active, Find<GameScreen>("UI_AssumeThePosition(Clone)").State);
+		Command("click Start");
+		Assert.Equal(0, CheckpointProgressData.GetData("Lockdown", DifficultyMode.DMode.Easy).checkpointCount);
 	}
 
 	[Fact]
@@ -132,6 +151,7 @@ public class MenusTest : GameTest
 		Assert.Equal("SELECTED REGULAR", Find<UILabel>("Selected").text);
 		Assert.Equal("Normal", Find<UILabel>("SensitivityName").text);
 		Command("click topdown");
+		Assert.Equal("SELECTED TOPDOWN", Find<UILabel>("Selected").text);
 		Command("click SensitivityToggle");
 		Command("click SensitivityToggle");
 		Assert.Equal("Slow", Find<UILabel>("SensitivityName").text);

@@ -26,10 +26,12 @@ public class UICheckbox : MonoBehaviour
 	public bool startsChecked = true;
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
+	// Checkboxes under one root form a radio group: checking one unchecks the others, and a tap cannot uncheck.
+	public Transform radioButtonRoot;
 	bool mChecked = true;
 	bool mStarted;
 
-	public bool isChecked { get { return mChecked; } set { Set(value); } }
+	public bool isChecked { get { return mChecked; } set { if (radioButtonRoot == null || value || !mStarted) Set(value); } }
 
 	void Start()
 	{
@@ -46,6 +48,9 @@ public class UICheckbox : MonoBehaviour
 		if (!mStarted) { mChecked = startsChecked = state; return; }
 		if (mChecked == state) return;
 		mChecked = state;
+		if (radioButtonRoot != null && state)
+			foreach (UICheckbox other in radioButtonRoot.GetComponentsInChildren<UICheckbox>())
+				if (other != this && other.radioButtonRoot == radioButtonRoot) other.Set(false);
 		GameObject r = eventReceiver != null ? eventReceiver : gameObject;
 		if (!string.IsNullOrEmpty(functionName)) r.SendMessage(functionName, state, SendMessageOptions.DontRequireReceiver);
 	}
@@ -102,7 +107,7 @@ public class UICenterOnChild : MonoBehaviour
 	}
 
 	// Moves the panel so that target sits at its clip centre; the clip window moves the other way, so it stays put on screen.
-	public void CenterTo(Transform target)
+	public virtual void CenterTo(Transform target)
 	{
 		if (target == null) return;
 		UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);

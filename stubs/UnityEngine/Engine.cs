@@ -40,6 +40,8 @@ namespace UnityEngine
 		public static void ClickGuiButton(string text) { GUILayout.clicked = text; }
 
 		public static void RegisterScene(string name, Action build) { if (!scenes.ContainsKey(name)) sceneNames.Add(name); scenes[name] = build; }
+		// The build's scene list, in the order of the level indices.
+		public static string[] SceneNames { get { return sceneNames.ToArray(); } }
 		public static void RegisterPrefab(string path, Func<GameObject> build) { prefabDefs[path] = build; prefabs.Remove(path); }
 		public static GameObject Prefab(string path)
 		{
