@@ -209,6 +209,12 @@ public static partial class Scenes
 			return screen;
 		});
 		Engine.RegisterPrefab("GameUI/UI_ConfirmIAP", () => Confirm("UI_ConfirmIAP"));
+		Engine.RegisterPrefab("GameUI/UI_TutorialComplete", () =>
+		{
+			GameObject screen = Screen("UI_TutorialComplete", true);
+			screen.AddComponent<LoadClassicOnDelay>().delay = 3f;
+			return screen;
+		});
 		Engine.RegisterPrefab("GameUI/UI_Toast", () =>
 		{
 			GameObject screen = Screen("UI_Toast", true);
@@ -416,11 +422,13 @@ public static partial class Scenes
 		return screen;
 	}
 
+	// In every level: the audio manager, should the level be the first scene loaded.
 	static partial void MenusInLevel(string level)
 	{
 		new GameObject("AudioLoader").AddComponent<LazyLoadAudio>().audioPrefab = Engine.Prefab("Audio/AudioManager");
 		GameObject tutorial = GameObject.Find("Tutorial");
-		if (tutorial != null) tutorial.GetComponent<EmptyArenaTrigger>().endTutorial.AddComponent<LoadClassicOnDelay>().delay = 3f;
+		// The tutorial's end opens a pop-up that loads the classic mode after a while.
+		if (tutorial != null) tutorial.GetComponent<EmptyArenaTrigger>().endTutorial.AddComponent<UIBootStrap>().startingScreenName = "UI_TutorialComplete";
 	}
 
 	static T Add<T>(GameObject parent, string name) where T : Component
