@@ -201,6 +201,7 @@ public static partial class Scenes
 			BossesInLevel(name);
 			BallInLevel(name);
 			MusicInScene(name);
+			MenusInLevel(name);
 			if (extras != null) extras();
 		});
 	}
