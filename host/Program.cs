@@ -95,6 +95,8 @@ public static class Program
 			if (wave.gameObject.activeInHierarchy) Console.WriteLine("wave: " + wave.name);
 		}
 		foreach (GameObject boss in GameObject.FindGameObjectsWithTag("boss")) Console.WriteLine("boss: " + boss.name);
+		GameObject player = GameObject.FindGameObjectWithTag("Player");
+		if (player != null) Console.WriteLine("player at " + player.transform.position);
 		foreach (UILabel label in Resources.FindObjectsOfTypeAll(typeof(UILabel)))
 		{
 			if (label.gameObject.activeInHierarchy && label.enabled) Console.WriteLine("label " + label.name + ": " + label.text);

@@ -28,6 +28,18 @@ public static partial class Scenes
 			dud.AddComponent<PlayMakerFSM>().actions.Add(new DefeatOnTouch());
 			return dud;
 		});
+		// The revive bonus's pop-outs, one for each ring.
+		foreach (string percent in new[] { "10", "20", "30" })
+		{
+			string text = "+" + percent + "% revive bonus";
+			Engine.RegisterPrefab("Progress/Bonus" + percent, () =>
+			{
+				GameObject popOut = new GameObject("ReviveBonusPopOut");
+				Label(popOut, "BonusPopOut", text);
+				popOut.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = 1.5f;
+				return popOut;
+			});
+		}
 		Engine.RegisterPrefab("GameUI/UI_MedalSlammerScreen", () =>
 		{
 			GameObject screen = Screen("UI_MedalSlammerScreen", true);
@@ -77,12 +89,18 @@ public static partial class Scenes
 		controller.AddComponent<DifficultyModeSetup>();
 		player.AddComponent<PlayerColliderControl>();
 
+		// The revival target below the centre: its revive sequence brings in the target (the revive
+		// stage's, or after a revive the 30 percent one); the bonus sequence follows a revive.
 		RevivalTarget target = new GameObject("RevivalTarget").AddComponent<RevivalTarget>();
-		target.reviveSequencer = Label(target.gameObject, "Revive", "Revived").gameObject;
-		target.bonusSequencer = Label(target.gameObject, "ReviveBonus", "Revive bonus!").gameObject;
-		target.reviveSequencer.SetActive(false);
-		target.bonusSequencer.SetActive(false);
-		target.bonus10Prefab = target.bonus20Prefab = target.bonus30Prefab = Engine.Prefab("Round/CountdownGo");
+		target.transform.position = new Vector3(0, -1.5f, 0);
+		target.reviveSequencer = Sequencer(target.gameObject, "Revive", "Steer into the target to revive", "TargetIn", "TargetPulse");
+		target.reviveTarget = Label(target.reviveSequencer, "ReviveTarget", "Revive target at (0, -1.5)").gameObject;
+		target.bonusTarget = Label(target.reviveSequencer, "BonusTarget", "Bonus target at (0, -1.5): 30% in the bullseye").gameObject;
+		target.bonusTarget.SetActive(false);
+		target.bonusSequencer = Sequencer(target.gameObject, "ReviveBonus", "Revive bonus!", "BonusIn", "BonusGlow");
+		target.bonus10Prefab = Engine.Prefab("Progress/Bonus10");
+		target.bonus20Prefab = Engine.Prefab("Progress/Bonus20");
+		target.bonus30Prefab = Engine.Prefab("Progress/Bonus30");
 		player.GetComponent<PlayerControl>().revivalTarget = target;
 
 		// The checkpoints come on a timer of their own, alongside the waves: the first, then the
@@ -101,6 +119,36 @@ public static partial class Scenes
 			lives.liveIcons.Add(icon);
 			lives.emptyIcons.Add(Child(lives.gameObject, "Empty" + i));
 		}
+	}
+
+	// A sequence off until shown: its clip plays once, then the loop repeats until it is switched off.
+	static GameObject Sequencer(GameObject parent, string name, string text, string intro, string loop)
+	{
+		GameObject go = Label(parent, name, text).gameObject;
+		Animation anim = go.AddComponent<Animation>();
+		AnimationGatedSequencer sequencer = go.AddComponent<AnimationGatedSequencer>();
+		sequencer.initialDelay = 0;
+		sequencer.gateList = new List<AnimationGatedSequencer.AnimationGate>();
+		foreach (string clipName in new[] { intro, loop })
+		{
+			AnimationClip clip = new AnimationClip();
+			clip.name = clipName;
+			clip.length = 0.5f;
+			clip.wrapMode = clipName == loop ? WrapMode.Loop : WrapMode.Once;
+			anim.AddClip(clip, clipName);
+			AnimationGatedSequencer.AnimationGate gate = new AnimationGatedSequencer.AnimationGate();
+			gate.animationComponent = anim;
+			gate.playCount = clipName == loop ? 1000 : 1;
+			gate.loopList = true;
+			AnimationGatedSequencer.AnimDataEntry entry = new AnimationGatedSequencer.AnimDataEntry();
+			entry.animation = clipName;
+			entry.stopOnAdvance = true;
+			entry.delayTilNextAnimation = 0.5f;
+			gate.animationList = new List<AnimationGatedSequencer.AnimDataEntry> { entry };
+			sequencer.gateList.Add(gate);
+		}
+		go.SetActive(false);
+		return go;
 	}
 
 	static GameObject CheckpointSpawner(GameObject parent, string name, int checkpoints)

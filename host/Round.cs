@@ -85,6 +85,9 @@ public static partial class Scenes
 			GameObject screen = Screen("UI_PauseScreen", true);
 			screen.AddComponent<PauseScreenData>().pauseLabel = Label(screen, "PauseTime", "");
 			Child(screen, "Resume").AddComponent<ResumeGameButton>().screenReference = screen.GetComponent<GameScreen>();
+			// The gauntlet's restarts: from the start (its progress cleared), or from the last checkpoint.
+			Child(screen, "Restart").AddComponent<PauseRestartGauntlet>();
+			Child(screen, "RestartCheckpoint").AddComponent<PauseRestartCheckpointGauntlet>();
 			return screen;
 		});
 		Engine.RegisterPrefab("GameUI/UI_GameOver2", () =>
@@ -98,6 +101,10 @@ public static partial class Scenes
 			difficulty.difficulties = new List<DifficultyMode.DMode> { DifficultyMode.DMode.Easy, DifficultyMode.DMode.Normal, DifficultyMode.DMode.Hard };
 			Child(screen, "Retry").AddComponent<GameOverRetryButton>().nextDifficulty = difficulty;
 			Child(screen, "MainMenu").AddComponent<GameOverMainButton>();
+			Child(screen, "Restart").AddComponent<GameOverRestartButton>().nextDifficulty = difficulty;
+			Child(screen, "Leaderboard").AddComponent<GameOverLeaderboardButton>();
+			Child(screen, "Share").AddComponent<GameOverShareScoreButton>();
+			screen.AddComponent<GauntletGameOverUI>();
 			ProgressInGameOver(screen);
 			return screen;
 		});

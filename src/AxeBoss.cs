@@ -54,11 +54,11 @@ public class AxeBoss : MonoBehaviour {
 			}
 			EnemyDotAI eai = dot.GetComponent<EnemyDotAI>();
 			eai.disableBounceMovement = true;
-			eai.ChangeToState("PhysicsDotBehavior");
 			PhysicsDotBehavior pb = dot.GetComponent<PhysicsDotBehavior>();
 			// Each dot takes energy from the axe body and also gets a fixed push to the right.
 			pb.TransferEnergy(axeBody.rigidbody);
 			pb.SetInitialForce(Vector3.right*4f);
+			eai.ChangeToState("PhysicsDotBehavior");
 		}
 	}
 	

@@ -44,11 +44,11 @@ public class CrateBoss : MonoBehaviour {
 			}
 			EnemyDotAI eai = dot.GetComponent<EnemyDotAI>();
 			eai.disableBounceMovement = true;
-			eai.ChangeToState("PhysicsDotBehavior");
 			PhysicsDotBehavior pb = dot.GetComponent<PhysicsDotBehavior>();
 			// Pushes each dot away from the collider's center within explosionRadius, the same
 			// radius OnDrawGizmos draws.
 			pb.AddExplosionForce(explosionForce, colliderObject.transform.position, explosionRadius);
+			eai.ChangeToState("PhysicsDotBehavior");
 		}
 	}
 	

@@ -7,9 +7,10 @@ public class GameOverScreenData : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // Start runs once, so the ad and review request are not repeated when the screen is
-        // re-enabled.
+        // Start runs once, so the ad, review request and view event are not repeated when the
+        // screen is re-enabled (the delayed add hides the new screen, then shows it again).
         SYVEVOAds.ShowInGame();
+        SocialGamingManager.logEvent("view_gameOver", false);
 
         if (ReviewRequestPlugin.ShouldAskForReview())
         {
@@ -27,7 +28,6 @@ public class GameOverScreenData : MonoBehaviour {
             ScoreData data = scoreKeeper.GetComponent<ScoreData>();
             scoreLabel.text = data.commaNumber(data.score);
             model.gameTypeLeaderboard = data.BoardModel.gameTypeLeaderboard;
-			SocialGamingManager.logEvent("view_gameOver", false);
         }
     }
 }

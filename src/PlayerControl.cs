@@ -4,7 +4,8 @@ using UnityEngine;
 /// The player's ship: steered by tilting the device, read through the calibration axis of the
 /// chosen holding position, scaled by the tilt sensitivity and ignored inside the dead zone. It
 /// stays inside the world boundary. A crash costs a life; with lives left and revival enabled the
-/// player comes back after reviveDelay, else the game ends after endGameDelay.
+/// crashed player is steered to the revival target and comes back on its bullseye (without a
+/// target, after reviveDelay), else the game ends after endGameDelay.
 /// </summary>
 public class PlayerControl : MonoBehaviour
 {
@@ -18,7 +19,8 @@ public class PlayerControl : MonoBehaviour
 	public float reviveDelay = 2.0f;
 	public float reviveInvincibleTime = 2.0f;
 	public float endGameDelay = 1.0f;
-	// Where the level has one: shown while the player waits to revive; landing in its rings pays a bonus.
+	// Where the level has one: shown while the crashed player is steered to it; the revive comes on
+	// its bullseye and the ring landed in pays a bonus.
 	public RevivalTarget revivalTarget;
 
 	[HideInInspector]
@@ -29,6 +31,7 @@ public class PlayerControl : MonoBehaviour
 	public Vector3 lastHeading = Vector3.right;
 
 	bool _alive = true;
+	bool _reviving;
 	bool _isInDeadZone = true;
 	float _invincibleTimeLeft;
 	int _livesLeft;
@@ -105,9 +108,13 @@ public class PlayerControl : MonoBehaviour
 	{
 		_invincibleTimeLeft -= TimeManager.deltaTime;
 
-		if (!_alive || waitingOnCountDown || TimeManager.isPaused)
+		if ((!_alive && !_reviving) || waitingOnCountDown || TimeManager.isPaused)
 		{
 			return;
+		}
+		if (_reviving && (revivalTarget.HitBullseye(gameObject) || revivalTarget.Hit30PercentBullseye(gameObject)))
+		{
+			Revive();
 		}
 
 		Vector3 velocity = TiltVelocity(_axis, tiltDeadZone, slowTiltFactor, hyperTiltFactor);
@@ -174,8 +181,12 @@ public class PlayerControl : MonoBehaviour
 			if (revivalTarget != null)
 			{
 				revivalTarget.ShowReviveSequence();
+				_reviving = true;
 			}
-			Invoke("Revive", reviveDelay);
+			else
+			{
+				Invoke("Revive", reviveDelay);
+			}
 		}
 		else
 		{
@@ -187,13 +198,27 @@ public class PlayerControl : MonoBehaviour
 	void Revive()
 	{
 		_alive = true;
+		_reviving = false;
 		MakeInvincible(reviveInvincibleTime);
 		Messenger.Invoke("PlayerRevived");
-		if (revivalTarget != null && revivalTarget.AddBonus(gameObject))
+		if (revivalTarget != null)
 		{
-			revivalTarget.ShowBonusSequence();
+			// The revive sequence ends; the bonus one plays through the revive's invincibility,
+			// and from now on the target's bullseye pays the 30 percent bonus.
+			revivalTarget.reviveSequencer.SetActive(false);
+			if (revivalTarget.AddBonus(gameObject))
+			{
+				revivalTarget.ShowBonusSequence();
+				Invoke("EndBonusSequence", reviveInvincibleTime);
+			}
+			revivalTarget.Show30Percent();
 		}
 		GameObject.FindGameObjectWithTag("GameController").GetComponent<GameFlowControl>().OnPlayerRevive();
+	}
+
+	void EndBonusSequence()
+	{
+		revivalTarget.bonusSequencer.SetActive(false);
 	}
 
 	void EndGame()

@@ -27,12 +27,21 @@ public class ProgressTest : GameTest
 		StartLevel(Scenes.Gauntlet);
 		Assert.Equal(3, Player().totalLives);
 		Assert.Equal(3, LivesShown());
+		Find<ScoreData>("ScoreKeeper").score = 1000;
 		Player().CrashAndBurn();
 		Assert.False(Player().IsAlive());
 		Assert.Equal(2, LivesShown());
 		Run(2.5f);
-		Assert.True(Player().IsAlive());
+		Assert.False(Player().IsAlive());
 		Assert.True(Shown("Revive"));
+		// Steered down into the target's bullseye: the revive stage pays the mid ring's 20 percent.
+		Command("tilt 0 -0.3 0");
+		Run(1.5f);
+		Assert.True(Player().IsAlive());
+		Assert.False(Shown("Revive"));
+		Assert.True(Shown("ReviveBonus"));
+		Assert.Equal(1200, Find<ScoreData>("ScoreKeeper").score);
+		Assert.Equal("+20% revive bonus", Find<UILabel>("BonusPopOut").text);
 		Run(1.5f);
 		Assert.NotEmpty(CollisionResolver.Instance.allEnemies);
 	}
@@ -44,7 +53,8 @@ public class ProgressTest : GameTest
 		Object.Destroy(GameObject.Find("WaveSpawners(Clone)"));
 		Run(6);
 		Assert.Equal(1, GameObject.Find("CheckpointMonitor").GetComponent<CheckpointMonitor>().CheckpointCount);
-		Player().transform.position = new Vector3(3, 0, 0);
+		// On the revival target, so that each crash revives at once.
+		Player().transform.position = GameObject.Find("RevivalTarget").transform.position;
 		for (int i = 0; i < 3; i++) { Player().CrashAndBurn(); Run(4.5f); }
 		Run(2);
 		Assert.True(Shown("Start") && Shown("You") && !Shown("Finished"));
