@@ -20,7 +20,7 @@ public class PlayerControl : MonoBehaviour
 	public float reviveInvincibleTime = 2.0f;
 	public float endGameDelay = 1.0f;
 	// Where the level has one: shown while the crashed player is steered to it; the revive comes on
-	// its bullseye and the ring landed in pays a bonus.
+	// its bullseye, which pays the bonus of its ring (the mid ring's until the 30 percent stage).
 	public RevivalTarget revivalTarget;
 
 	[HideInInspector]
