@@ -102,6 +102,7 @@ public static partial class Scenes
 		target.bonus20Prefab = Engine.Prefab("Progress/Bonus20");
 		target.bonus30Prefab = Engine.Prefab("Progress/Bonus30");
 		player.GetComponent<PlayerControl>().revivalTarget = target;
+		player.GetComponent<PlayerControl>().reviveDelay = 5.0f;
 
 		// The checkpoints come on a timer of their own, alongside the waves: the first, then the
 		// finish; a run from the first checkpoint has only the finish ahead.

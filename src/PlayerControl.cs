@@ -4,8 +4,8 @@ using UnityEngine;
 /// The player's ship: steered by tilting the device, read through the calibration axis of the
 /// chosen holding position, scaled by the tilt sensitivity and ignored inside the dead zone. It
 /// stays inside the world boundary. A crash costs a life; with lives left and revival enabled the
-/// crashed player is steered to the revival target and comes back on its bullseye (without a
-/// target, after reviveDelay), else the game ends after endGameDelay.
+/// crashed player is steered toward the revival target and comes back on its bullseye, or where
+/// it is after reviveDelay, else the game ends after endGameDelay.
 /// </summary>
 public class PlayerControl : MonoBehaviour
 {
@@ -20,7 +20,7 @@ public class PlayerControl : MonoBehaviour
 	public float reviveInvincibleTime = 2.0f;
 	public float endGameDelay = 1.0f;
 	// Where the level has one: shown while the crashed player is steered to it; the revive comes on
-	// its bullseye, which pays the bonus of its ring (the mid ring's until the 30 percent stage).
+	// its bullseye or after reviveDelay; the ring it is in then pays its bonus.
 	public RevivalTarget revivalTarget;
 
 	[HideInInspector]
@@ -114,6 +114,7 @@ public class PlayerControl : MonoBehaviour
 		}
 		if (_reviving && (revivalTarget.HitBullseye(gameObject) || revivalTarget.Hit30PercentBullseye(gameObject)))
 		{
+			CancelInvoke("Revive");
 			Revive();
 		}
 
@@ -183,10 +184,7 @@ public class PlayerControl : MonoBehaviour
 				revivalTarget.ShowReviveSequence();
 				_reviving = true;
 			}
-			else
-			{
-				Invoke("Revive", reviveDelay);
-			}
+			Invoke("Revive", reviveDelay);
 		}
 		else
 		{
