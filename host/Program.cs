@@ -52,8 +52,12 @@ public static class Program
 				if (words[1].StartsWith("Examples_")) Engine.LoadLevel(words[1]);
 				else Console.WriteLine("only the examples load directly: " + words[1]);
 				break;
+			case "mouse":
+				Engine.MousePosition = new Vector3(Number(words[1]), Number(words[2]), 0);
+				break;
 			case "show":
-				Show();
+				if (words.Length > 1) Show(rest);
+				else Show();
 				break;
 			case "quit":
 				return false;
@@ -78,6 +82,34 @@ public static class Program
 		UISlider slider = target == null ? null : target.GetComponent<UISlider>();
 		if (slider == null) Console.WriteLine("no slider called " + name);
 		else slider.sliderValue = value;
+	}
+
+	// One object: where it is, whether active, the colour of its sprite or widget and the clip playing.
+	static void Show(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null)
+		{
+			foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject))) if (g.name == name) { go = g; break; }
+		}
+		if (go == null) { Console.WriteLine("no object called " + name); return; }
+		Transform t = go.transform;
+		string line = name + ": position " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale
+			+ (go.activeInHierarchy ? " active" : " inactive");
+		tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
+		UIWidget widget = go.GetComponent<UIWidget>();
+		tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
+		Renderer renderer = go.GetComponent<Renderer>();
+		if (sprite != null) line += " colour " + sprite.color;
+		else if (widget != null) line += " colour " + widget.color;
+		else if (text != null) line += " colour " + text.color;
+		else if (renderer != null && renderer.sharedMaterial != null) line += " colour " + renderer.sharedMaterial.color;
+		Animation anim = go.GetComponent<Animation>();
+		if (anim != null)
+		{
+			foreach (AnimationState state in anim) if (state.enabled) line += " clip " + state.name;
+		}
+		Console.WriteLine(line);
 	}
 
 	static void Show()
