@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 9's job: the ball table, from the Brimstone tutorial's skip button to a superball.
+// The ball table, from the Brimstone tutorial's skip button to a superball.
 public class BallTest : GameTest
 {
 	// As the Brimstone mode's button leaves it: the ball level chosen and its tutorial open.

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: each boss as the boss level's gauntlet sends it: the intro, its attack on the player, its end.
+// Each boss as the boss level's gauntlet sends it: the intro, its attack on the player, its end.
 public class BossesTest : GameTest
 {
 	readonly List<string> heard = new List<string>();
@@ -68,11 +68,10 @@ public class BossesTest : GameTest
 	{
 		Encounter(boss);
 		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().MakeInvincible(60);
-		bool dots = false, wreck = false, sweptBack = false;
+		bool wreck = false, sweptBack = false;
 		float low = 90;
 		Assert.True(Until(() =>
 		{
-			dots |= CollisionResolver.Instance.allEnemies.Length > 0;
 			wreck |= GameObject.Find("Wreck(Clone)") != null;
 			// The spout's nozzle turns back at both edges of its sweep.
 			GameObject nozzle = GameObject.Find("Nozzle");
@@ -84,7 +83,8 @@ public class BossesTest : GameTest
 		Assert.Contains("dotValueMultipliedPopOut", heard);
 		Assert.Equal(wrecked, wreck);
 		Assert.Equal(boss == "Spout", sweptBack);
-		Assert.True(dots || wrecked);
+		// The bosses that are not wrecked leave their dots on the arena.
+		if (!wrecked) Assert.NotEmpty(CollisionResolver.Instance.allEnemies);
 		Assert.DoesNotContain("PlayerCrashedAndBurned", heard);
 	}
 

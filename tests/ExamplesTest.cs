@@ -62,7 +62,7 @@ public class ExamplesTest : GameTest
 		Assert.Single(Regex.Matches(log.ToString(), "music/theme_reset PlaySound"));
 	}
 
-	// Mended: the ignore-time-scale loop used scaled time and stopped while paused.
+	// The alarm's ignore-time-scale loop keeps its beat on real time while the game is paused.
 	[Fact]
 	public void AnIgnoreTimeScaleLoopKeepsGoingWhilePaused()
 	{
@@ -73,7 +73,7 @@ public class ExamplesTest : GameTest
 		Assert.Equal(3, Regex.Matches(log.ToString(), "sfx/alarm PlaySound").Count);
 	}
 
-	// Mended: the fade stepped by 1/fadeTime whatever the starting volume, going below zero half way from 0.5.
+	// A fade-out falls from its starting volume to zero over its fade time: from 0.8 over 2 s, 0.4 at 1 s.
 	[Fact]
 	public void AFadeOutFallsFromItsStartingVolumeOverItsTime()
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 5's revive, checkpoints, awards and tutorial, each from the start.
+// The Gauntlet's revive, checkpoints and awards, and the tutorial, each from the start.
 public class ProgressTest : GameTest
 {
 	void StartLevel(string level)

@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 4's jobs, each from the start with the host's commands.
+// A round from the main menu: the levels each mode loads, the countdown, tilt steering, dots, score,
+// pause and the game over screen, each from the start with the host's commands.
 public class RoundTest : GameTest
 {
 	// Classic from the main menu, through the holding-position screen and the loading screen.
@@ -60,7 +61,8 @@ public class RoundTest : GameTest
 		Assert.Equal(Vector3.zero, player.transform.position);
 		Run(3);
 		Assert.False(player.waitingOnCountDown);
-		Assert.True(player.transform.position.y > 1 || !player.IsAlive());
+		Assert.True(player.IsAlive());
+		Assert.True(player.transform.position.y > 1);
 		Run(20);
 		Assert.False(player.IsAlive());
 		Assert.Equal(ScreenState.Active, GameObject.Find("UI_GameOver2(Clone)").GetComponent<GameScreen>().State);

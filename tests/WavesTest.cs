@@ -3,7 +3,7 @@ using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 using Xunit;
 
-// Issue 5's waves, gems and freeze: each from the start with the host's commands.
+// The waves, gems and freeze: each from the start with the host's commands.
 public class WavesTest : GameTest
 {
 	// Classic from the main menu, the tutorial done; the player cannot die.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Issue 7's jobs: pick-ups in a round (J28) and each weapon (J29), from the start with the host's commands.
+// Pick-ups in a round and each weapon, from the start with the host's commands.
 public class WeaponsTest : GameTest
 {
 	ScoreData score;
