@@ -166,7 +166,7 @@ public class ExamplesTest : GameTest
 		Assert.Null(GameObject.Find("EnemyWaveCircle(Clone)"));
 		Assert.NotNull(GameObject.Find("AxeEncounter(Clone)"));
 		Assert.Contains("SwitchPreset InGameMusic ThemeMusic", log.ToString());
-		Engine.MousePosition = new Vector3(1136, 640, 0);
+		Command("mouse 1136 640");
 		Run(0.1f);
 		Camera cam = Camera.main;
 		Vector3 corner = cam.transform.position + new Vector3(cam.orthographicSize * 1136 / 640, cam.orthographicSize, 0);
