@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 9's job: the ball table, from the Brimstone tutorial's skip button to a superball.
+// The ball table, from the Brimstone tutorial's skip button to a superball.
 public class BallTest : GameTest
 {
 	// The add-on bought by the test's own call, then the Brimstone mode's play button and its tutorial's skip.
