@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -123,5 +124,24 @@ public class ProgressTest : GameTest
 		AwardManager.instance.UnlockAchievement("Shoot For The Stars");
 		Assert.Equal(3, toasts);
 		Messenger<string>.RemoveListener("ShowAchievementToast", onToast);
+	}
+
+	// A medal is won once: finishing the level again unlocks nothing new and slams nothing in.
+	[Fact]
+	public void AMedalWonAgainIsShownWithoutASlam()
+	{
+		StartLevel(Scenes.Gauntlet);
+		Player().MakeInvincible(100);
+		Run(31);
+		Command("click Retry");
+		Run(5);
+		Player().MakeInvincible(100);
+		for (int i = 0; i < 40; i++)
+		{
+			Run(0.25f);
+			Assert.Null(GameObject.Find("UI_MedalSlammerScreen(Clone)"));
+		}
+		Assert.True(GameObject.Find("FinishedGameWon").activeInHierarchy);
+		Assert.Single(Regex.Matches(log.ToString(), "award unlocked: PointoniumMines Normal FinishedGame"));
 	}
 }
