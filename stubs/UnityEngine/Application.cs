@@ -9,7 +9,6 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get { return platformValue; } }
 		public static string loadedLevelName { get { return levelName; } }
-		public static int loadedLevel { get { return levelIndex; } }
 		public static bool isPlaying { get { return true; } }
 		// The load happens at the end of the current frame.
 		public static void LoadLevel(string name) { Engine.RequestLevel(name, null); }

@@ -36,7 +36,6 @@ namespace UnityEngine
 		public static RuntimePlatform Platform { get { return Application.platformValue; } set { Application.platformValue = value; } }
 		public static void SetAcceleration(Vector3 a) { Input.accel = a; }
 		public static void PressKey(KeyCode key) { Input.keysNext.Add(key); }
-		public static void SetScreen(int w, int h) { Screen.w = w; Screen.h = h; }
 		public static void ClickGuiButton(string text) { GUILayout.clicked = text; }
 
 		public static void RegisterScene(string name, Action build) { if (!scenes.ContainsKey(name)) sceneNames.Add(name); scenes[name] = build; }

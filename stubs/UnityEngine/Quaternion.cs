@@ -88,66 +88,10 @@ namespace UnityEngine
 			return Normalized(new Quaternion(a.x * ka + b.x * kb, a.y * ka + b.y * kb, a.z * ka + b.z * kb, a.w * ka + b.w * kb));
 		}
 
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			return Normalized(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-
 		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
 		{
 			float angle = Angle(from, to);
 			return angle == 0f ? to : SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
-		}
-
-		public static Quaternion FromToRotation(Vector3 from, Vector3 to)
-		{
-			Vector3 axis = Vector3.Cross(from, to);
-			float angle = Vector3.Angle(from, to);
-			if (axis.sqrMagnitude < 1E-12f)
-			{
-				if (angle < 90f) return identity;
-				axis = Vector3.Cross(from, Vector3.right);
-				if (axis.sqrMagnitude < 1E-12f) axis = Vector3.Cross(from, Vector3.up);
-			}
-			return AngleAxis(angle, axis);
-		}
-
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
-		// The rotation whose forward (z) is the given direction and whose up lies towards upwards.
-		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
-		{
-			Vector3 f = forward.normalized;
-			if (f.sqrMagnitude == 0f) return identity;
-			Vector3 r = Vector3.Cross(upwards, f).normalized;
-			if (r.sqrMagnitude == 0f) return FromToRotation(Vector3.forward, f);
-			Vector3 u = Vector3.Cross(f, r);
-			return FromBasis(r, u, f);
-		}
-
-		// Rotation from the columns of an orthonormal rotation matrix.
-		internal static Quaternion FromBasis(Vector3 c0, Vector3 c1, Vector3 c2)
-		{
-			float tr = c0.x + c1.y + c2.z, s;
-			if (tr > 0f)
-			{
-				s = (float)Math.Sqrt(tr + 1f) * 2f;
-				return Normalized(new Quaternion((c1.z - c2.y) / s, (c2.x - c0.z) / s, (c0.y - c1.x) / s, 0.25f * s));
-			}
-			if (c0.x > c1.y && c0.x > c2.z)
-			{
-				s = (float)Math.Sqrt(1f + c0.x - c1.y - c2.z) * 2f;
-				return Normalized(new Quaternion(0.25f * s, (c1.x + c0.y) / s, (c2.x + c0.z) / s, (c1.z - c2.y) / s));
-			}
-			if (c1.y > c2.z)
-			{
-				s = (float)Math.Sqrt(1f + c1.y - c0.x - c2.z) * 2f;
-				return Normalized(new Quaternion((c1.x + c0.y) / s, 0.25f * s, (c2.y + c1.z) / s, (c2.x - c0.z) / s));
-			}
-			s = (float)Math.Sqrt(1f + c2.z - c0.x - c1.y) * 2f;
-			return Normalized(new Quaternion((c2.x + c0.z) / s, (c2.y + c1.z) / s, 0.25f * s, (c0.y - c1.x) / s));
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)

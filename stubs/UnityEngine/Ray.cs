@@ -10,6 +10,5 @@ namespace UnityEngine
 		public Vector3 origin { get { return _origin; } set { _origin = value; } }
 		public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
 
-		public Vector3 GetPoint(float distance) { return _origin + _direction * distance; }
 	}
 }
