@@ -150,7 +150,7 @@ public static partial class Scenes
 			return screen;
 		});
 		Engine.RegisterPrefab("GameUI/UI_LevelSelect", LevelSelect);
-		// Overrides the screen of Scenes.cs: the holding positions, the sensitivity toggle and the start.
+		// The holding positions, the sensitivity toggle and the start.
 		Engine.RegisterPrefab("GameUI/UI_AssumeThePosition", () =>
 		{
 			GameObject screen = Screen("UI_AssumeThePosition", false);
