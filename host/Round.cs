@@ -60,7 +60,7 @@ public static partial class Scenes
 			// The dot's custom states, each off until the dot changes to it.
 			foreach (System.Type state in new[] { typeof(CapturedEnemy), typeof(CatapultedEnemy), typeof(EnemyFollowPath), typeof(EnemyMoveToPoint), typeof(EnemyViralState), typeof(TurretShotEnemy), typeof(PhysicsDotBehavior) })
 				((Behaviour)dot.AddComponent(state)).enabled = false;
-			Child(dot, "Body");
+			Child(dot, "Body").AddComponent<FreezeSpriteAnimatorListener>();
 			// What the weapons' triggers touch.
 			GameObject hit = Child(dot, "DotCollider");
 			hit.tag = "enemyDotCollider";
@@ -92,6 +92,7 @@ public static partial class Scenes
 			GameObject screen = Screen("UI_GameOver2", false);
 			GameOverScreenData data = screen.AddComponent<GameOverScreenData>();
 			data.scoreLabel = Label(screen, "FinalScore", "");
+			Label(screen, "NewHighscore", "New highscore!").gameObject.AddComponent<HighscoreLabelToggler>();
 			data.model = screen.AddComponent<LeaderboardModel>();
 			GameOverCycleDifficultyButton difficulty = Child(screen, "Difficulty").AddComponent<GameOverCycleDifficultyButton>();
 			difficulty.buttonLabel = Label(difficulty.gameObject, "DifficultyLabel", "");
@@ -180,6 +181,7 @@ public static partial class Scenes
 			WeaponsInLevel(name);
 			BossesInLevel(name);
 			BallInLevel(name);
+			CombosInLevel(name);
 			if (extras != null) extras();
 		});
 	}

@@ -26,6 +26,7 @@ public static partial class Scenes
 		RegisterBosses();
 		RegisterBall();
 		RegisterExamples();
+		RegisterCombos();
 	}
 
 	// Each area of the game registers its own scenes and prefabs, in a file of its own.
@@ -37,12 +38,14 @@ public static partial class Scenes
 	static partial void RegisterBosses();
 	static partial void RegisterBall();
 	static partial void RegisterExamples();
+	static partial void RegisterCombos();
 
 	// What each area adds to every level scene it builds, after the round's own objects.
 	static partial void WavesInLevel(string level);
 	static partial void ProgressInLevel(string level);
 	static partial void WeaponsInLevel(string level);
 	static partial void BossesInLevel(string level);
+	static partial void CombosInLevel(string level);
 
 	internal static GameObject Screen(string name, bool popUp)
 	{

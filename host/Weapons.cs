@@ -62,9 +62,12 @@ public static partial class Scenes
 			ex.timeToLive = 2.0f;
 			ex.shakeAmount = 0.1f;
 			ex.shakeTime = 0.5f;
-			Kills(Sensor(go, 2.5f), WeaponCounterType.Nuke);
-			// The blast's glow tints the player.
-			Sensor(Child(go, "Glow"), 3.5f).AddComponent<PlayerColorTrigger>().targetColor = new Color(0.65f, 0.37f, 0f, 1f);
+			KillCombos(Kills(Sensor(go, 2.5f), WeaponCounterType.Nuke));
+			// The blast's glow tints the player; it holds still while the blast spins.
+			GameObject glow = Sensor(Child(go, "Glow"), 3.5f);
+			glow.AddComponent<PlayerColorTrigger>().targetColor = new Color(0.65f, 0.37f, 0f, 1f);
+			glow.AddComponent<FreezePosition>();
+			glow.AddComponent<FreezeRotation>();
 			return go;
 		});
 		Engine.RegisterPrefab("Weapons/SnipeExplosion", () =>
@@ -90,6 +93,8 @@ public static partial class Scenes
 			costume.AddComponent<DotCostumeStateMachine>().deathAnimPrefab = Engine.Prefab("Weapons/Scorch");
 			costume.AddComponent<DotCostumeAnimController>();
 			costume.AddComponent<tk2dSpriteAnimator>();
+			costume.AddComponent<FreezeSpriteAnimatorListener>();
+			costume.AddComponent<FreezeAnimClipListener>();
 			costume.AddComponent<DotCostumeFrameAdaptor>();
 			costume.AddComponent<DotCostumeStateDriver>().stateMachine = costume.GetComponent<Animator>();
 			Child(costume, "Pupil").AddComponent<DotCostumePupilMotor>();
@@ -100,7 +105,7 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject("StickyShield");
 			go.tag = "stickyshield";
-			go.AddComponent<KillCounter>();
+			KillCombos(go.AddComponent<KillCounter>().gameObject);
 			StickyShield shield = Sensor(go, 0.5f).AddComponent<StickyShield>();
 			shield.shieldTime = 6.0f;
 			shield.catapultPrefab = Engine.Prefab("Weapons/Catapult");
@@ -127,13 +132,13 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject("Brimstone");
 			go.tag = "brimstone";
-			Kills(Sensor(go, 0.4f), WeaponCounterType.Brimstone);
+			KillCombos(Kills(Sensor(go, 0.4f), WeaponCounterType.Brimstone));
 			go.AddComponent<Rigidbody>().isKinematic = true;
 			go.AddComponent<CapMovementController>().initToRandomDirection = false;
 			BrimstoneRoller roller = go.AddComponent<BrimstoneRoller>();
 			roller.deathPrefab = Engine.Prefab("Weapons/Scorch");
 			roller.ball = Child(go, "Ball");
-			roller.trail = Child(go, "Trail").AddComponent<ParticleSystem>();
+			roller.trail = Child(go, "Trail").AddComponent<FreezeParticleEffect>().GetComponent<ParticleSystem>();
 			return go;
 		});
 
@@ -151,7 +156,7 @@ public static partial class Scenes
 			mace.maceBall = Sensor(Child(mace.anchor, "MaceBall"), 0.35f);
 			mace.maceBall.AddComponent<Rigidbody>().useGravity = false;
 			mace.maceBall.AddComponent<MaceEmbed>();
-			Kills(mace.maceBall, WeaponCounterType.Laser);
+			KillCombos(Kills(mace.maceBall, WeaponCounterType.Laser, go));
 			return go;
 		});
 
@@ -177,7 +182,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Weapons/MarkNExecute", () =>
 		{
 			GameObject go = new GameObject("MarkNExecute");
-			go.AddComponent<KillCounter>();
+			KillCombos(go.AddComponent<KillCounter>().gameObject);
 			MarknExecuteManager manager = go.AddComponent<MarknExecuteManager>();
 			manager.reticlePrefab = Engine.Prefab("Weapons/Reticle");
 			manager.scanlinePrefab = Engine.Prefab("Weapons/Scanline");
@@ -212,7 +217,7 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject("CrackerBeam");
 			go.AddComponent<PlanetCrackerBeam>();
-			return Kills(Sensor(go, 1.5f), WeaponCounterType.DeathLaser);
+			return KillCombos(Kills(Sensor(go, 1.5f), WeaponCounterType.DeathLaser));
 		});
 
 		foreach (MagicColor color in System.Enum.GetValues(typeof(MagicColor)))
@@ -246,6 +251,7 @@ public static partial class Scenes
 		Animation blind = camera.AddComponent<Animation>();
 		blind.playAutomatically = false;
 		blind.AddClip(new AnimationClip { name = "BlindingNukeAnimation", length = 1.5f }, "BlindingNukeAnimation");
+		camera.AddComponent<FreezeAnimClipListener>();
 
 		GameObject player = GameObject.Find("Player");
 		PlayerMountData mounts = player.AddComponent<PlayerMountData>();
@@ -311,13 +317,21 @@ public static partial class Scenes
 		return go;
 	}
 
-	// The object's trigger kills the dots it touches, each leaving a DotDeath, counted for the weapon.
-	static GameObject Kills(GameObject go, WeaponCounterType type)
+	// The object's trigger kills the dots it touches, each leaving a DotDeath, counted for the weapon
+	// (on the weapon's object that reports its end, when that is another).
+	static GameObject Kills(GameObject go, WeaponCounterType type, GameObject weapon = null)
 	{
-		KillCounter counter = go.AddComponent<KillCounter>();
+		KillCounter counter = (weapon ?? go).AddComponent<KillCounter>();
 		counter.counterType = type;
 		go.AddComponent<DotKillGenericCollider>().GetComponent<DotKillData>().killCounter = counter;
 		go.GetComponent<DotKillData>().dotDeathPrefabName = "DotDeath";
-		return go;
+		return weapon ?? go;
+	}
+
+	// So many kills by one weapon make a combo link.
+	static GameObject KillCombos(GameObject weapon)
+	{
+		weapon.AddComponent<KillCountComboMonitor>().killCounter = weapon.GetComponent<KillCounter>();
+		return weapon;
 	}
 }

@@ -53,7 +53,7 @@ public class CameraShakeEffects : MonoBehaviour
 		this.shakeTimeLeft -= Time.deltaTime;
 		if (this.shakeTimeLeft <= 0f && this.shaking)
 		{
-			iTween.Stop(base.gameObject);
+			iTween.StopByName(base.gameObject, "shake_cam");
 			if (!this.isUISpecificShake)
 			{
 				// Non-UI cameras get a short 0.1 tail shake after the main shake is stopped.

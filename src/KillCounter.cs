@@ -52,7 +52,12 @@ public class KillCounter : MonoBehaviour
     
     private void OnWeaponEnd()
     {
-        
+        // Once the weapon is done, the multiplier its kills added pops out ("x14").
+        int kills = _dotKills + _rollOverKills;
+        if (kills > 0)
+        {
+            Messenger<int, KillCounter>.Invoke("multiplierAdded", kills, this);
+        }
     }
 	
 	private bool IsInCombo()

@@ -53,8 +53,9 @@ public class ZenComboMonitor : BaseComboMonitor
 	
 	void Update ()
 	{
-		// Nothing accumulates during the countdown, and _lastPos is not updated then either.
-		if (_controller.waitingOnCountDown)
+		// Nothing accumulates during the countdown or while the player is down, and _lastPos is not
+		// updated then either.
+		if (_controller.waitingOnCountDown || !_controller.IsAlive())
 		{
 			return;
 		}

@@ -95,6 +95,15 @@ public class RoundTest : GameTest
 	}
 
 	[Fact]
+	public void TheZenComboStopsCountingOnceThePlayerIsDown()
+	{
+		StartRound();
+		Run(25);
+		string run = log.ToString();
+		Assert.DoesNotContain("trick_executed", run.Substring(run.IndexOf("view_gameOver")));
+	}
+
+	[Fact]
 	public void EscapePausesAndResumeWaitsForItsCountdown()
 	{
 		StartRound();

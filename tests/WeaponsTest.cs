@@ -95,6 +95,18 @@ public class WeaponsTest : GameTest
 	}
 
 	[Fact]
+	public void AWeaponsEndPopsOutTheMultiplierItsKillsAdded()
+	{
+		QuietRound();
+		List<EnemyDotAI> dots = Dots();
+		Collect("Nuke");
+		Run(3);
+		int killed = dots.FindAll(d => !d.gameObject.activeSelf).Count;
+		Assert.True(killed > 0);
+		Assert.Contains(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => ((tk2dTextMesh)t).text == "x" + killed);
+	}
+
+	[Fact]
 	public void TheShieldsCostumeFacesThePlayersHeadingAndTearsOffWhenTheShieldEnds()
 	{
 		QuietRound();
@@ -121,7 +133,9 @@ public class WeaponsTest : GameTest
 		Run(0.5f);
 		Assert.InRange(Time.timeScale, 0.4f, 0.45f);
 		Assert.Equal(Time.timeScale * 0.0166667f, Time.fixedDeltaTime, 5);
-		Run(4);
+		// The longshot's camera shake ends during the slow motion and leaves its recovery be.
+		Collect("Longshot");
+		Run(6);
 		Assert.Equal(1, Time.timeScale);
 	}
 

@@ -50,6 +50,12 @@ public class iTween : MonoBehaviour
 		foreach (var t in On(target)) { t._done = true; Destroy(t); }
 	}
 
+	// Stops only the tweens on target launched with that "name".
+	public static void StopByName(GameObject target, string name)
+	{
+		foreach (var t in On(target)) if (t._args.TryGetValue("name", out object n) && name.Equals(n)) { t._done = true; Destroy(t); }
+	}
+
 	public static void Pause(GameObject target) { foreach (var t in On(target)) t._paused = true; }
 	public static void Resume(GameObject target) { foreach (var t in On(target)) t._paused = false; }
 	public static void Resume() { foreach (var t in On(null)) t._paused = false; }
