@@ -60,8 +60,10 @@ public static partial class Scenes
 			// The dot's custom states, each off until the dot changes to it.
 			foreach (System.Type state in new[] { typeof(CapturedEnemy), typeof(CatapultedEnemy), typeof(EnemyFollowPath), typeof(EnemyMoveToPoint), typeof(EnemyViralState), typeof(TurretShotEnemy), typeof(PhysicsDotBehavior) })
 				((Behaviour)dot.AddComponent(state)).enabled = false;
-			// Its sprite animation starts again each time the pool hands the dot out.
-			Child(dot, "Body").AddComponent<PoolSpriteAnimator>();
+			// Its sprite animation starts again each time the pool hands the dot out, and stops in a freeze.
+			GameObject body = Child(dot, "Body");
+			body.AddComponent<PoolSpriteAnimator>();
+			body.AddComponent<FreezeSpriteAnimatorListener>();
 			// What the weapons' triggers touch.
 			GameObject hit = Child(dot, "DotCollider");
 			hit.tag = "enemyDotCollider";
@@ -103,6 +105,7 @@ public static partial class Scenes
 			GameObject screen = Screen("UI_GameOver2", false);
 			GameOverScreenData data = screen.AddComponent<GameOverScreenData>();
 			data.scoreLabel = Label(screen, "FinalScore", "");
+			Label(screen, "NewHighscore", "New highscore!").gameObject.AddComponent<HighscoreLabelToggler>();
 			data.model = screen.AddComponent<LeaderboardModel>();
 			GameOverCycleDifficultyButton difficulty = Child(screen, "Difficulty").AddComponent<GameOverCycleDifficultyButton>();
 			difficulty.buttonLabel = Label(difficulty.gameObject, "DifficultyLabel", "");
@@ -209,6 +212,7 @@ public static partial class Scenes
 			BallInLevel(name);
 			MusicInScene(name);
 			MenusInLevel(name);
+			CombosInLevel(name);
 			if (extras != null) extras();
 		});
 	}

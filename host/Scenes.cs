@@ -87,6 +87,7 @@ public static partial class Scenes
 			new GameObject("AwardDataResetter").AddComponent<AwardDataResetter>();
 			new GameObject("UIBootStrap").AddComponent<UIBootStrap>().startingScreenName = "UI_MainMenu";
 		});
+		RegisterCombos();
 	}
 
 	// Each area of the game registers its own scenes and prefabs, in a file of its own.
@@ -98,6 +99,7 @@ public static partial class Scenes
 	static partial void RegisterBosses();
 	static partial void RegisterBall();
 	static partial void RegisterExamples();
+	static partial void RegisterCombos();
 
 	// What each area adds to every level scene it builds, after the round's own objects.
 	static partial void WavesInLevel(string level);
@@ -107,6 +109,7 @@ public static partial class Scenes
 	// The music of the main menu and of every level (host/Music.cs).
 	static partial void MusicInScene(string scene);
 	static partial void MenusInLevel(string level);
+	static partial void CombosInLevel(string level);
 
 	internal static GameObject Screen(string name, bool popUp)
 	{
