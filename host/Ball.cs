@@ -30,13 +30,13 @@ public static partial class Scenes
 			ball.AddComponent<Rigidbody>().isKinematic = true;
 			ball.GetComponent<CapMovementController>().direction = new Vector3(0f, 1f, 0f);
 			ball.GetComponent<CapMovementController>().initToRandomDirection = false;
-			Anim(ball, "superball_Intro", 0.5f, "superball_Outro", 0.5f);
+			Clips(ball, ("superball_Intro", 0.5f), ("superball_Outro", 0.5f));
 			soccer.normalBallfbx = Child(ball, "NormalBall");
 			soccer.superBallfbx = Child(ball, "SuperBall");
 			return ball;
 		});
-		Engine.RegisterPrefab("Ball/BarrierDeath", () => Fx("BarrierDeath", 0.5f));
-		Engine.RegisterPrefab("Ball/Shockwave", () => Fx("Shockwave", 0.5f));
+		Engine.RegisterPrefab("Ball/BarrierDeath", () => DestroyAfter(new GameObject("BarrierDeath"), 0.5f));
+		Engine.RegisterPrefab("Ball/Shockwave", () => DestroyAfter(new GameObject("Shockwave"), 0.5f));
 		Engine.RegisterPrefab("Ball/Barriers", () =>
 		{
 			GameObject group = new GameObject("Barriers");
@@ -60,23 +60,12 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject("BallSpawners");
 			go.tag = "enemySpawner";
-			SpawnerComponent.SpawnerGate gate = new SpawnerComponent.SpawnerGate();
-			gate.spawnCount = 1000;
-			gate.loopSpawnList = true;
-			gate.spawnList = new List<SpawnerComponent.SpawnerDataEntry>();
-			foreach (string part in new[] { "Ball/Barriers", "Ball/DotWave" })
-			{
-				SpawnerComponent.SpawnerDataEntry entry = new SpawnerComponent.SpawnerDataEntry();
-				entry.prefab = Engine.Prefab(part);
-				entry.delayTilNextPrefab = 8f;
-				gate.spawnList.Add(entry);
-			}
-			go.AddComponent<SpawnerComponent>().gateList = new List<SpawnerComponent.SpawnerGate> { gate };
+			go.AddComponent<SpawnerComponent>().gateList = new List<SpawnerComponent.SpawnerGate> { SpawnerGate(1000, true, 8f, "Ball/Barriers", "Ball/DotWave") };
 			return go;
 		});
 		Engine.RegisterPrefab("Ball/PointPopOut", () =>
 		{
-			GameObject pop = Fx("PointPopOut", 1f);
+			GameObject pop = DestroyAfter(new GameObject("PointPopOut"), 1f);
 			pop.AddComponent<tk2dTextMesh>();
 			pop.AddComponent<ScorePopOutCombiner>();
 			Child(pop, "Shadow").AddComponent<tk2dTextMesh>();
@@ -86,18 +75,16 @@ public static partial class Scenes
 		{
 			GameObject star = new GameObject("WallStar");
 			star.AddComponent<WallStar>();
-			Anim(star, "WallStarArrive", 0.5f);
+			Clips(star, ("WallStarArrive", 0.5f));
 			return star;
 		});
 		// The star beam: from its wall across the table, killing the barriers in its way.
 		Engine.RegisterPrefab("Ball/LaserBlast", () =>
 		{
-			GameObject blast = Fx("LaserBlast", 1f);
+			GameObject blast = DestroyAfter(new GameObject("LaserBlast"), 1f);
 			GameObject beam = Child(blast, "Beam");
 			beam.transform.localPosition = new Vector3(0f, -3.2f, 0f);
-			BoxCollider box = beam.AddComponent<BoxCollider>();
-			box.size = new Vector3(1.2f, 6.4f, 1f);
-			box.isTrigger = true;
+			Trigger(beam, new Vector3(1.2f, 6.4f, 1f));
 			beam.AddComponent<Rigidbody>().isKinematic = true;
 			DribbleBlaster blaster = beam.AddComponent<DribbleBlaster>();
 			blaster.deathPrefab = Engine.Prefab("Ball/BarrierDeath");
@@ -153,7 +140,7 @@ public static partial class Scenes
 		{
 			GameObject goal = Child(switcher.gameObject, x < 0 ? "GoalLeft" : "GoalRight");
 			goal.transform.position = new Vector3(x, 0f, 0f);
-			Box(goal, new Vector3(1f, 1.6f, 1f));
+			Trigger(goal, new Vector3(1f, 1.6f, 1f));
 			goal.AddComponent<GoalTrigger>();
 			switcher.goals.Add(goal);
 		}
@@ -167,7 +154,7 @@ public static partial class Scenes
 		{
 			GameObject goal = Child(walls.gameObject, "WallGoal" + walls.goals.Count);
 			goal.transform.position = at;
-			Box(goal, new Vector3(2.6f, 0.8f, 1f));
+			Trigger(goal, new Vector3(2.6f, 0.8f, 1f));
 			SuperBallCounter counter = goal.AddComponent<SuperBallCounter>();
 			counter.laserOrientation = at.y > 0 ? 90f : 270f;
 			counter.shockwavePrefab = Engine.Prefab("Ball/Shockwave");
@@ -176,7 +163,7 @@ public static partial class Scenes
 		}
 
 		GameObject stars = new GameObject("BgStars");
-		Anim(stars, "DING", 0.3f, "bgDeath", 1f, "BSPB_BgStarsSuperball", 1f);
+		Clips(stars, ("DING", 0.3f), ("bgDeath", 1f), ("BSPB_BgStarsSuperball", 1f));
 		StarMonitor monitor = stars.AddComponent<StarMonitor>();
 		monitor.wallStarPrefab = Engine.Prefab("Ball/WallStar");
 		monitor.orderedStarList = new List<GameObject>();
@@ -184,7 +171,7 @@ public static partial class Scenes
 		{
 			GameObject star = Child(stars, "Star" + i);
 			star.transform.position = new Vector3(-4.5f + i, 2.5f, 1f);
-			Anim(star, "BSPB_BgStarGlow", 1f).wrapMode = WrapMode.Loop;
+			Clips(star, ("BSPB_BgStarGlow", 1f)).wrapMode = WrapMode.Loop;
 			monitor.orderedStarList.Add(star);
 		}
 		monitor.borders = new List<GameObject> { Child(stars, "BorderTop"), Child(stars, "BorderBottom") };
@@ -200,45 +187,13 @@ public static partial class Scenes
 
 		GameObject pad = new GameObject("WeightedSwitch");
 		pad.transform.position = new Vector3(0f, -2.5f, 0f);
-		Box(pad, new Vector3(1f, 0.6f, 1f)).gameObject.AddComponent<Rigidbody>().isKinematic = true;
+		Trigger(pad, new Vector3(1f, 0.6f, 1f)).AddComponent<Rigidbody>().isKinematic = true;
 		WeightedSwitchController weighted = pad.AddComponent<WeightedSwitchController>();
-		weighted.animComponent = Anim(pad, "press", 0.2f, "release", 0.2f, "hum", 1f);
+		weighted.animComponent = Clips(pad, ("press", 0.2f), ("release", 0.2f), ("hum", 1f));
 		weighted.animComponent.GetClip("hum").wrapMode = WrapMode.Loop;
 		weighted.enterClipName = "press";
 		weighted.exitClipName = "release";
 		weighted.stayLoopName = "hum";
-	}
-
-	static BoxCollider Box(GameObject go, Vector3 size)
-	{
-		BoxCollider box = go.AddComponent<BoxCollider>();
-		box.size = size;
-		box.isTrigger = true;
-		return box;
-	}
-
-	// Clips by name and length, as the imported animations would give them.
-	static Animation Anim(GameObject go, params object[] clips)
-	{
-		Animation anim = go.AddComponent<Animation>();
-		for (int i = 0; i < clips.Length; i += 2)
-		{
-			AnimationClip clip = new AnimationClip();
-			clip.name = (string)clips[i];
-			clip.length = (float)clips[i + 1];
-			anim.AddClip(clip, clip.name);
-			if (anim.clip == null) anim.clip = clip;
-		}
-		anim.playAutomatically = false;
-		return anim;
-	}
-
-	// An effect that removes itself after its time.
-	static GameObject Fx(string name, float life)
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = life;
-		return go;
 	}
 
 	// A bumper baddie: its collider and its behaviours wait for the end of its spawn.
@@ -254,7 +209,7 @@ public static partial class Scenes
 		pin.health = 3;
 		pin.normalDeathPrefab = Engine.Prefab("Ball/BarrierDeath");
 		barrier.AddComponent<BumperBaddieStateMachine>();
-		Anim(barrier, "spawn", 1f, "hit", 0.2f);
+		Clips(barrier, ("spawn", 1f), ("hit", 0.2f));
 		return barrier;
 	}
 }

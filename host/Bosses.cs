@@ -26,8 +26,8 @@ public static partial class Scenes
 			jewel.AddComponent<JewelItem>();
 			return jewel;
 		});
-		Engine.RegisterPrefab("Bosses/Explosion", () => Timed(new GameObject("BossExplosion"), 0.5f));
-		Engine.RegisterPrefab("Bosses/WallHit", () => Timed(new GameObject("WallHit"), 0.3f));
+		Engine.RegisterPrefab("Bosses/Explosion", () => DestroyAfter(new GameObject("BossExplosion"), 0.5f));
+		Engine.RegisterPrefab("Bosses/WallHit", () => DestroyAfter(new GameObject("WallHit"), 0.3f));
 		// What a boss's body leaves when it blows up: spinning debris that crumbles.
 		Engine.RegisterPrefab("Bosses/Wreck", () =>
 		{
@@ -37,18 +37,15 @@ public static partial class Scenes
 			spin.zEnabled = true;
 			spin.zMin = -300;
 			spin.zMax = 300;
-			Clip(wreck, "Crumble", 1.0f, false);
+			Clips(wreck, ("Crumble", 1.0f));
 			wreck.AddComponent<PlayAnimClip>().animClipName = "Crumble";
 			return wreck;
 		});
-		Engine.RegisterPrefab("Bosses/LaserGlow", () => { GameObject glow = new GameObject("LaserGlow"); Clip(glow, "Charge", 1.0f, true); return glow; });
+		Engine.RegisterPrefab("Bosses/LaserGlow", () => { GameObject glow = new GameObject("LaserGlow"); Clips(glow, ("Charge", 1.0f)).playAutomatically = true; return glow; });
 		Engine.RegisterPrefab("Bosses/LaserBeam", () =>
 		{
 			GameObject beam = new GameObject("LaserBeam");
-			BoxCollider box = beam.AddComponent<BoxCollider>();
-			box.isTrigger = true;
-			box.size = new Vector3(1, 0.1f, 1);
-			box.center = new Vector3(0.5f, 0, 0);
+			Trigger(beam, new Vector3(1, 0.1f, 1)).GetComponent<BoxCollider>().center = new Vector3(0.5f, 0, 0);
 			beam.AddComponent<Rigidbody>().isKinematic = true;
 			beam.AddComponent<KillPlayerCollider>();
 			EnemyLaserBeamHelper helper = beam.AddComponent<EnemyLaserBeamHelper>();
@@ -146,12 +143,10 @@ public static partial class Scenes
 		slide.gameObject.AddComponent<TwinsSlidingAudio>().eventName = "boss/twins_slide";
 		GameObject door = new GameObject("CrankDoor");
 		door.transform.position = new Vector3(6.2f, -2.5f, 0);
-		Clip(door, "Open", 1, false);
+		Clips(door, ("Open", 1));
 		GameObject lever = new GameObject("FloorSwitch");
 		lever.transform.position = new Vector3(5, -2.5f, 0);
-		SphereCollider pad = lever.AddComponent<SphereCollider>();
-		pad.radius = 0.3f;
-		pad.isTrigger = true;
+		Trigger(lever, 0.3f);
 		lever.AddComponent<Rigidbody>().isKinematic = true;
 		LeverAnimationTrigger crank = lever.AddComponent<LeverAnimationTrigger>();
 		crank.animationComponent = door.GetComponent<Animation>();
@@ -225,29 +220,10 @@ public static partial class Scenes
 		return part;
 	}
 
-	static GameObject Timed(GameObject go, float seconds)
-	{
-		go.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = seconds;
-		return go;
-	}
-
-	static void Clip(GameObject go, string name, float length, bool auto)
-	{
-		Animation anim = go.AddComponent<Animation>();
-		AnimationClip clip = new AnimationClip();
-		clip.name = name;
-		clip.length = length;
-		anim.AddClip(clip, name);
-		anim.clip = clip;
-		anim.playAutomatically = auto;
-	}
-
 	// A trigger that kills the player on contact.
 	static void Hurts(GameObject go, float radius)
 	{
-		SphereCollider col = go.AddComponent<SphereCollider>();
-		col.radius = radius;
-		col.isTrigger = true;
+		Trigger(go, radius);
 		if (go.GetComponent<Rigidbody>() == null)
 			go.AddComponent<Rigidbody>().isKinematic = true;
 		go.AddComponent<KillPlayerCollider>();
@@ -289,8 +265,7 @@ public static partial class Scenes
 		shake.time = 0.5f;
 		root.AddComponent<WhiteFlashTrigger>().alpha = 0.8f;
 		At(root, at, true, swap, explosion, shake, root.GetComponent<WhiteFlashTrigger>());
-		At(root, at + 1, true, root.AddComponent<DestroyObjectAfterElapsedTime>());
-		root.GetComponent<DestroyObjectAfterElapsedTime>().timeToLive = 0;
+		At(root, at + 1, true, DestroyAfter(root, 0).GetComponent<DestroyObjectAfterElapsedTime>());
 	}
 
 	static DotCannon Gun(GameObject turret, float coolDown, float speed)
@@ -315,9 +290,7 @@ public static partial class Scenes
 		body.AddComponent<IgnoreCollisionsWithPlayer>();
 		body.AddComponent<AxeBossHelper>().axeBossScriptOwner = root;
 		GameObject blade = Part(body, "Blade", 0.4f, 0);
-		SphereCollider edge = blade.AddComponent<SphereCollider>();
-		edge.radius = 0.3f;
-		edge.isTrigger = true;
+		Trigger(blade, 0.3f);
 		AxeBoss axe = root.AddComponent<AxeBoss>();
 		axe.axeBody = body;
 		axe.flash = Child(root, "Flash");
@@ -338,9 +311,7 @@ public static partial class Scenes
 		drift.initToRandomDirection = false;
 		drift.direction = new Vector3(0.6f, -0.8f, 0);
 		drift.speed = 90;
-		SphereCollider shell = Child(crate, "Shell").AddComponent<SphereCollider>();
-		shell.radius = 0.45f;
-		shell.isTrigger = true;
+		Trigger(Child(crate, "Shell"), 0.45f);
 		CrateBossHelper fuse = crate.AddComponent<CrateBossHelper>();
 		fuse.crateBossOwner = root;
 		fuse.crateTimer = Child(crate, "Timer");

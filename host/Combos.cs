@@ -9,7 +9,7 @@ public static partial class Scenes
 	{
 		Engine.RegisterPrefab("Combos/PopOut", () =>
 		{
-			GameObject pop = Timed(new GameObject("PopOut"), 1.0f);
+			GameObject pop = DestroyAfter(new GameObject("PopOut"), 1.0f);
 			pop.AddComponent<tk2dTextMesh>();
 			Child(pop, "Shadow").AddComponent<tk2dTextMesh>();
 			return pop;
@@ -17,7 +17,7 @@ public static partial class Scenes
 		// The last boss gone raises the dots' value: a pop-out with a burst of gem sounds.
 		Engine.RegisterPrefab("Combos/DotValuePopOut", () =>
 		{
-			GameObject pop = Timed(new GameObject("DotValuePopOut"), 2.0f);
+			GameObject pop = DestroyAfter(new GameObject("DotValuePopOut"), 2.0f);
 			pop.AddComponent<tk2dTextMesh>().text = "Dot value up!";
 			pop.AddComponent<PointoniumBurstSFX>().gemSounds = new List<string> { "pointonium/gem_burst_1", "pointonium/gem_burst_2", "pointonium/gem_burst_3" };
 			return pop;
@@ -79,9 +79,7 @@ public static partial class Scenes
 	{
 		GameObject strip = new GameObject(name);
 		strip.transform.position = new Vector3(x, y, 0);
-		BoxCollider box = strip.AddComponent<BoxCollider>();
-		box.size = new Vector3(w, h, 2);
-		box.isTrigger = true;
+		Trigger(strip, new Vector3(w, h, 2));
 		strip.AddComponent<Rigidbody>().isKinematic = true;
 		strip.AddComponent<WallRiderComboHelper>();
 	}

@@ -59,7 +59,7 @@ public static partial class Scenes
 		Button("NextSection", () => Messenger<int>.Invoke("PlaySequencerIndex", 1));
 
 		GameObject door = new GameObject("Door");
-		Set<BoxCollider>(door, c => { c.isTrigger = true; c.size = Vector3.one; });
+		Trigger(door, Vector3.one);
 		door.AddComponent<OnEnterTriggerAudio>().audioEventName = "sfx/door";
 		GameObject ball = new GameObject("Ball");
 		ball.transform.position = new Vector3(-3, 0, 0);
@@ -91,9 +91,9 @@ public static partial class Scenes
 	static void Visuals()
 	{
 		new GameObject("Delayed2D").AddComponent<Animated2DSpriteDelayer>().delaySeconds = 1f;
-		Animation wave = Clip(new GameObject("DelayedAnim"), "Wave", 1f);
+		Animation wave = Clips(new GameObject("DelayedAnim"), ("Wave", 1f));
 		wave.gameObject.AddComponent<AnimationDelayer>().delaySeconds = 1f;
-		Animation blink = Clip(new GameObject("Idle"), "Blink", 0.5f);
+		Animation blink = Clips(new GameObject("Idle"), ("Blink", 0.5f));
 		Set<RandomAnimationLooper>(blink.gameObject, r => { r.minTriggerTime = 1f; r.maxTriggerTime = 2f; });
 
 		GameObject backdrop = new GameObject("Backdrop");
@@ -142,14 +142,6 @@ public static partial class Scenes
 		banner.AddComponent<UISprite>();
 		Set<GoKitColorTweenComponent>(banner, c => { c.targetObjectType = ColorTweenType.nguisprite; c.endColor = Color.red; });
 		new GameObject("Heart").AddComponent<UISprite>().gameObject.AddComponent<UISpriteColor>();
-	}
-
-	static Animation Clip(GameObject go, string name, float length)
-	{
-		Animation anim = go.AddComponent<Animation>();
-		anim.playAutomatically = false;
-		anim.clip = new AnimationClip { name = name, length = length };
-		return anim;
 	}
 
 	// J34: NGUI's inventory example: items equipped at start, on a tap, and moved between slots.

@@ -14,9 +14,7 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject("Checkpoint");
 			go.AddComponent<Checkpoint>();
-			SphereCollider trigger = go.AddComponent<SphereCollider>();
-			trigger.radius = 0.5f;
-			trigger.isTrigger = true;
+			Trigger(go, 0.5f);
 			go.AddComponent<Rigidbody>().isKinematic = true;
 			return go;
 		});
@@ -34,9 +32,8 @@ public static partial class Scenes
 			string text = "+" + percent + "% revive bonus";
 			Engine.RegisterPrefab("Progress/Bonus" + percent, () =>
 			{
-				GameObject popOut = new GameObject("ReviveBonusPopOut");
+				GameObject popOut = DestroyAfter(new GameObject("ReviveBonusPopOut"), 1.5f);
 				Label(popOut, "BonusPopOut", text);
-				popOut.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = 1.5f;
 				return popOut;
 			});
 		}
@@ -161,13 +158,8 @@ public static partial class Scenes
 		spawner.gateList = new List<SpawnerComponent.SpawnerGate>();
 		for (int i = 0; i < checkpoints; i++)
 		{
-			SpawnerComponent.SpawnerGate gate = new SpawnerComponent.SpawnerGate();
-			gate.spawnCount = 1;
+			SpawnerComponent.SpawnerGate gate = SpawnerGate(1, false, i < checkpoints - 1 ? 10.0f : 1000.0f, "Progress/Checkpoint");
 			gate.checkpointGate = true;
-			SpawnerComponent.SpawnerDataEntry entry = new SpawnerComponent.SpawnerDataEntry();
-			entry.prefab = Engine.Prefab("Progress/Checkpoint");
-			entry.delayTilNextPrefab = i < checkpoints - 1 ? 10.0f : 1000.0f;
-			gate.spawnList = new List<SpawnerComponent.SpawnerDataEntry> { entry };
 			spawner.gateList.Add(gate);
 		}
 		go.SetActive(false);

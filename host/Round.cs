@@ -17,12 +17,7 @@ public static partial class Scenes
 		foreach (string count in new[] { "Three", "Two", "One", "Go" })
 		{
 			string name = count;
-			Engine.RegisterPrefab("Round/Countdown" + name, () =>
-			{
-				GameObject go = new GameObject("Countdown" + name);
-				go.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = 1.0f;
-				return go;
-			});
+			Engine.RegisterPrefab("Round/Countdown" + name, () => DestroyAfter(new GameObject("Countdown" + name), 1.0f));
 		}
 		Engine.RegisterPrefab("Round/EnemyWaveRandom", () =>
 		{
@@ -36,16 +31,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Round/WaveSpawners", () =>
 		{
 			GameObject go = new GameObject("WaveSpawners");
-			SpawnerComponent spawner = go.AddComponent<SpawnerComponent>();
-			SpawnerComponent.SpawnerGate gate = new SpawnerComponent.SpawnerGate();
-			gate.spawnCount = 1000;
-			gate.loopSpawnList = true;
-			gate.spawnList = new List<SpawnerComponent.SpawnerDataEntry>();
-			SpawnerComponent.SpawnerDataEntry entry = new SpawnerComponent.SpawnerDataEntry();
-			entry.prefab = Engine.Prefab("Round/EnemyWaveRandom");
-			entry.delayTilNextPrefab = 4.0f;
-			gate.spawnList.Add(entry);
-			spawner.gateList = new List<SpawnerComponent.SpawnerGate> { gate };
+			go.AddComponent<SpawnerComponent>().gateList = new List<SpawnerComponent.SpawnerGate> { SpawnerGate(1000, true, 4.0f, "Round/EnemyWaveRandom") };
 			return go;
 		});
 		Engine.RegisterPrefab("Round/EnemyDot", () =>
@@ -68,9 +54,7 @@ public static partial class Scenes
 			GameObject hit = Child(dot, "DotCollider");
 			hit.tag = "enemyDotCollider";
 			hit.layer = LayerMask.NameToLayer("dotRayCollisionLayer");
-			SphereCollider hitCollider = hit.AddComponent<SphereCollider>();
-			hitCollider.radius = 0.15f;
-			hitCollider.isTrigger = true;
+			Trigger(hit, 0.15f);
 			return dot;
 		});
 		// The intro ship's skid trails.
@@ -156,9 +140,7 @@ public static partial class Scenes
 			zen.zenTierNames = new[] { "Zen", "Zen Master", "Zen Legend" };
 			GameObject dotCollider = Child(player, "PlayerDotCollider");
 			dotCollider.tag = "playerDotCollider";
-			SphereCollider trigger = dotCollider.AddComponent<SphereCollider>();
-			trigger.radius = 0.25f;
-			trigger.isTrigger = true;
+			Trigger(dotCollider, 0.25f);
 
 			GameObject controller = new GameObject("GameController");
 			controller.tag = "GameController";
@@ -259,14 +241,10 @@ public static partial class Scenes
 		flight.playerPath = path;
 		flight.particlePrefab = Engine.Prefab("Round/SkidTrails");
 		// The clip moves the ship along the path and starts the skid as it lands.
-		AnimationClip clip = new AnimationClip();
-		clip.name = "PlayerIntro";
-		clip.length = 2.5f;
-		clip.SetCurve("", typeof(PlayerIntro), "deltaTime", new AnimationCurve(new Keyframe(0, 0), new Keyframe(2.5f, 1)));
-		clip.AddEvent(new AnimationEvent { time = 2.0f, functionName = "SpawnSkidTrails" });
-		Animation anim = intro.AddComponent<Animation>();
-		anim.AddClip(clip, clip.name);
-		anim.clip = clip;
+		Animation anim = Clips(intro, ("PlayerIntro", 2.5f));
+		anim.playAutomatically = true;
+		anim.clip.SetCurve("", typeof(PlayerIntro), "deltaTime", new AnimationCurve(new Keyframe(0, 0), new Keyframe(2.5f, 1)));
+		anim.clip.AddEvent(new AnimationEvent { time = 2.0f, functionName = "SpawnSkidTrails" });
 		Child(intro, "HideShip").AddComponent<PlayerMeshHider>();
 		PlayerMeshHider show = Child(intro, "ShowShip").AddComponent<PlayerMeshHider>();
 		show.showMesh = true;

@@ -133,6 +133,63 @@ public static partial class Scenes
 		return label;
 	}
 
+	// An object that removes itself after its time.
+	internal static GameObject DestroyAfter(GameObject go, float seconds)
+	{
+		go.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = seconds;
+		return go;
+	}
+
+	// A trigger collider on the object: a sphere of the radius, or a box of the size.
+	internal static GameObject Trigger(GameObject go, float radius)
+	{
+		SphereCollider col = go.AddComponent<SphereCollider>();
+		col.radius = radius;
+		col.isTrigger = true;
+		return go;
+	}
+
+	internal static GameObject Trigger(GameObject go, Vector3 size)
+	{
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = true;
+		return go;
+	}
+
+	// Clips by name and length, as the imported animations would give them: the first is the default.
+	internal static Animation Clips(GameObject go, params (string name, float length)[] clips)
+	{
+		Animation anim = go.AddComponent<Animation>();
+		foreach ((string name, float length) in clips)
+		{
+			AnimationClip clip = new AnimationClip();
+			clip.name = name;
+			clip.length = length;
+			anim.AddClip(clip, name);
+			if (anim.clip == null) anim.clip = clip;
+		}
+		anim.playAutomatically = false;
+		return anim;
+	}
+
+	// A spawner's gate: the prefabs in turn, each the delay before the next, the list looped or not.
+	internal static SpawnerComponent.SpawnerGate SpawnerGate(int count, bool loop, float delay, params string[] prefabs)
+	{
+		SpawnerComponent.SpawnerGate gate = new SpawnerComponent.SpawnerGate();
+		gate.spawnCount = count;
+		gate.loopSpawnList = loop;
+		gate.spawnList = new List<SpawnerComponent.SpawnerDataEntry>();
+		foreach (string prefab in prefabs)
+		{
+			SpawnerComponent.SpawnerDataEntry entry = new SpawnerComponent.SpawnerDataEntry();
+			entry.prefab = Engine.Prefab(prefab);
+			entry.delayTilNextPrefab = delay;
+			gate.spawnList.Add(entry);
+		}
+		return gate;
+	}
+
 	// A yes/no pop-up: its buttons answer the dialogue and close it.
 	internal static GameObject Confirm(string name)
 	{

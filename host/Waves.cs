@@ -66,7 +66,7 @@ public static partial class Scenes
 				w.markers.Add(marker);
 				arranger.targets.Add(marker.gameObject);
 			}
-			w.gameObject.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = 4;
+			DestroyAfter(w.gameObject, 4);
 		});
 		Wave<PointoniumCannon>("PointoniumCannon", -4, -2, w =>
 		{
@@ -77,7 +77,7 @@ public static partial class Scenes
 			w.angleSpread = 60;
 			w.gunMount = Child(w.gameObject, "GunMount");
 			w.gunMount.transform.localPosition = new Vector3(0.3f, 0.2f, 0);
-			w.gameObject.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = 3;
+			DestroyAfter(w.gameObject, 3);
 		});
 		Wave<SingleEnemySpawner>("SingleEnemySpawner", 0, 0, w => { });
 		Engine.RegisterPrefab("Waves/Turret", () =>
@@ -88,7 +88,7 @@ public static partial class Scenes
 			control.barrelMount = Child(turret, "Barrel");
 			control.barrelMount.transform.localPosition = new Vector3(0.3f, 0, 0);
 			turret.AddComponent<LineCollider>().point2 = control.barrelMount;
-			turret.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = 7;
+			DestroyAfter(turret, 7);
 			// It lands in a puff from the pool, and goes when the player crashes.
 			turret.AddComponent<SpawnPooledObject>().prefabName = "DotDeath";
 			turret.AddComponent<DestroyOnPlayerHit>();
@@ -101,7 +101,10 @@ public static partial class Scenes
 			GameObject go = new GameObject("WaveSpawners");
 			go.tag = "enemySpawner";
 			SpawnerComponent spawner = go.AddComponent<SpawnerComponent>();
-			spawner.gateList = new List<SpawnerComponent.SpawnerGate> { Gate(1000, false), Gate(1000, true) };
+			string[] waves = System.Array.ConvertAll(waveTypes, type => "Waves/" + type);
+			SpawnerComponent.SpawnerGate once = SpawnerGate(1000, false, 4, waves), shuffled = SpawnerGate(1000, true, 4, waves);
+			shuffled.shuffleList = true;
+			spawner.gateList = new List<SpawnerComponent.SpawnerGate> { once, shuffled };
 			PlayMakerFSM fsm = go.AddComponent<PlayMakerFSM>();
 			fsm.actions.Add(new SYVEVOWait { timeToWait = spawner.initialDelay + 4 * (waveTypes.Length - 1) + 2 });
 			fsm.nextStates.Add(new List<FsmStateAction> { new SYVEVOAdvanceGate { delayForInitialSpawn = 2 } });
@@ -113,16 +116,15 @@ public static partial class Scenes
 		{
 			GameObject skewer = new GameObject("skewerPF");
 			skewer.AddComponent<EnemySkewer>().timeTilLaunch = 1;
-			Trigger(skewer, 0.15f);
-			skewer.AddComponent<KillPlayerCollider>();
-			skewer.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = 6;
+			Hurts(skewer, 0.15f);
+			DestroyAfter(skewer, 6);
 			return skewer;
 		});
 		Engine.RegisterPrefab("Waves/SkewerWarningPF", () =>
 		{
 			GameObject sign = new GameObject("SkewerWarningPF");
 			sign.AddComponent<SkewerWarningSign>().rotationPivot = Child(sign, "Pivot");
-			sign.AddComponent<DestroyObjectAfterElapsedTime>().timeToLive = 1;
+			DestroyAfter(sign, 1);
 			return sign;
 		});
 		foreach (string gem in new[] { "Pointonium", "Pointonium_large" })
@@ -164,22 +166,6 @@ public static partial class Scenes
 		});
 	}
 
-	static SpawnerComponent.SpawnerGate Gate(int count, bool loop)
-	{
-		SpawnerComponent.SpawnerGate gate = new SpawnerComponent.SpawnerGate();
-		gate.spawnCount = count;
-		gate.loopSpawnList = gate.shuffleList = loop;
-		gate.spawnList = new List<SpawnerComponent.SpawnerDataEntry>();
-		foreach (string type in waveTypes)
-		{
-			SpawnerComponent.SpawnerDataEntry entry = new SpawnerComponent.SpawnerDataEntry();
-			entry.prefab = Engine.Prefab("Waves/" + type);
-			entry.delayTilNextPrefab = 4;
-			gate.spawnList.Add(entry);
-		}
-		return gate;
-	}
-
 	// Children at spread-out places, each marked for the editor (and holding a component, if given).
 	static void Markers(GameObject wave, int count, float spread, System.Type component)
 	{
@@ -200,10 +186,7 @@ public static partial class Scenes
 		{
 			GameObject area = Child(wave, "SpawnArea");
 			area.transform.localPosition = new Vector3(side, 0, 0);
-			BoxCollider box = area.AddComponent<BoxCollider>();
-			box.size = new Vector3(0.5f, 5, 1);
-			box.isTrigger = true;
-			areas.Add(box);
+			areas.Add(Trigger(area, new Vector3(0.5f, 5, 1)).GetComponent<BoxCollider>());
 		}
 		return areas;
 	}
@@ -211,17 +194,6 @@ public static partial class Scenes
 	// The screen's edge, where the warning signs show.
 	static BoxCollider Border(GameObject wave)
 	{
-		BoxCollider border = Child(Child(wave, "Warnings"), "Border").AddComponent<BoxCollider>();
-		border.size = new Vector3(11, 6, 1);
-		border.isTrigger = true;
-		return border;
-	}
-
-	static void Trigger(GameObject go, float radius)
-	{
-		SphereCollider col = go.AddComponent<SphereCollider>();
-		col.radius = radius;
-		col.isTrigger = true;
-		go.AddComponent<Rigidbody>().isKinematic = true;
+		return Trigger(Child(Child(wave, "Warnings"), "Border"), new Vector3(11, 6, 1)).GetComponent<BoxCollider>();
 	}
 }

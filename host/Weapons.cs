@@ -40,14 +40,14 @@ public static partial class Scenes
 		PickUpOf<SlowMoPickUp>("SlowMo", p => { });
 
 		// Leftovers: scorch marks, smoke, the costume's tatters, a muzzle flash, the mace's shock.
-		Engine.RegisterPrefab("Weapons/Scorch", () => Timed(new GameObject("Scorch"), 2.0f));
-		Engine.RegisterPrefab("Weapons/muzzleFlash", () => Timed(new GameObject("muzzleFlash"), 0.1f));
+		Engine.RegisterPrefab("Weapons/Scorch", () => DestroyAfter(new GameObject("Scorch"), 2.0f));
+		Engine.RegisterPrefab("Weapons/muzzleFlash", () => DestroyAfter(new GameObject("muzzleFlash"), 0.1f));
 		Engine.RegisterPrefab("Weapons/MaceShock", () => new GameObject("MaceShock").AddComponent<MaceShock>().gameObject);
 		Engine.RegisterPrefab("Weapons/Sparks", () => new GameObject("Sparks").AddComponent<SparkLaserFX>().gameObject);
 		Engine.RegisterPrefab("Weapons/SatScene", () => new GameObject("SatScene"));
 		Engine.RegisterPrefab("Weapons/Catapult", () =>
 		{
-			CatapultCollider catapult = Sensor(new GameObject("Catapult"), 2.0f).AddComponent<CatapultCollider>();
+			CatapultCollider catapult = Trigger(new GameObject("Catapult"), 2.0f).AddComponent<CatapultCollider>();
 			catapult.useTimeOut = true;
 			catapult.timeLeft = 0.25f;
 			return catapult.gameObject;
@@ -62,9 +62,9 @@ public static partial class Scenes
 			ex.timeToLive = 2.0f;
 			ex.shakeAmount = 0.1f;
 			ex.shakeTime = 0.5f;
-			KillCombos(Kills(Sensor(go, 2.5f), WeaponCounterType.Nuke));
+			KillCombos(Kills(Trigger(go, 2.5f), WeaponCounterType.Nuke));
 			// The blast's glow tints the player; it holds still while the blast spins.
-			GameObject glow = Sensor(Child(go, "Glow"), 3.5f);
+			GameObject glow = Trigger(Child(go, "Glow"), 3.5f);
 			glow.AddComponent<PlayerColorTrigger>().targetColor = new Color(0.65f, 0.37f, 0f, 1f);
 			glow.AddComponent<FreezePosition>();
 			glow.AddComponent<FreezeRotation>();
@@ -72,7 +72,7 @@ public static partial class Scenes
 		});
 		Engine.RegisterPrefab("Weapons/SnipeExplosion", () =>
 		{
-			SnipeExplosion ex = Sensor(new GameObject("SnipeExplosion"), 0.5f).AddComponent<SnipeExplosion>();
+			SnipeExplosion ex = Trigger(new GameObject("SnipeExplosion"), 0.5f).AddComponent<SnipeExplosion>();
 			ex.spinSpeed = 180;
 			ex.timeToLive = 2.0f;
 			ex.targetSize = 3.0f;
@@ -84,7 +84,7 @@ public static partial class Scenes
 			GameObject go = new GameObject("AtomicShield");
 			go.tag = "dotcostume";
 			go.AddComponent<AtomicShield>().shieldTime = 8.0f;
-			Sensor(go, 0.6f).AddComponent<CatapultCollider>();
+			Trigger(go, 0.6f).AddComponent<CatapultCollider>();
 			// The costume the player wears under the shield, facing its heading.
 			GameObject costume = Child(go, "Costume");
 			Animation anim = costume.AddComponent<Animation>();
@@ -106,11 +106,11 @@ public static partial class Scenes
 			GameObject go = new GameObject("StickyShield");
 			go.tag = "stickyshield";
 			KillCombos(go.AddComponent<KillCounter>().gameObject);
-			StickyShield shield = Sensor(go, 0.5f).AddComponent<StickyShield>();
+			StickyShield shield = Trigger(go, 0.5f).AddComponent<StickyShield>();
 			shield.shieldTime = 6.0f;
 			shield.catapultPrefab = Engine.Prefab("Weapons/Catapult");
 			StickyShieldDestroyer destroyer = go.AddComponent<StickyShieldDestroyer>();
-			DestroyObjectAfterElapsedTime remover = Timed(go, 0.1f).GetComponent<DestroyObjectAfterElapsedTime>();
+			DestroyObjectAfterElapsedTime remover = DestroyAfter(go, 0.1f).GetComponent<DestroyObjectAfterElapsedTime>();
 			destroyer.enabled = remover.enabled = false;
 			// Once the shield runs out: the captured dots fed back, then killed and the rest pushed away, then gone.
 			shield.mainSequencer = Child(go, "Sequencer");
@@ -122,7 +122,7 @@ public static partial class Scenes
 		});
 		Engine.RegisterPrefab("Weapons/hungryDot", () =>
 		{
-			GameObject go = Sensor(new GameObject("hungryDot"), 0.15f);
+			GameObject go = Trigger(new GameObject("hungryDot"), 0.15f);
 			go.AddComponent<StickyDotHelper>();
 			go.AddComponent<HungryDotSuck>().suckCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 0));
 			return go;
@@ -132,7 +132,7 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject("Brimstone");
 			go.tag = "brimstone";
-			KillCombos(Kills(Sensor(go, 0.4f), WeaponCounterType.Brimstone));
+			KillCombos(Kills(Trigger(go, 0.4f), WeaponCounterType.Brimstone));
 			go.AddComponent<Rigidbody>().isKinematic = true;
 			go.AddComponent<CapMovementController>().initToRandomDirection = false;
 			BrimstoneRoller roller = go.AddComponent<BrimstoneRoller>();
@@ -153,7 +153,7 @@ public static partial class Scenes
 			mace.anchor = Child(go, "Anchor");
 			mace.anchor.AddComponent<Rigidbody>().isKinematic = true;
 			// No joints here: the ball rides its anchor on the player's tail.
-			mace.maceBall = Sensor(Child(mace.anchor, "MaceBall"), 0.35f);
+			mace.maceBall = Trigger(Child(mace.anchor, "MaceBall"), 0.35f);
 			mace.maceBall.AddComponent<Rigidbody>().useGravity = false;
 			mace.maceBall.AddComponent<MaceEmbed>();
 			KillCombos(Kills(mace.maceBall, WeaponCounterType.Laser, go));
@@ -170,10 +170,7 @@ public static partial class Scenes
 			charge.arenaProbeObject.transform.localPosition = new Vector3(charge.maxDistance, 0, 0);
 			// The beam runs from the mount along x and is stretched to the wall it meets.
 			GameObject beam = Child(go, "Beam");
-			BoxCollider box = beam.AddComponent<BoxCollider>();
-			box.size = new Vector3(1, 0.2f, 1);
-			box.center = new Vector3(0.5f, 0, 0);
-			box.isTrigger = true;
+			Trigger(beam, new Vector3(1, 0.2f, 1)).GetComponent<BoxCollider>().center = new Vector3(0.5f, 0, 0);
 			beam.AddComponent<LaserBeamStretcher>();
 			charge.mainLaserKillCollider = Kills(beam, WeaponCounterType.Laser);
 			return go;
@@ -188,7 +185,7 @@ public static partial class Scenes
 			manager.scanlinePrefab = Engine.Prefab("Weapons/Scanline");
 			return go;
 		});
-		Engine.RegisterPrefab("Weapons/Reticle", () => Sensor(new GameObject("Reticle"), 0.5f).AddComponent<ReticleControl>().gameObject);
+		Engine.RegisterPrefab("Weapons/Reticle", () => Trigger(new GameObject("Reticle"), 0.5f).AddComponent<ReticleControl>().gameObject);
 		Engine.RegisterPrefab("Weapons/Scanline", () =>
 		{
 			GameObject go = new GameObject("Scanline");
@@ -199,8 +196,8 @@ public static partial class Scenes
 		Engine.RegisterPrefab("Weapons/Marker Target", () => new GameObject("Marker Target").AddComponent<MarkerTargetHighlight>().gameObject);
 		Engine.RegisterPrefab("Weapons/Marker_Tracer", () =>
 		{
-			GameObject go = Timed(new GameObject("Marker_Tracer"), 0.3f);
-			go.AddComponent<BoxCollider>().isTrigger = true;
+			GameObject go = DestroyAfter(new GameObject("Marker_Tracer"), 0.3f);
+			Trigger(go, Vector3.one);
 			go.AddComponent<tk2dSprite>();
 			go.AddComponent<MarkerTracer>();
 			return go;
@@ -217,7 +214,7 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject("CrackerBeam");
 			go.AddComponent<PlanetCrackerBeam>();
-			return KillCombos(Kills(Sensor(go, 1.5f), WeaponCounterType.DeathLaser));
+			return KillCombos(Kills(Trigger(go, 1.5f), WeaponCounterType.DeathLaser));
 		});
 
 		foreach (MagicColor color in System.Enum.GetValues(typeof(MagicColor)))
@@ -232,7 +229,7 @@ public static partial class Scenes
 				pellet.speedDecrease = 2.0f;
 				pellet.sizeDecrease = 0.3f;
 				pellet.trailObject = Child(go, "Trail").AddComponent<TrailRenderer>();
-				Kills(Sensor(Child(go, "KillZone"), 0.3f), WeaponCounterType.MagicMissile);
+				Kills(Trigger(Child(go, "KillZone"), 0.3f), WeaponCounterType.MagicMissile);
 				return go;
 			});
 		}
@@ -277,7 +274,7 @@ public static partial class Scenes
 	{
 		Engine.RegisterPrefab("Weapons/" + name + "PickUp", () =>
 		{
-			GameObject go = Sensor(new GameObject(name + "PickUp"), 0.3f);
+			GameObject go = Trigger(new GameObject(name + "PickUp"), 0.3f);
 			go.tag = "pickUp";
 			go.AddComponent<Rigidbody>().isKinematic = true;
 			go.AddComponent<CapMovementController>();
@@ -306,14 +303,6 @@ public static partial class Scenes
 			go.AddComponent<PickUpPositionSetter>().positions.Add(spot);
 			Child(go, "PickUpPointer").AddComponent<ItemTypFinderAndFollower>().itemType = "pickUp";
 		}
-		return go;
-	}
-
-	static GameObject Sensor(GameObject go, float radius)
-	{
-		SphereCollider col = go.AddComponent<SphereCollider>();
-		col.radius = radius;
-		col.isTrigger = true;
 		return go;
 	}
 
