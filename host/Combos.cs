@@ -37,10 +37,7 @@ public static partial class Scenes
 		GameObject bar = Child(GameObject.Find("HUD"), "ComboHighlighter");
 		bar.AddComponent<tk2dSlicedSprite>();
 		bar.AddComponent<ComboHighlighterScaler>();
-		Animation anim = bar.AddComponent<Animation>();
-		anim.playAutomatically = false;
-		foreach (string clip in new[] { "ComboIncrease", "ComboExpire" })
-			anim.AddClip(new AnimationClip { name = clip, length = clip == "ComboIncrease" ? 0.5f : 1.34f }, clip);
+		Clips(bar, ("ComboIncrease", 0.5f), ("ComboExpire", 1.34f));
 		bar.AddComponent<FreezeAnimClipListener>();
 		ComboBackgroundHighlight highlight = bar.AddComponent<ComboBackgroundHighlight>();
 		highlight.increaseAnimName = "ComboIncrease";

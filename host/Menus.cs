@@ -120,11 +120,7 @@ public static partial class Scenes
 			cascade.animationName = "RowIn";
 			cascade._cascadedObjects = new List<GameObject> { view.gamesPlayedLabel.gameObject, view.timePlayedLabel.gameObject, screen.transform.GetChild(2).gameObject };
 			foreach (GameObject row in cascade._cascadedObjects)
-			{
-				Animation rowIn = row.AddComponent<Animation>();
-				rowIn.playAutomatically = false;
-				rowIn.AddClip(new AnimationClip { name = "RowIn", length = 0.3f }, "RowIn");
-			}
+				Clips(row, ("RowIn", 0.3f));
 			return screen;
 		});
 		// The scores submitted to the Lockdown board at Normal, read back through the sign-in service.

@@ -245,9 +245,7 @@ public static partial class Scenes
 		GameObject camera = GameObject.Find("Main Camera");
 		camera.AddComponent<CameraSetup>();
 		camera.AddComponent<SunShafts>().enabled = false;
-		Animation blind = camera.AddComponent<Animation>();
-		blind.playAutomatically = false;
-		blind.AddClip(new AnimationClip { name = "BlindingNukeAnimation", length = 1.5f }, "BlindingNukeAnimation");
+		Clips(camera, ("BlindingNukeAnimation", 1.5f));
 		camera.AddComponent<FreezeAnimClipListener>();
 
 		GameObject player = GameObject.Find("Player");
