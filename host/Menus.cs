@@ -318,6 +318,8 @@ public static partial class Scenes
 		audio.AddComponent<AudioCustomTimer>();
 		screen.AddComponent<AchievementToastListener>();
 		screen.AddComponent<ChallengeListener>();
+		// The panels not in front start hidden, their listeners subscribed, as the carousel leaves them.
+		for (int i = 1; i < panels.Length; i++) panels[i].AddComponent<StartHidden>();
 		return screen;
 	}
 
@@ -451,6 +453,15 @@ public static partial class Scenes
 		slider.eventReceiver = receiver;
 		slider.functionName = function;
 		return slider;
+	}
+}
+
+// Scene wiring: the object hides itself once the components before it have awoken.
+public class StartHidden : MonoBehaviour
+{
+	void Awake()
+	{
+		gameObject.SetActive(false);
 	}
 }
 

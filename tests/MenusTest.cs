@@ -56,7 +56,11 @@ public class MenusTest : GameTest
 	[Fact]
 	public void TheDlcModeStaysLockedAndAnUnpaidOfferUnlocksNothing()
 	{
+		// A tap in the menu's first frames reaches no locked button.
+		Run(0.02f);
+		Command("click PlayBrimstone");
 		Run(1);
+		Assert.Null(GameObject.Find("UI_BrimstoneTutorial(Clone)"));
 		Command("click Brimstone");
 		Run(1);
 		Assert.False(Active("BrimstoneButtons"));
