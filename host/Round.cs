@@ -74,6 +74,7 @@ public static partial class Scenes
 			return death;
 		});
 
+		Engine.RegisterPrefab("GameUI/UI_HUD", () => Screen("UI_HUD", false));
 		Engine.RegisterPrefab("GameUI/UI_PauseScreen", () =>
 		{
 			GameObject screen = Screen("UI_PauseScreen", true);
@@ -186,6 +187,8 @@ public static partial class Scenes
 			GameObject pause = Child(hud, "Pause");
 			pause.tag = "pauseTrigger";
 			pause.AddComponent<PauseTriggerListener>();
+			// The level's screen, opened as the menus open theirs: the stack's bottom while the round plays.
+			new GameObject("UIBootStrap").AddComponent<UIBootStrap>().startingScreenName = "UI_HUD";
 
 			WavesInLevel(name);
 			ProgressInLevel(name);

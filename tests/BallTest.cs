@@ -51,13 +51,18 @@ public class BallTest : GameTest
 		for (int i = 0; i < 10; i++) Touch(ActiveWallGoal());
 		Assert.Contains("achievement unlocked: Shoot For The Stars", log.ToString());
 
-		// A crash starts the table over.
-		Run(1.5f);
-		player.CrashAndBurn();
-		at = log.Length;
+		// A crash with no pop-up open turns the machine and its music off and starts the table over.
 		Run(3);
+		Assert.Null(GameObject.Find("UI_Toast(Clone)"));
+		at = log.Length;
+		player.CrashAndBurn();
+		Run(3);
+		string crash = log.ToString().Substring(at);
+		Assert.True(player == null);
 		Assert.Equal(Scenes.BallLevel, Application.loadedLevelName);
-		Assert.Contains("music/superball_theme PlaySound", log.ToString().Substring(at));
+		foreach (string e in new[] { "common/machine_turnoff", "vo/baron/death", "SetParameter music/all_themes BrilliantDisguiseVolume 0", "music/superball_theme PlaySound" })
+			Assert.Contains(e, crash);
+		Assert.DoesNotContain("ERROR", crash);
 	}
 
 	static int Score() { return GameObject.FindGameObjectWithTag("scoreKeeper").GetComponent<ScoreData>().score; }
