@@ -172,7 +172,9 @@ public static partial class Scenes
 			GameObject beam = Child(go, "Beam");
 			Trigger(beam, new Vector3(1, 0.2f, 1)).GetComponent<BoxCollider>().center = new Vector3(0.5f, 0, 0);
 			beam.AddComponent<LaserBeamStretcher>();
-			charge.mainLaserKillCollider = Kills(beam, WeaponCounterType.Laser);
+			// Its kills count on the counter the pick-up hands the charge.
+			beam.AddComponent<DotKillGenericCollider>().GetComponent<DotKillData>().dotDeathPrefabName = "DotDeath";
+			charge.mainLaserKillCollider = beam;
 			return go;
 		});
 

@@ -40,6 +40,8 @@ public class LongshotCharge : MonoBehaviour
 			mountPoint = player.GetComponent<PlayerMountData>().tipMount;
 		
 		chargeTimeLeft = chargeTime;
+		// The beam's kills go to the counter that both charges share.
+		mainLaserKillCollider.GetComponent<DotKillData>().killCounter = killCounter;
 		offsetChargeRotation = Quaternion.Euler(offsetRotation);
 		// The rotation is set before parenting. The local position is then zeroed so the laser
 		// sits exactly on the mount.

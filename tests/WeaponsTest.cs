@@ -94,16 +94,23 @@ public class WeaponsTest : GameTest
 		Assert.Equal(1, TimeManager.timeScale);
 	}
 
-	[Fact]
-	public void AWeaponsEndPopsOutTheMultiplierItsKillsAdded()
+	// The longshot's two charges count their kills on the one counter that its arbiter's end reports.
+	[Theory]
+	[InlineData("Nuke")]
+	[InlineData("Longshot")]
+	public void AWeaponsEndPopsOutTheMultiplierItsKillsAdded(string pickUp)
 	{
 		QuietRound();
 		List<EnemyDotAI> dots = Dots();
-		Collect("Nuke");
-		Run(3);
-		int killed = dots.FindAll(d => !d.gameObject.activeSelf).Count;
-		Assert.True(killed > 0);
-		Assert.Contains(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => ((tk2dTextMesh)t).text == "x" + killed);
+		Collect(pickUp);
+		bool popped = false;
+		for (int i = 0; i < 50 && !popped; i++)
+		{
+			Run(0.1f);
+			int killed = dots.FindAll(d => !d.gameObject.activeSelf).Count;
+			popped = killed > 0 && System.Array.Exists(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => t.name == "PopOut(Clone)" && ((tk2dTextMesh)t).text == "x" + killed);
+		}
+		Assert.True(popped);
 	}
 
 	[Fact]
