@@ -87,6 +87,19 @@ public static partial class Scenes
 			Death(bomb, fuse, 6);
 			return At(bomb, -3, 1.5f);
 		});
+		// The fortress's spawners, which the game starts, switches off while the player is down and ends
+		// at game over: the bosses in turn, beside the waves that the first boss clears.
+		Engine.RegisterPrefab("Bosses/FortressSpawners", () =>
+		{
+			GameObject go = new GameObject("FortressSpawners");
+			GauntletEncounterSpawner gauntlet = Child(go, "GauntletEncounterSpawner").AddComponent<GauntletEncounterSpawner>();
+			gauntlet.timeBetweenBosses = 5;
+			gauntlet.encounterWavePrefabs = new List<GameObject>();
+			foreach (string boss in BossNames)
+				gauntlet.encounterWavePrefabs.Add(Engine.Prefab("Bosses/" + boss + "Encounter"));
+			((GameObject)Object.Instantiate(Engine.Prefab("Waves/WaveSpawners"))).transform.parent = go.transform;
+			return go;
+		});
 		Level("DotBotFortress", GameType.LevelThree);
 	}
 
@@ -115,11 +128,7 @@ public static partial class Scenes
 		if (level != "DotBotFortress")
 			return;
 		FortressSetPieces();
-		GauntletEncounterSpawner gauntlet = new GameObject("GauntletEncounterSpawner").AddComponent<GauntletEncounterSpawner>();
-		gauntlet.timeBetweenBosses = 5;
-		gauntlet.encounterWavePrefabs = new List<GameObject>();
-		foreach (string boss in BossNames)
-			gauntlet.encounterWavePrefabs.Add(Engine.Prefab("Bosses/" + boss + "Encounter"));
+		GameObject.Find("GameController").GetComponent<GameFlowControl>().waveSpawnersPrefab = Engine.Prefab("Bosses/FortressSpawners");
 	}
 
 	// The fortress's machinery round the arena: a smasher, a piston, sliding twin doors, and a door

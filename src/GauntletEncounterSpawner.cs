@@ -32,8 +32,8 @@ public class GauntletEncounterSpawner : MonoBehaviour {
     void Update()
     {
         // The timer is frozen while any boss is alive, so the gap counts only from when the arena
-        // is free of bosses; after the game is over no boss comes.
-        if (BossSpawnHandler.BOSS_COUNT > 0 || GameFlowControl.IsGameOver)
+        // is free of bosses.
+        if (BossSpawnHandler.BOSS_COUNT > 0)
         {
             return;
         }

@@ -26,7 +26,9 @@ public class BossesTest : GameTest
 		ScreenManager.instance.AddScreen("UI_AssumeThePosition");
 		Run(1);
 		Command("click Start");
-		Run(3);
+		// The game starts the fortress's spawners as the countdown ends; their waves would end the round first.
+		Assert.True(Until(() => GameObject.Find("GauntletEncounterSpawner") != null, 6));
+		UnityEngine.Object.Destroy(GameObject.Find("WaveSpawners(Clone)"));
 		Find<GauntletEncounterSpawner>("GauntletEncounterSpawner").encounterWavePrefabs = new List<GameObject> { Engine.Prefab("Bosses/" + boss + "Encounter") };
 	}
 
@@ -97,6 +99,17 @@ public class BossesTest : GameTest
 		GameObject.FindGameObjectWithTag("Player").transform.position = GameObject.Find(killer).transform.position;
 		Run(0.2f);
 		Assert.Contains("PlayerCrashedAndBurned", heard);
+	}
+
+	// Game over ends the fortress's spawners: no boss comes after it.
+	[Fact]
+	public void NoBossComesAfterGameOver()
+	{
+		BossLevel("Axe");
+		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().CrashAndBurn();
+		Run(10);
+		Assert.True(GameFlowControl.IsGameOver);
+		Assert.DoesNotContain("BossSpawned", heard);
 	}
 
 	// Its weak point gives 3 s in: the crate is knocked up and drops its jewels, its fuse still burning.
