@@ -1,5 +1,4 @@
 #pragma warning disable xUnit1026 // both theories share one table of the bosses
-using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -28,15 +27,8 @@ public class BossesTest : GameTest
 		Command("click Start");
 		// The game starts the fortress's spawners as the countdown ends; their waves would end the round first.
 		Assert.True(Until(() => GameObject.Find("GauntletEncounterSpawner") != null, 6));
-		UnityEngine.Object.Destroy(GameObject.Find("WaveSpawners(Clone)"));
+		Object.Destroy(GameObject.Find("WaveSpawners(Clone)"));
 		Find<GauntletEncounterSpawner>("GauntletEncounterSpawner").encounterWavePrefabs = new List<GameObject> { Engine.Prefab("Bosses/" + boss + "Encounter") };
-	}
-
-	static bool Until(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done(); t += 0.1f)
-			Run(0.1f);
-		return done();
 	}
 
 	public static readonly TheoryData<string, string, bool> Bosses = new TheoryData<string, string, bool>

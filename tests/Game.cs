@@ -20,6 +20,14 @@ public abstract class GameTest
 
 	protected static void Run(float seconds) { Engine.Run(seconds); }
 
+	// Runs in tenths of a second until done, for at most the seconds given.
+	protected static bool Until(System.Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds && !done(); t += 0.1f)
+			Run(0.1f);
+		return done();
+	}
+
 	protected static void Command(string line) { Program.Command(line); }
 
 	protected static T Find<T>(string name) where T : Component

@@ -103,14 +103,11 @@ public class WeaponsTest : GameTest
 		QuietRound();
 		List<EnemyDotAI> dots = Dots();
 		Collect(pickUp);
-		bool popped = false;
-		for (int i = 0; i < 50 && !popped; i++)
+		Assert.True(Until(() =>
 		{
-			Run(0.1f);
 			int killed = dots.FindAll(d => !d.gameObject.activeSelf).Count;
-			popped = killed > 0 && System.Array.Exists(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => t.name == "PopOut(Clone)" && ((tk2dTextMesh)t).text == "x" + killed);
-		}
-		Assert.True(popped);
+			return killed > 0 && System.Array.Exists(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => t.name == "PopOut(Clone)" && ((tk2dTextMesh)t).text == "x" + killed);
+		}, 5));
 	}
 
 	[Fact]
