@@ -5,9 +5,12 @@ public class CameraSetup : MonoBehaviour
 {
 	private Camera _cam;
 
+	private float _sceneSize;
+
 	private void Awake()
 	{
 		this._cam = base.GetComponent<Camera>();
+		this._sceneSize = this._cam.orthographicSize;
 		this.SetupOrthoSizes();
 		// ZoomToFit has to run after SetupOrthoSizes so the three-inch size overrides the device
 		// sizes.
@@ -38,7 +41,8 @@ public class CameraSetup : MonoBehaviour
 
 	public void UnzoomToFit()
 	{
-		// Re-applies the device sizes. On a three-inch screen that undoes ZoomToFit.
+		// Puts back the scene's size, then re-applies the device sizes. That undoes ZoomToFit.
+		this._cam.orthographicSize = this._sceneSize;
 		this.SetupOrthoSizes();
 	}
 

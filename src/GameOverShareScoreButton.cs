@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class GameOverShareScoreButton : MonoBehaviour {
 
@@ -13,8 +14,16 @@ public class GameOverShareScoreButton : MonoBehaviour {
 
     void OnClick()
     {
+        StartCoroutine(ShareAtEndOfFrame());
+    }
+
+    // The screen is read once the frame is drawn, and the shot is let go once shared.
+    IEnumerator ShareAtEndOfFrame()
+    {
+        yield return new WaitForEndOfFrame();
         Texture2D shotTextureToSave = GrabScreen();
         AndroidSocialGate.StartShareIntent("Share Highscore", "I tilted, I lived, and I’ve got the pointonium to prove it. #GauntletsRevenge\n https://play.google.com/store/apps/details?id=com.example.tilttolivegauntletsrevenge", shotTextureToSave, string.Empty);
+        Destroy(shotTextureToSave);
     }
 
     /// <summary>

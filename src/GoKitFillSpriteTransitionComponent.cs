@@ -46,6 +46,8 @@ public class GoKitFillSpriteTransitionComponent: WidgetBaseTransition
 		cfg1.startPaused();
 		cfg1.setEaseType(inCurve);
 		cfg1.addTweenProperty(prop1);
+        if(timeScaleIndependent)
+            cfg1.setUpdateType(GoUpdateType.TimeScaleIndependentUpdate);
 
         _inTween = new GoTween(this,inTime, cfg1);
 		_inTween.autoRemoveOnComplete = false;
@@ -57,6 +59,8 @@ public class GoKitFillSpriteTransitionComponent: WidgetBaseTransition
 		cfg2.startPaused();
 		cfg2.setEaseType(outCurve);
 		cfg2.addTweenProperty(prop2);
+        if(timeScaleIndependent)
+            cfg2.setUpdateType(GoUpdateType.TimeScaleIndependentUpdate);
 
         _outTween = new GoTween(this,outTime, cfg2);
 		_outTween.autoRemoveOnComplete = false;

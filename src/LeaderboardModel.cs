@@ -85,6 +85,11 @@ public class LeaderboardModel : MonoBehaviour
         if (go != null) {
             SocialGamingManager sgm = go.GetComponent<SocialGamingManager>();
             if (sgm) {
+                // A load still pending is dropped, so its answer can't end this one.
+                if (_retriever != null) {
+                    _retriever.scoresLoaded -= OnGCScoresLoaded;
+                    _retriever.CleanUp();
+                }
                 _retriever = sgm.RetrieveLeaderboard(GetLeaderboardID(gameTypeLeaderboard, mode));
                 _retriever.scoresLoaded += OnGCScoresLoaded;
                 _retriever.LoadScores();

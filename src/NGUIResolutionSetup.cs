@@ -67,11 +67,11 @@ public class NGUIResolutionSetup : MonoBehaviour {
 	
 	UIFont LoadFont(string path) {
 		GameObject fontObject = Resources.Load(path, typeof(GameObject)) as GameObject;
-		return fontObject.GetComponent<UIFont>();
+		return fontObject == null ? null : fontObject.GetComponent<UIFont>();
 	}
 	
 	UIAtlas LoadAtlas(string path) {
 		GameObject atlasObject = Resources.Load(path, typeof(GameObject)) as GameObject;
-		return atlasObject.GetComponent<UIAtlas>();
+		return atlasObject == null ? null : atlasObject.GetComponent<UIAtlas>();
 	}
 }

@@ -45,9 +45,6 @@ public class ScoreData : MonoBehaviour
         highscore = PlayerPrefs.GetInt("highscore" + 
             leaderboardToSubmitTo);
         _model = gameObject.GetComponent<LeaderboardModel>();
-        // This listener is added in Awake but removed in OnDisable, so after a disable and enable
-        // it is not added back.
-        Messenger<LeaderboardModel>.AddListener("onFinishedLoadingLeaderboard", OnLeaderboardLoaded);
     }
 
     private void SetupData()
@@ -74,6 +71,7 @@ public class ScoreData : MonoBehaviour
         Messenger<int>.AddListener("scoredata_addCombo", AddToCombo);
         Messenger.AddListener("PlayerRevived", OnPlayerRevive);
         Messenger.AddListener("PlayerCrashedAndBurned", OnCrashNBurn);
+        Messenger<LeaderboardModel>.AddListener("onFinishedLoadingLeaderboard", OnLeaderboardLoaded);
     }
 
     private void OnDisable()

@@ -66,8 +66,11 @@ public class TimeManager {
     private void _Pause()
     {
         // Keeps the scale in effect when pausing, so Unpause restores a slowed game at its old
-        // speed.
-        _pausedTimeScale = _gameTimeScale;
+        // speed. A second Pause keeps the scale that the first one saved.
+        if (Time.timeScale > 0.0f)
+        {
+            _pausedTimeScale = _gameTimeScale;
+        }
         _gameTimeScale = 0.0f;
         Time.timeScale = 0.0f;
     }

@@ -106,7 +106,7 @@ public class RoundTest : GameTest
 	}
 
 	[Fact]
-	public void EscapePausesAndResumeWaitsForItsCountdown()
+	public void EscapePausesAndResumeWaitsForItsCountdownAndTheGameClockComesBack()
 	{
 		StartRound();
 		Run(3);
@@ -115,11 +115,13 @@ public class RoundTest : GameTest
 		Run(0.5f);
 		Assert.True(PauseManager.instance.isPaused);
 		Assert.Equal(0, Time.timeScale);
+		TimeManager.Pause();
 		Command("click Resume");
 		Run(2.5f);
 		Assert.True(PauseManager.instance.isPaused);
 		Run(1);
 		Assert.False(PauseManager.instance.isPaused);
+		Assert.Equal(1, TimeManager.timeScale);
 		Assert.Null(GameObject.Find("UI_PauseScreen(Clone)"));
 	}
 

@@ -34,4 +34,15 @@ public class ScreenStackTest : GameTest
 		Assert.True(menu.gameObject.activeSelf);
 		Assert.Equal(ScreenState.Active, menu.State);
 	}
+
+	[Fact]
+	public void AnAtlasMissingForTheDeviceStillLetsTheFontsBeSetUp()
+	{
+		UIFont font = Engine.Prefab("GameUI/Font").GetComponent<UIFont>();
+		font.replacement = null;
+		Engine.RegisterPrefab("nguiatlases/Menu_Retina", () => null);
+		Engine.LoadLevel(Scenes.Boot);
+		Assert.Contains("failed to load?", log.ToString());
+		Assert.NotNull(font.replacement);
+	}
 }
