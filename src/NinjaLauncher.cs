@@ -110,8 +110,8 @@ public class NinjaLauncher : MonoBehaviour {
         TurretShotEnemy turretShot = ai.gameObject.GetComponent<TurretShotEnemy>();
         turretShot.speed = dotSpeed;
         Vector3 thisPos = ai.gameObject.transform.position;
-        // The direction points from the dot toward the launcher's position.
-        Vector3 aimingPost = gameObject.transform.position - thisPos;
+        // The direction points from the launcher's position out through the dot.
+        Vector3 aimingPost = thisPos - gameObject.transform.position;
         turretShot.direction = aimingPost.normalized;
         // The dot is unparented so it keeps moving after the launcher is destroyed.
         ai.gameObject.transform.parent = null;

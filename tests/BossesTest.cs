@@ -104,6 +104,18 @@ public class BossesTest : GameTest
 		Assert.DoesNotContain("BossSpawned", heard);
 	}
 
+	// The ninja flings its ring of dots outward, away from itself.
+	[Fact]
+	public void TheNinjaFlingsItsDotsAwayFromIt()
+	{
+		Encounter("Ninja");
+		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().MakeInvincible(60);
+		Transform ninja = GameObject.Find("NinjaBoss(Clone)").transform;
+		TurretShotEnemy shot = null;
+		Assert.True(Until(() => (shot = System.Array.Find(CollisionResolver.Instance.allEnemies, e => e.GetComponent<TurretShotEnemy>().enabled)?.GetComponent<TurretShotEnemy>()) != null, 10));
+		Assert.True(Vector3.Dot(shot.direction, shot.transform.position - ninja.position) > 0);
+	}
+
 	// Its weak point gives 3 s in: the crate is knocked up and drops its jewels, its fuse still burning.
 	[Fact]
 	public void TheCratesWeakPointGivesJewels()
