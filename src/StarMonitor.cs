@@ -74,9 +74,9 @@ public class StarMonitor : MonoBehaviour {
         // lit stars, and the cast truncates.
         float percent = (float)newAmount / (float)maxAmount; 
         int newLightAmount = (int)(orderedStarList.Count * percent);
-        // A drop in the count, such as when the trigger counter resets to zero, gives a negative
-        // count that GetRange rejects.
-        if (newLightAmount != litStars)
+        // Only a rise lights stars; a drop, such as when the trigger counter resets to zero, leaves
+        // the lit ones as they are.
+        if (newLightAmount > litStars)
         {
             LightUpNewStars(newLightAmount - litStars, wallPos);
             litStars = newLightAmount;

@@ -139,6 +139,33 @@ public class BallTest : GameTest
 		Assert.Empty(stars.FindAll(s => s.activeSelf));
 	}
 
+	// Goal progress starting over (as the ball launcher starts it) while stars are lit keeps them lit and
+	// the hits counting: the next wall hits still fire a star beam.
+	[Fact]
+	public void GoalProgressStartingOverKeepsTheLitStarsAndTheHitsCounting()
+	{
+		StartBallRound();
+		Run(6);
+		GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().MakeInvincible(100);
+		for (int i = 0; i < 6; i++) Touch(ActiveWallGoal());
+		Run(2);
+		List<GameObject> stars = GameObject.Find("BgStars").GetComponent<StarMonitor>().orderedStarList;
+		Assert.Equal(3, stars.FindAll(s => s.activeSelf).Count);
+		SuperBallCounter.GoalTriggers = 0;
+		int at = log.Length;
+		GameObject wall = ActiveWallGoal();
+		for (int i = 0; i < 3; i++)
+		{
+			Ball().transform.position = wall.transform.position;
+			Run(0.05f);
+			Ball().transform.position = Vector3.zero;
+			Run(0.05f);
+		}
+		Assert.Contains("weapon/starbeam", log.ToString(at, log.Length - at));
+		Assert.DoesNotContain("ERROR", log.ToString(at, log.Length - at));
+		Assert.Equal(3, stars.FindAll(s => s.activeSelf).Count);
+	}
+
 	// Each barrier once spawned, with the player out of the dots' reach.
 	List<PinBarrier> BallRoundWithBarriers()
 	{
