@@ -19,6 +19,8 @@ public class BGFadeListener : MonoBehaviour {
 
     private bool _visible = true;
 
+    private GoTween _fadeOutTween;
+
 	// Use this for initialization
 	void Start () {
 	}
@@ -33,6 +35,8 @@ public class BGFadeListener : MonoBehaviour {
         }
 
         _visible = true;
+        // A fade-out still running would hide the object when it finishes.
+        Go.removeTween(_fadeOutTween);
         gameObject.SetActive(true);
 
         ColorTweenProperty colTween = new ColorTweenProperty("CurrentColor", new Color(1,1,1,1), false);
@@ -52,8 +56,8 @@ public class BGFadeListener : MonoBehaviour {
         ColorTweenProperty colTween = new ColorTweenProperty("CurrentColor", new Color(1,1,1,0), false);
         GoTweenConfig config = new GoTweenConfig();
         config.addTweenProperty(colTween);
-        GoTween tween = new GoTween(this, 0.5f, config, FinishedFadeOut);
-        Go.addTween(tween);
+        _fadeOutTween = new GoTween(this, 0.5f, config, FinishedFadeOut);
+        Go.addTween(_fadeOutTween);
     }
 
     private void FinishedFadeOut(AbstractGoTween tween) {

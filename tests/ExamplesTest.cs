@@ -128,6 +128,19 @@ public class ExamplesTest : GameTest
 		Assert.InRange(plays, 2, 4);
 	}
 
+	// Faded back in while its fade-out still runs, the backdrop stays shown.
+	[Fact]
+	public void ABackdropFadedBackInMidFadeOutStaysShown()
+	{
+		Engine.LoadLevel(Scenes.VisualsExample);
+		Command("click FadeOut");
+		Run(0.2f);
+		Command("click FadeIn");
+		Run(1f);
+		Assert.NotNull(GameObject.Find("Backdrop"));
+		Assert.Equal(1f, Get<tk2dSprite>("Nebula").color.a);
+	}
+
 	[Fact]
 	public void TheInventoryEquipsItemsIntoSlots()
 	{
