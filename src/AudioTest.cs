@@ -19,12 +19,12 @@ public class AudioTest : MonoBehaviour
 		// This needs an AudioSource on the object; 1024 bins from channel 0.
 		float [] spectrum = audio.GetSpectrumData(1024,0,FFTWindow.BlackmanHarris);
 		
-		// It starts at 1 and stops early so that i-1 and i+1 stay within the 1024 bins; Log of a
-		// zero bin gives negative infinity.
+		// It starts at 1 so that i-1 stays within the 1024 bins; Log of a zero bin gives negative
+		// infinity.
 		for(int i = 1; i < 1023; i++)
 		{
 			// Regular
-			Debug.DrawLine(new Vector3(i-1, spectrum[i] + 10, 0), new Vector3(i, spectrum[i+1] + 10, 0), Color.red);
+			Debug.DrawLine(new Vector3(i-1, spectrum[i-1] + 10, 0), new Vector3(i, spectrum[i] + 10, 0), Color.red);
 			
 			// Log of the whole output
 			Debug.DrawLine(new Vector3(i-1, Mathf.Log(spectrum[i-1]) + 10,2), new Vector3(i, Mathf.Log(spectrum[i]) + 10,2), Color.cyan);

@@ -175,6 +175,7 @@ public class JewelItem : MonoBehaviour {
 			}
 			RemoveSafely();
 			// player hit
+			return;
 		}
 		
 		// move toward player

@@ -101,12 +101,14 @@ public class RotationVariationPattern : MonoBehaviour
 				RotationDescription rotd = pattern[currentIndex];
 				timeLeft = rotd.time;
 
-				// The tween is started, but zSpeed and currentSpeed jump to the target right away,
-				// so the next tween starts from the final value rather than a mid-ease one.
+				// The tween eases zSpeed to the target; currentSpeed jumps there right away, so the
+				// next tween starts from the final value rather than a mid-ease one. With no
+				// transition time zSpeed jumps too.
 				iTween.ValueTo(gameObject,iTween.Hash("from", currentSpeed, "to", rotd.speed, "time", transitionTimeBetweenSpeeds,
 				                                      "onupdate", "UpdateSpeed", "onupdatetarget", gameObject, "ignoretimescale", ignoreTimeScale));
 
-				_helper.zSpeed = rotd.speed;
+				if (transitionTimeBetweenSpeeds <= 0)
+					_helper.zSpeed = rotd.speed;
 				currentSpeed = rotd.speed;
 			}
 		}

@@ -62,7 +62,7 @@ public class SuperBallCounter : MonoBehaviour {
                 float deathRot = laserOrientation;
                 // Left and right keep their angle while top and bottom are mirrored, because the
                 // death rotation turns about the x axis.
-                if (deathRot == -90 || deathRot == 90)
+                if (deathRot == -90 || deathRot == 90 || deathRot == 270)
                 {
                     deathRot = deathRot * -1;
                 }
