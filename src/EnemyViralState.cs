@@ -56,6 +56,7 @@ public class EnemyViralState : EnemyBehavior {
 			if( currentWaitTime <= 0 ){
 				_isDone = true;
 				SpawnNextDot();
+				gameObject.GetComponent<EnemyDotAI>().ChangeToState("");
 			}
 			
 		} else {
