@@ -14,6 +14,7 @@ public class PhysicsDotBehavior : EnemyBehavior {
 	private bool exploded;
 	private Vector3 explosionEpicenter;
 	private float explosionForce;
+	private float explosionRadius;
 	
 	private float timeLeft;
 	
@@ -72,9 +73,9 @@ public class PhysicsDotBehavior : EnemyBehavior {
 			float dist = dir.magnitude;
 			dir.Normalize();
 			
-			// The push away from the epicenter is scaled by distance, so farther dots get a stronger
-			// impulse; the radius argument is not used.
-			gameObject.rigidbody.AddForce( dir*explosionForce*dist, ForceMode.Impulse );
+			// The push away from the epicenter falls off linearly with distance, to nothing at the
+			// radius.
+			gameObject.rigidbody.AddForce( dir*explosionForce*Mathf.Clamp01(1-dist/explosionRadius), ForceMode.Impulse );
 		}
 		
 		initialVelocitySet = false;
@@ -134,6 +135,7 @@ public class PhysicsDotBehavior : EnemyBehavior {
 		exploded = true;
 		explosionEpicenter = epicenter;
 		explosionForce = force;
+		explosionRadius = radius;
 	}
 	
 	private void SetupShrinkTween(){
