@@ -25,7 +25,7 @@ public static partial class Scenes
 		Wave<EnemyWaveViral>("EnemyWaveViral", 0, 0, w => w.minEnemies = 2);
 		Wave<EnemyWaveTrailPlayer>("EnemyWaveTrailPlayer", 0, 0, w => { w.minEnemies = 5; w.cascades = true; w.delayBetweenCascades = 0.5f; });
 		Wave<EnemyWaveInvade>("EnemyWaveInvade", 0, 0, w => { w.minEnemies = 8; w.cascades = true; w.crossRadius = 1; w.spawnAreas = Areas(w.gameObject, 6.5f); });
-		Wave<EnemyWaveCirclePulse>("EnemyWaveCirclePulse", 3, 1.5f, w => { w.minEnemies = 8; w.minCircles = 3; w.delayBetweenCircles = 0.8f; });
+		Wave<EnemyWaveCirclePulse>("EnemyWaveCirclePulse", 3, 1.5f, w => { w.minEnemies = 8; w.minCircles = 3; w.delayBetweenCircles = 0.8f; w.dotSpeed = 3; });
 		Wave<EnemyWaveSkewers>("EnemyWaveSkewers", 0, 0, w => { w.minEnemies = 4; w.minSpeed = 4; w.cascades = true; w.spawnAreas = Areas(w.gameObject, 6.5f); w.warningSpawnBorder = Border(w.gameObject); });
 		Wave<SkewerWaveGauntlet>("SkewerWaveGauntlet", 0, 0, w => { w.minEnemies = 3; w.maxEnemies = 5; w.minSpeed = 3; w.maxSpeed = 5; w.spawnAreas = Areas(w.gameObject, 6.5f); w.warningSpawnBorder = Border(w.gameObject); });
 		Wave<EnemyWaveSpiral>("EnemyWaveSpiral", -3, -1.5f, w =>

@@ -16,7 +16,7 @@ public class EnemyWaveBase : MonoBehaviour
 	// hold list of ennemy enemy spawns
 	private Vector3[] _enemiesToSpawn;
 
-	private float timeLeftTilSpawn;
+	protected float timeLeftTilSpawn;
 	private float timeLeftTilCascadeSpawn;
 
 	public bool _initialized;
@@ -102,7 +102,12 @@ public class EnemyWaveBase : MonoBehaviour
 	
 	void SpawnNextEnemy()
 	{
-		// An empty list throws here in cascade mode, because the last-index check never matches.
+		// An empty list has nothing to spawn, so the wave ends at once.
+		if (_enemiesToSpawn.Length == 0)
+		{
+			RemoveFromGame();
+			return;
+		}
 		Vector3 spawnPos = _enemiesToSpawn[_spawnIndex];
 		SpawnEnemy( spawnPos );
 		

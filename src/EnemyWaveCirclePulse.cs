@@ -24,7 +24,9 @@ public class EnemyWaveCirclePulse : EnemyWaveBase
 		
 		timeTilCircleSpawn = delayBetweenCircles;
 		
-		// Base Start is not run; this sets the flag directly because no enemy list is submitted.
+		// Base Start is not run; this sets the flag and the spawn delay directly because no enemy
+		// list is submitted.
+		timeLeftTilSpawn = spawnDelayInSeconds;
 		_initialized = true;
 	}
 	
@@ -87,7 +89,7 @@ public class EnemyWaveCirclePulse : EnemyWaveBase
 		dot.targetStateAfterBounceAppear = "TurretShotEnemy";
 				
 		TurretShotEnemy turretShot = enemy.GetComponent<TurretShotEnemy>();
-		turretShot.speed = dot.currentSpeed;
+		turretShot.speed = dotSpeed;
 		turretShot.direction = new Vector3(Mathf.Cos(angle * Mathf.Deg2Rad), Mathf.Sin(angle * Mathf.Deg2Rad), 0);
 	}
 }
