@@ -315,6 +315,12 @@ public class SkewerWaveGauntlet : MonoBehaviour {
 
 	private void SpawnNextEnemy()
 	{
+		// An empty list has nothing to spawn, so the wave ends at once.
+		if(_enemiesToSpawn.Length == 0)
+		{
+			RemoveFromGame();
+			return;
+		}
 		var item = _enemiesToSpawn[_spawnIndex];
 		SpawnEnemy(item);
 		// RemoveFromGame runs after the last enemy; Destroy only takes effect at the end of the
