@@ -181,7 +181,6 @@ public class SpawnerComponent : MonoBehaviour
 		{
 			savedSpawnedUnitCount = (int)table["spawnedUnits"];
 		}
-		gateList[currentGateIndex].SpawnedUnits = savedSpawnedUnitCount;
 		
 		// Loading on a checkpoint gate resumes at the gate after it, so the last gate must not be
 		// a checkpoint or the index goes out of range.
@@ -196,14 +195,17 @@ public class SpawnerComponent : MonoBehaviour
 		else if(!gateList[currentGateIndex].checkpointGate && isCheckpointedSpawner)
 		{
 			// Search backwards to find nearest checkpoint for selection of next level's spawn list
-			while(gateList[currentGateIndex].checkpointGate == false)
+			// With no checkpoint before the saved gate the search ends below the first gate, so the
+			// spawner resumes at the first gate.
+			while(currentGateIndex >= 0 && gateList[currentGateIndex].checkpointGate == false)
 			{
-				// Needs a checkpoint gate before the saved one, or the index goes below zero.
 				currentGateIndex--;
 			}
 			currentGateIndex++;
 			currentIndex = 0;
 			savedSpawnedUnitCount = 0;
 		}
+		// Set on the gate the load resumes at, so a restarted gate counts from zero.
+		gateList[currentGateIndex].SpawnedUnits = savedSpawnedUnitCount;
 	}
 }
