@@ -128,6 +128,22 @@ public class WavesTest : GameTest
 		Assert.True(fsm.Finished);
 	}
 
+	// A load before a spawner's first checkpoint, or just after one, restarts the saved gate from its start.
+	[Fact]
+	public void ALoadBeforeOrJustAfterACheckpointRestartsItsGate()
+	{
+		SpawnerComponent spawner = Engine.Prefab("Waves/WaveSpawners").GetComponent<SpawnerComponent>();
+		spawner.gateList.Insert(1, new SpawnerComponent.SpawnerGate { checkpointGate = true, spawnCount = 1, spawnList = spawner.gateList[0].spawnList });
+		SpawnerComponent copy = ((GameObject)Object.Instantiate(spawner.gameObject)).GetComponent<SpawnerComponent>();
+		foreach (int gate in new[] { 0, 2 })
+		{
+			copy.DeserializeFromJSON(TinyJSON.JSON.Load("{\"gateIndex\":" + gate + ",\"spawnIndex\":3,\"spawnedUnits\":5}"));
+			Assert.Equal(gate, (int)copy.SerializeToJSON()["gateIndex"]);
+			Assert.Equal(0, (int)copy.SerializeToJSON()["spawnIndex"]);
+			Assert.Equal(0, (int)copy.SerializeToJSON()["spawnedUnits"]);
+		}
+	}
+
 	// A turret's dots come from the pool, so the collision resolver knows them; waves with a count of 0 still end.
 	[Fact]
 	public void TurretDotsArePooledEnemiesAndEmptyCountWavesEnd()
@@ -142,8 +158,54 @@ public class WavesTest : GameTest
 		pulse.minCircles = 0;
 		EnemyWaveSnakes snakes = ((GameObject)Object.Instantiate(Engine.Prefab("Waves/EnemyWaveSnakes"))).GetComponent<EnemyWaveSnakes>();
 		snakes.minEnemies = 0;
+		EnemyWaveRandom cascade = ((GameObject)Object.Instantiate(Engine.Prefab("Waves/EnemyWaveRandom"))).GetComponent<EnemyWaveRandom>();
+		cascade.minEnemies = cascade.maxEnemies = 0;
+		SkewerWaveGauntlet gauntlet = ((GameObject)Object.Instantiate(Engine.Prefab("Waves/SkewerWaveGauntlet"))).GetComponent<SkewerWaveGauntlet>();
+		gauntlet.minEnemies = gauntlet.maxEnemies = 0;
+		gauntlet.cascades = true;
 		Run(2);
 		Assert.False(pulse);
 		Assert.False(snakes);
+		Assert.False(cascade);
+		Assert.False(gauntlet);
+	}
+
+	// A pulse wave's rings wait out its spawn delay.
+	[Fact]
+	public void APulseWaveWaitsItsSpawnDelay()
+	{
+		StartClassic();
+		GameFlowControl.ClearWaveSpawners();
+		CollisionResolver.Instance.ClearAllEnemies();
+		((GameObject)Object.Instantiate(Engine.Prefab("Waves/EnemyWaveCirclePulse"))).GetComponent<EnemyWaveCirclePulse>().spawnDelayInSeconds = 1;
+		Run(1.2f);
+		Assert.Empty(CollisionResolver.Instance.allEnemies);
+		Run(1);
+		Assert.NotEmpty(CollisionResolver.Instance.allEnemies);
+	}
+
+	// A viral dot leaves its state once it has split, its child not yet in it; a blast pushes the dots away, the nearest hardest.
+	[Fact]
+	public void AViralDotLeavesItsStateAfterItsSplitAndABlastPushesTheNearestDotHardest()
+	{
+		StartClassic();
+		GameFlowControl.ClearWaveSpawners();
+		CollisionResolver.Instance.ClearAllEnemies();
+		((GameObject)Object.Instantiate(Engine.Prefab("Waves/EnemyWaveViral"))).GetComponent<EnemyWaveViral>().minEnemies = 1;
+		Run(3);
+		Assert.Equal(1, Count<EnemyViralState>());
+		Run(2);
+		Assert.Equal(0, Count<EnemyViralState>());
+		Rigidbody[] dots = new Rigidbody[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject dot = EnemyDotAI.CreateEnemyDot(new Vector3(0.5f + i, 2, 0));
+			dot.GetComponent<EnemyDotAI>().disableBounceMovement = true;
+			dot.GetComponent<PhysicsDotBehavior>().AddExplosionForce(10, new Vector3(0, 2, 0), 2);
+			dot.GetComponent<EnemyDotAI>().ChangeToState("PhysicsDotBehavior");
+			dots[i] = dot.rigidbody;
+		}
+		Run(0.1f);
+		Assert.True(dots[0].velocity.x > dots[1].velocity.x && dots[1].velocity.x > 0);
 	}
 }
