@@ -98,6 +98,9 @@ public class CatapultedEnemy : EnemyBehavior {
             collisionNormal.y = -1.0f;
             enemyPosition.y = boundary.Bottom + r;
         }
+
+        // The dot is kept inside the edges it touched.
+        _dotTransform.position = enemyPosition;
         
         // Touching any of the four edges counts; the enemy is killed only when killOnImpact is
         // set.
