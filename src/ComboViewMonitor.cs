@@ -97,7 +97,8 @@ public class ComboViewMonitor : MonoBehaviour {
 			_endLinkTween.autoRemoveOnComplete = false;
 		}		
 		
-		// Remove the pulse before the end
+		// Remove the bounce in and the pulse before the end, so neither runs on after it
+		Go.removeTween(_addLinkTween);
 		Go.removeTween(_pulseTween);
 		// Bouncing out always starts from full size, cutting off the pulse wherever it was.
 		gameObject.transform.localScale = Vector3.one;
