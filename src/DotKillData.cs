@@ -9,6 +9,12 @@ public class DotKillData : MonoBehaviour
 	public string dotDeathPrefabName;
 	public KillCounter killCounter;
 	public float zOffset;
+	private KillCounter _assignedCounter;
+
+	void Awake () {
+		_assignedCounter = killCounter;
+	}
+
 	// Use this for initialization
 	void Start () {
 	
@@ -21,8 +27,7 @@ public class DotKillData : MonoBehaviour
 
 	void OnDisable()
 	{
-		// Clearing the counter on disable means a reused object starts with no owner until one is
-		// assigned again.
-		killCounter = null;
+		// A reused object goes back to its own assigned counter, not the one its last user handed it.
+		killCounter = _assignedCounter;
 	}
 }
