@@ -50,16 +50,15 @@ public class LaserSwordArbiter : MonoBehaviour {
 	
 	private void CleanUp()
 	{
-		// Destroy disables the object later, so this instance is still counted here; a count of 1
-		// means no other laser needs the hum, music layer or filter.
-		if(_lasers == 1)
+		// Disabling uncounts this instance at once and stops its Update and cancel listener, so this
+		// runs once a laser; a count of 0 means no other laser needs the hum, music layer or filter.
+		enabled = false;
+		if(_lasers == 0)
 		{
 			Fabric.EventManager.Instance.PostEvent("weapon/dual_laser_hum", Fabric.EventAction.StopSound, gameObject);			
 			Fabric.EventManager.Instance.SetParameter("music/all_themes", "DualLasersVolume", 0.0f, null);
 			CinematicFilter.SetCinematicFilter(false);
 		}
-		// A cancel message can call CleanUp in the same frame as Update's timeout, so this may run
-		// twice for one object.
 		Messenger<GameObject>.Invoke("weaponFinished", gameObject);
 		Destroy(gameObject);		
 	}
