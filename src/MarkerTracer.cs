@@ -21,6 +21,11 @@ public class MarkerTracer : MonoBehaviour {
 
         gameObject.transform.localScale = Vector3.one;
         gameObject.transform.rotation = Quaternion.identity;
+        // A reused tracer has faded out, so it starts opaque again.
+        tk2dSprite sprite = GetComponent<tk2dSprite>();
+        Color col = sprite.color;
+        col.a = 1.0f;
+        sprite.color = col;
         // The fade step is fixed from this frame's delta: with delta 0.016 and 0.5 s to live,
         // alpha drops about 0.032 per frame, so the fade tracks real time only at a steady frame
         // rate.
