@@ -261,6 +261,12 @@ public class MarknExecuteManager : MonoBehaviour {
         SetNightVision(false);
         ClearTargets();
 
+        // Painted enemies not yet executed go back to normal collision resolution.
+        foreach (EnemyDotAI enemy in paintedEnemies)
+        {
+            enemy.skipCollisionResolution = false;
+        }
+
         // Once Executing, time, reticle and freeze were already restored by SetupExecution, so
         // doing it again is skipped.
         if (currentState != MarkStates.Executing)
