@@ -52,6 +52,8 @@ public class ScorePopOutCombiner : MonoBehaviour {
 		// lines below.
 		foreach(var c in combiners) {
 			values.Add(c.pointValue);
+			// A label that had merged others carries their values on too.
+			if(c.values != null) values.AddRange(c.values);
 			Destroy(c.gameObject);
 		}
 		
