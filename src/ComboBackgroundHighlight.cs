@@ -79,8 +79,9 @@ public class ComboBackgroundHighlight : MonoBehaviour
 
 	private void ComboLinkAdded(ComboChainLink link)
 	{
-		// A new link cancels the pending hide so the highlight stays up.
+		// A new link cancels the pending hide and combo-lost sound so the highlight stays up.
 		base.CancelInvoke("ToggleComboOff");
+		base.CancelInvoke("PlayComboOffSound");
 		foreach (GameObject gameObject in this.comboToggles)
 		{
 			gameObject.SetActive(true);
