@@ -60,12 +60,11 @@ public class PickUp : MonoBehaviour {
 		Vector3 pickupPosition = this.gameObject.transform.position;
 		Vector3 playerPosition = player.gameObject.transform.position;
 		
-		// The z fields are zeroed after this subtraction, so the distance still includes any z
-		// offset.
-		Vector3 distance = playerPosition - pickupPosition;
-		
 		playerPosition.z = 0;
 		pickupPosition.z = 0;
+		
+		// The z fields are zeroed before this subtraction, so the test stays flat whatever the depths.
+		Vector3 distance = playerPosition - pickupPosition;
 		
 		float distancesqr = distance.sqrMagnitude;
 		float radii = playerRadius + pickUpRadius;
