@@ -170,4 +170,119 @@ public class WeaponsTest : GameTest
 		Run(0.05f);
 		Assert.True(flung.enabled && flung.speed < speed);
 	}
+
+	// Issue 22: a dot flung by a catapult that does not kill on impact stops at the wall it reaches.
+	[Fact]
+	public void ADotFlungWithoutKillingStopsAtTheWall()
+	{
+		QuietRound();
+		EnemyDotAI dot = Dots()[0];
+		GameObject catapult = (GameObject)Object.Instantiate(Engine.Prefab("Weapons/Catapult"), new Vector3(0.5f, 0, 0), Quaternion.identity);
+		catapult.GetComponent<CatapultCollider>().killOnImpact = false;
+		float farthest = float.MinValue;
+		for (int i = 0; i < 60; i++)
+		{
+			Run(1 / 60f);
+			farthest = Mathf.Max(farthest, dot.transform.position.x + dot.enemyRadius);
+		}
+		Assert.True(dot.gameObject.activeSelf);
+		Assert.True(farthest <= dot.boundary.Right + 0.01f);
+	}
+
+	// Issue 22: a weapon switched off and on again still credits its kills to its own counter.
+	[Fact]
+	public void AWeaponSwitchedOffAndOnStillCountsItsKills()
+	{
+		QuietRound();
+		List<EnemyDotAI> dots = Dots();
+		Collect("Nuke");
+		GameObject nuke = GameObject.Find("NukeExplosion(Clone)");
+		nuke.SetActive(false);
+		nuke.SetActive(true);
+		Assert.True(Until(() =>
+		{
+			int killed = dots.FindAll(d => !d.gameObject.activeSelf).Count;
+			return killed > 0 && System.Array.Exists(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => t.name == "PopOut(Clone)" && ((tk2dTextMesh)t).text == "x" + killed);
+		}, 5));
+	}
+
+	// Issue 22: the combo's banner that is still growing when the combo ends shrinks away and stays down.
+	[Fact]
+	public void TheComboBannerShrinksAwayWhenTheComboEndsWhileItGrows()
+	{
+		QuietRound();
+		ComboMonitor.Instance.AddLink(new ComboChainLink("Kill"));
+		Run(0.2f);
+		ComboMonitor.Instance.EndCombo();
+		Run(1.5f);
+		Assert.True(GameObject.Find("HUD").transform.localScale.x < 0.1f);
+	}
+
+	// Issue 22: two lasers cancelled together turn their hum, music layer and cinematic filter off.
+	[Fact]
+	public void TwoLasersCancelledTogetherTurnTheFilterOff()
+	{
+		QuietRound();
+		Collect("Longshot");
+		Collect("Longshot");
+		Run(0.5f);
+		Assert.True(CinematicFilter.IsCinematicFilterOn());
+		int finished = 0;
+		Callback<GameObject> onFinished = g => finished++;
+		Messenger<GameObject>.AddListener("weaponFinished", onFinished);
+		Messenger.Invoke("cancelAllDualLasers");
+		Run(1.5f);
+		Messenger<GameObject>.RemoveListener("weaponFinished", onFinished);
+		Assert.False(CinematicFilter.IsCinematicFilterOn());
+		Assert.Contains("weapon/dual_laser_hum StopSound", log.ToString());
+		Assert.Equal(2, finished);
+	}
+
+	// Issue 22: a marker tracer fetched again from the pool after it faded out shows at full alpha.
+	[Fact]
+	public void AReusedMarkerTracerStartsOpaque()
+	{
+		QuietRound();
+		GameObject first = MarkerTracer.GetMarkerTracer();
+		Run(0.5f);
+		Assert.False(first.activeSelf);
+		GameObject again = MarkerTracer.GetMarkerTracer();
+		Assert.Same(first, again);
+		Run(1 / 60f);
+		Assert.True(again.GetComponent<tk2dSprite>().color.a > 0.9f);
+	}
+
+	// Issue 22: dots painted by the mark-and-execute that is cleaned up before it executes them collide again.
+	[Fact]
+	public void CleaningUpTheMarkingLetsItsPaintedDotsCollideAgain()
+	{
+		QuietRound();
+		List<EnemyDotAI> dots = Dots();
+		Collect("MarkNExecute");
+		Run(0.5f);
+		Assert.True(dots.Exists(d => d.skipCollisionResolution));
+		Find<MarknExecuteManager>("MarkNExecute(Clone)").CleanUp();
+		Run(0.1f);
+		Assert.False(dots.Exists(d => d.skipCollisionResolution));
+	}
+
+	// Issue 22: a ball table's point label that absorbs one that had absorbed others keeps all their values.
+	[Fact]
+	public void APointLabelAbsorbingAStackedOneKeepsItsStack()
+	{
+		Run(1);
+		Unibiller.CompletePurchase(DLCConstants.DLC_BRIMSTONE);
+		Command("click Brimstone");
+		Run(1);
+		Command("click PlayBrimstone");
+		Run(1);
+		Command("click Skip");
+		Run(3);
+		foreach (int points in new[] { 100, 200, 300 })
+		{
+			Messenger<int, Vector3>.Invoke(PinballScoreKeeper.SCORE_ADD, points, new Vector3(1, 1, 0));
+			Run(0.05f);
+		}
+		Assert.Contains(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => t.name == "PointPopOut(Clone)" && ((tk2dTextMesh)t).text == "300\n200\n100");
+	}
 }
