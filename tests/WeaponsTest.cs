@@ -171,7 +171,7 @@ public class WeaponsTest : GameTest
 		Assert.True(flung.enabled && flung.speed < speed);
 	}
 
-	// Issue 22: a dot flung by a catapult that does not kill on impact stops at the wall it reaches.
+	// A dot flung by a catapult that does not kill on impact stops at the wall it reaches.
 	[Fact]
 	public void ADotFlungWithoutKillingStopsAtTheWall()
 	{
@@ -189,7 +189,7 @@ public class WeaponsTest : GameTest
 		Assert.True(farthest <= dot.boundary.Right + 0.01f);
 	}
 
-	// Issue 22: a weapon switched off and on again still credits its kills to its own counter.
+	// A weapon switched off and on again still credits its kills to its own counter.
 	[Fact]
 	public void AWeaponSwitchedOffAndOnStillCountsItsKills()
 	{
@@ -206,7 +206,7 @@ public class WeaponsTest : GameTest
 		}, 5));
 	}
 
-	// Issue 22: the combo's banner that is still growing when the combo ends shrinks away and stays down.
+	// The combo's banner that is still growing when the combo ends shrinks away and stays down.
 	[Fact]
 	public void TheComboBannerShrinksAwayWhenTheComboEndsWhileItGrows()
 	{
@@ -218,7 +218,7 @@ public class WeaponsTest : GameTest
 		Assert.True(GameObject.Find("HUD").transform.localScale.x < 0.1f);
 	}
 
-	// Issue 22: two lasers cancelled together turn their hum, music layer and cinematic filter off.
+	// Two lasers cancelled together turn their hum, music layer and cinematic filter off.
 	[Fact]
 	public void TwoLasersCancelledTogetherTurnTheFilterOff()
 	{
@@ -238,7 +238,7 @@ public class WeaponsTest : GameTest
 		Assert.Equal(2, finished);
 	}
 
-	// Issue 22: a marker tracer fetched again from the pool after it faded out shows at full alpha.
+	// A marker tracer fetched again from the pool after it faded out shows at full alpha.
 	[Fact]
 	public void AReusedMarkerTracerStartsOpaque()
 	{
@@ -252,7 +252,7 @@ public class WeaponsTest : GameTest
 		Assert.True(again.GetComponent<tk2dSprite>().color.a > 0.9f);
 	}
 
-	// Issue 22: dots painted by the mark-and-execute that is cleaned up before it executes them collide again.
+	// Dots painted by the mark-and-execute that is cleaned up before it executes them collide again.
 	[Fact]
 	public void CleaningUpTheMarkingLetsItsPaintedDotsCollideAgain()
 	{
@@ -266,7 +266,7 @@ public class WeaponsTest : GameTest
 		Assert.False(dots.Exists(d => d.skipCollisionResolution));
 	}
 
-	// Issue 22: a ball table's point label that absorbs one that had absorbed others keeps all their values.
+	// A ball table's point label that absorbs one that had absorbed others keeps all their values.
 	[Fact]
 	public void APointLabelAbsorbingAStackedOneKeepsItsStack()
 	{
