@@ -244,4 +244,17 @@ public class BallTest : GameTest
 		Assert.True(pad["release"].enabled);
 		Assert.False(pad["hum"].enabled);
 	}
+
+	// A ball table's point label that absorbs one that had absorbed others keeps all their values.
+	[Fact]
+	public void APointLabelAbsorbingAStackedOneKeepsItsStack()
+	{
+		StartBallRound();
+		foreach (int points in new[] { 100, 200, 300 })
+		{
+			Messenger<int, Vector3>.Invoke(PinballScoreKeeper.SCORE_ADD, points, new Vector3(1, 1, 0));
+			Run(0.05f);
+		}
+		Assert.Contains(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => t.name == "PointPopOut(Clone)" && ((tk2dTextMesh)t).text == "300\n200\n100");
+	}
 }

@@ -103,11 +103,14 @@ public class WeaponsTest : GameTest
 		QuietRound();
 		List<EnemyDotAI> dots = Dots();
 		Collect(pickUp);
-		Assert.True(Until(() =>
-		{
-			int killed = dots.FindAll(d => !d.gameObject.activeSelf).Count;
-			return killed > 0 && System.Array.Exists(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => t.name == "PopOut(Clone)" && ((tk2dTextMesh)t).text == "x" + killed);
-		}, 5));
+		Assert.True(Until(() => PoppedOutKills(dots), 5));
+	}
+
+	// Some dots are dead and a pop-out shows their count as the multiplier.
+	static bool PoppedOutKills(List<EnemyDotAI> dots)
+	{
+		int killed = dots.FindAll(d => !d.gameObject.activeSelf).Count;
+		return killed > 0 && System.Array.Exists(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => t.name == "PopOut(Clone)" && ((tk2dTextMesh)t).text == "x" + killed);
 	}
 
 	[Fact]
@@ -199,11 +202,7 @@ public class WeaponsTest : GameTest
 		GameObject nuke = GameObject.Find("NukeExplosion(Clone)");
 		nuke.SetActive(false);
 		nuke.SetActive(true);
-		Assert.True(Until(() =>
-		{
-			int killed = dots.FindAll(d => !d.gameObject.activeSelf).Count;
-			return killed > 0 && System.Array.Exists(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => t.name == "PopOut(Clone)" && ((tk2dTextMesh)t).text == "x" + killed);
-		}, 5));
+		Assert.True(Until(() => PoppedOutKills(dots), 5));
 	}
 
 	// The combo's banner that is still growing when the combo ends shrinks away and stays down.
@@ -264,25 +263,5 @@ public class WeaponsTest : GameTest
 		Find<MarknExecuteManager>("MarkNExecute(Clone)").CleanUp();
 		Run(0.1f);
 		Assert.False(dots.Exists(d => d.skipCollisionResolution));
-	}
-
-	// A ball table's point label that absorbs one that had absorbed others keeps all their values.
-	[Fact]
-	public void APointLabelAbsorbingAStackedOneKeepsItsStack()
-	{
-		Run(1);
-		Unibiller.CompletePurchase(DLCConstants.DLC_BRIMSTONE);
-		Command("click Brimstone");
-		Run(1);
-		Command("click PlayBrimstone");
-		Run(1);
-		Command("click Skip");
-		Run(3);
-		foreach (int points in new[] { 100, 200, 300 })
-		{
-			Messenger<int, Vector3>.Invoke(PinballScoreKeeper.SCORE_ADD, points, new Vector3(1, 1, 0));
-			Run(0.05f);
-		}
-		Assert.Contains(Resources.FindObjectsOfTypeAll(typeof(tk2dTextMesh)), t => t.name == "PointPopOut(Clone)" && ((tk2dTextMesh)t).text == "300\n200\n100");
 	}
 }
