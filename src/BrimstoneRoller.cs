@@ -77,20 +77,20 @@ public class BrimstoneRoller : MonoBehaviour {
 			dying = true;
 			// After a 1 second delay the stone shrinks to 45% over 1 second, then
 			// OnFinishedShrinking slows it and OnFinishedStopping spawns the death effect.
-			iTween.ScaleTo(gameObject,iTween.Hash("scale", Vector3.one * 0.45f, "time", (int)1, "oncomplete", "OnFinishedShrinking",
-						 "oncompletetarget", gameObject, "delay", (int)(1), "easetype", 
+			iTween.ScaleTo(gameObject,iTween.Hash("scale", Vector3.one * 0.45f, "time", 1, "oncomplete", "OnFinishedShrinking",
+						 "oncompletetarget", gameObject, "delay", 1, "easetype", 
 						iTween.EaseType.linear));
 			
 			iTween.ValueTo(gameObject, iTween.Hash("from", trail.startSize, "to", trail.startSize * 0.45f, 
-				"onupdate", "UpdateParticleSize", "onupdatetarget", gameObject, "time", (int)(1)));
+				"onupdate", "UpdateParticleSize", "onupdatetarget", gameObject, "time", 1));
 			
 			// The rate is divided by 0.45, so emission rises (10 becomes about 22.2) while size
 			// and lifetime shrink.
 			iTween.ValueTo(gameObject, iTween.Hash("from", trail.emissionRate, "to", trail.emissionRate / 0.45f, 
-				"onupdate", "UpdateParticleRate", "onupdatetarget", gameObject, "time", (int)(1)));
+				"onupdate", "UpdateParticleRate", "onupdatetarget", gameObject, "time", 1));
 			
 			iTween.ValueTo(gameObject, iTween.Hash("from", trail.startLifetime, "to", trail.startLifetime * 0.45f, 
-				"onupdate", "UpdateParticleLife", "onupdatetarget", gameObject, "time", (int)(1)));
+				"onupdate", "UpdateParticleLife", "onupdatetarget", gameObject, "time", 1));
 		}
 	}
 	
