@@ -173,11 +173,11 @@ public class BossEncounterSpawner : MonoBehaviour {
 		// also need to freeze if this is destroyed
 		GameObject[] foundMarks = GameObject.FindGameObjectsWithTag("marknexecute");
 		// Freeze is reapplied after the cleanups, and only when at least one mark was found.
-		var flag = foundMarks.Length > 0;
+		var hadMarks = foundMarks.Length > 0;
 		foreach(GameObject mark in foundMarks) {
 			mark.GetComponent<MarknExecuteManager>().CleanUp();
 		}
-		if (flag) {
+		if (hadMarks) {
 			TimeManager.timeScale = 0;
 			Freezer.FreezeAll();
 		}
@@ -187,11 +187,11 @@ public class BossEncounterSpawner : MonoBehaviour {
 		// also need to freeze if this is destroyed
 		GameObject[] foundCannons = GameObject.FindGameObjectsWithTag("spacelaser");
 		// Same rule for space lasers: refreeze only if any were found.
-		var flag2 = foundCannons.Length > 0;
+		var hadCannons = foundCannons.Length > 0;
 		foreach(GameObject spaceLaser in foundCannons) {
 			spaceLaser.GetComponent<PlanetCrackerManager>().CleanUp();
 		}
-		if (flag2) {
+		if (hadCannons) {
 			TimeManager.timeScale = 0;
 			Freezer.FreezeAll();
 		}
