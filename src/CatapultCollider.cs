@@ -104,8 +104,8 @@ public class CatapultCollider : MonoBehaviour {
 		// dot back to the sphere boundary
 		Vector3 targetDir = targetPos - sourcePos;
 		// A positive result means the dot lies ahead of this collider's motion.
-		float dot2 = Vector3.Dot(velocity, targetDir);
-		if( disableRadiusPenetration && dot2 > 0f )
+		float alignment = Vector3.Dot(velocity, targetDir);
+		if( disableRadiusPenetration && alignment > 0f )
 		{
 			targetDir.Normalize();
 			// Puts the dot on the sphere surface: radius 2 with the dot 1 unit ahead moves it to 2
@@ -117,7 +117,7 @@ public class CatapultCollider : MonoBehaviour {
 		
 		// To add some jazz to it, if the object is heading in the same general direction as the dot is then we can
 		// use the same force to push the dot along
-		if( inheritVelocityOnCollision && dot2 > 0f )
+		if( inheritVelocityOnCollision && alignment > 0f )
 		{
 			// Velocity 10, factor 0.5, delta 0.02 adds 0.1 to the push speed.
 			float power = velocity.magnitude * inheritedForceFactor * TimeManager.deltaTime;	
