@@ -80,7 +80,7 @@ public class CatapultCollider : MonoBehaviour {
 			dot.gameObject.activeInHierarchy == false ||
 			dot.GetComponent<CatapultedEnemy>().enabled ||
 			PauseManager.instance.isPaused == true || 
-			(int)dot.state == 0 ||
+			dot.state == EnemyState.Inactive ||
 			BossSpawnHandler.BOSS_COUNT > 0 )
 		{
 			return;
