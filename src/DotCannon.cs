@@ -53,9 +53,9 @@ public class DotCannon : MonoBehaviour
 
 	private void OnDrawGizmos()
 	{
-		Vector3 vector = base.gameObject.transform.position;
-		Vector3 a = new Vector3(1f, 0f, 0f);
-		Gizmos.DrawLine(vector, vector + a * 1f);
+		Vector3 position = base.gameObject.transform.position;
+		Vector3 direction = new Vector3(1f, 0f, 0f);
+		Gizmos.DrawLine(position, position + direction * 1f);
 	}
 
 	private void Update()
@@ -102,35 +102,35 @@ public class DotCannon : MonoBehaviour
 	private void ShootDot()
 	{
 		Vector3 position = this.gunMount.transform.position;
-		GameObject gameObject = EnemyDotAI.CreateEnemyDot(position);
-		if (gameObject == null)
+		GameObject dot = EnemyDotAI.CreateEnemyDot(position);
+		if (dot == null)
 		{
 			// If no dot could be created, the shot is dropped and not counted in dotsFired.
 			return;
 		}
-		EnemyDotAI component = gameObject.GetComponent<EnemyDotAI>();
-		TurretShotEnemy component2 = gameObject.GetComponent<TurretShotEnemy>();
-		component2.speed = this.dotSpeed;
-		component2.timeOut = this.dotLifeInSeconds;
+		EnemyDotAI ai = dot.GetComponent<EnemyDotAI>();
+		TurretShotEnemy shot = dot.GetComponent<TurretShotEnemy>();
+		shot.speed = this.dotSpeed;
+		shot.timeOut = this.dotLifeInSeconds;
 		// The aim runs outward from this object's centre through gunMount, so rotating the cannon
 		// turns the aim.
-		Vector3 vector = position - base.gameObject.transform.position;
+		Vector3 aim = position - base.gameObject.transform.position;
 		// angleSpread is halved with integer division and fed to the integer Random.Range, whose
 		// upper bound is excluded. For example, 10 gives whole-degree offsets from -5 to 4.
-		float f = Mathf.Atan2(vector.y, vector.x) * 57.29578f + (float)UnityEngine.Random.Range(-this.angleSpread / 2, this.angleSpread / 2);
-		component2.direction = new Vector3(Mathf.Cos(f * 0.0174532924f), Mathf.Sin(f * 0.0174532924f), 0f);
-		component2.useWind = this.useWind;
-		component2.windDirection = this.windDireciton;
-		component2.windSpeed = this.windSpeed;
+		float angle = Mathf.Atan2(aim.y, aim.x) * 57.29578f + (float)UnityEngine.Random.Range(-this.angleSpread / 2, this.angleSpread / 2);
+		shot.direction = new Vector3(Mathf.Cos(angle * 0.0174532924f), Mathf.Sin(angle * 0.0174532924f), 0f);
+		shot.useWind = this.useWind;
+		shot.windDirection = this.windDireciton;
+		shot.windSpeed = this.windSpeed;
 		// A bouncing dot only switches to the turret state after its appear bounce.
 		if (this.allowDotsToAppear)
 		{
-			component.BounceAppear();
-			component.targetStateAfterBounceAppear = "TurretShotEnemy";
+			ai.BounceAppear();
+			ai.targetStateAfterBounceAppear = "TurretShotEnemy";
 		}
 		else
 		{
-			component.ChangeToState("TurretShotEnemy");
+			ai.ChangeToState("TurretShotEnemy");
 		}
 		if (!string.IsNullOrEmpty(this.firingSound))
 		{
