@@ -117,8 +117,8 @@ public class DotCannon : MonoBehaviour
 		Vector3 aim = position - base.gameObject.transform.position;
 		// angleSpread is halved with integer division and fed to the integer Random.Range, whose
 		// upper bound is excluded. For example, 10 gives whole-degree offsets from -5 to 4.
-		float angle = Mathf.Atan2(aim.y, aim.x) * 57.29578f + (float)UnityEngine.Random.Range(-this.angleSpread / 2, this.angleSpread / 2);
-		shot.direction = new Vector3(Mathf.Cos(angle * 0.0174532924f), Mathf.Sin(angle * 0.0174532924f), 0f);
+		float angle = Mathf.Atan2(aim.y, aim.x) * Mathf.Rad2Deg + (float)UnityEngine.Random.Range(-this.angleSpread / 2, this.angleSpread / 2);
+		shot.direction = new Vector3(Mathf.Cos(angle * Mathf.Deg2Rad), Mathf.Sin(angle * Mathf.Deg2Rad), 0f);
 		shot.useWind = this.useWind;
 		shot.windDirection = this.windDireciton;
 		shot.windSpeed = this.windSpeed;
