@@ -13,14 +13,14 @@ public class ComboHighlighterScaler : MonoBehaviour
 		position.x = base.transform.localPosition.x;
 		position.z = base.transform.localPosition.z;
 		base.transform.localPosition = position;
-		tk2dSlicedSprite component = base.GetComponent<tk2dSlicedSprite>();
-		Vector2 vector = new Vector2(component.dimensions.x, component.dimensions.y);
-		WorldBoundary component2 = GameObject.FindGameObjectWithTag("worldBounds").GetComponent<WorldBoundary>();
-		float num2 = component2.topLetterBoxCutOff;
+		tk2dSlicedSprite sprite = base.GetComponent<tk2dSlicedSprite>();
+		Vector2 dimensions = new Vector2(sprite.dimensions.x, sprite.dimensions.y);
+		WorldBoundary boundary = GameObject.FindGameObjectWithTag("worldBounds").GetComponent<WorldBoundary>();
+		float cutOff = boundary.topLetterBoxCutOff;
 		// The height scales with the view height below the letterbox cut-off, relative to a size
 		// of 3.2. For example, a cut-off of 0.2 and ortho 3.8 give 3.6/3.0, which is 1.2.
-		vector.y *= (main.orthographicSize - num2) / (3.2f - num2);
-		component.dimensions = vector;
+		dimensions.y *= (main.orthographicSize - cutOff) / (3.2f - cutOff);
+		sprite.dimensions = dimensions;
 	}
 
 	private void Update()
