@@ -5,8 +5,6 @@ public class ComboHighlighterScaler : MonoBehaviour
 	private void Start()
 	{
 		Camera main = Camera.main;
-		float y = base.transform.localPosition.y;
-		float num = -6.4f - y;
 		Vector3 position = main.transform.position;
 		// Moves to the bottom edge of the main camera's view in y and keeps its own x and z.
 		position.y -= main.orthographicSize;
