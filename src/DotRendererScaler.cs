@@ -13,8 +13,7 @@ public class DotRendererScaler : MonoBehaviour
 		float ratio = x / y;
 		float height = this.dotCam.orthographicSize * 2f;
 		float width = height * ratio;
-		Vector3 localScale = new Vector3(width, height, 1f);
-		base.transform.localScale = localScale;
+		base.transform.localScale = new Vector3(width, height, 1f);
 	}
 
 	private void Update()
