@@ -36,21 +36,21 @@ public class ComboBackgroundHighlight : MonoBehaviour
 
 	private void Update()
 	{
-		ComboMonitor instance = ComboMonitor.Instance;
-		if (instance == null)
+		ComboMonitor monitor = ComboMonitor.Instance;
+		if (monitor == null)
 		{
 			return;
 		}
 		// This only fires on the frame the time left drops below 1.34 s, because _time holds last
 		// frame's value. The hide delay matches, so toggles go off as the combo runs out.
-		if (instance.ComboTimeLeft < 1.34f && this._time >= 1.34f)
+		if (monitor.ComboTimeLeft < 1.34f && this._time >= 1.34f)
 		{
 			base.animation.Rewind(this.expireAnimName);
 			base.animation.Play(this.expireAnimName);
 			base.Invoke("ToggleComboOff", 1.34f);
 			base.Invoke("PlayComboOffSound", 1f);
 		}
-		this._time = instance.ComboTimeLeft;
+		this._time = monitor.ComboTimeLeft;
 	}
 
 	private void OnEnable()
@@ -82,9 +82,9 @@ public class ComboBackgroundHighlight : MonoBehaviour
 		// A new link cancels the pending hide and combo-lost sound so the highlight stays up.
 		base.CancelInvoke("ToggleComboOff");
 		base.CancelInvoke("PlayComboOffSound");
-		foreach (GameObject gameObject in this.comboToggles)
+		foreach (GameObject toggle in this.comboToggles)
 		{
-			gameObject.SetActive(true);
+			toggle.SetActive(true);
 		}
 		base.animation.Stop(this.expireAnimName);
 		base.animation.Rewind(this.increaseAnimName);
@@ -101,8 +101,8 @@ public class ComboBackgroundHighlight : MonoBehaviour
 	{
 		// The scale is picked by text length: "x2" gives 0.4, "x10" gives 0.28, and "x100" gives
 		// 0.23. The multiplier cap of 100 keeps the length at 4 or less.
-		float num = this._labelSizes[text.Length - 2];
-		this.label.gameObject.transform.localScale = new Vector3(num, num, num);
+		float size = this._labelSizes[text.Length - 2];
+		this.label.gameObject.transform.localScale = new Vector3(size, size, size);
 	}
 
 	private void PlayComboOffSound()
@@ -112,9 +112,9 @@ public class ComboBackgroundHighlight : MonoBehaviour
 
 	private void ToggleComboOff()
 	{
-		foreach (GameObject gameObject in this.comboToggles)
+		foreach (GameObject toggle in this.comboToggles)
 		{
-			gameObject.SetActive(false);
+			toggle.SetActive(false);
 		}
 	}
 }
