@@ -125,9 +125,9 @@ public class ComboMonitor : MonoBehaviour
 		{
 			this._bestMultiplierValue = this.MultiplierValue;
 		}
-		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		dictionary.Add("trickName", combo.LinkName);
-		SocialGamingManager.logEventWithParameters("trick_executed", dictionary, false);
+		Dictionary<string, string> parameters = new Dictionary<string, string>();
+		parameters.Add("trickName", combo.LinkName);
+		SocialGamingManager.logEventWithParameters("trick_executed", parameters, false);
 	}
 
 	private void PrintCombo()
