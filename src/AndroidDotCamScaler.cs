@@ -4,10 +4,10 @@ public class AndroidDotCamScaler : MonoBehaviour
 {
 	private void Awake()
 	{
-		Camera component = base.GetComponent<Camera>();
+		Camera cam = base.GetComponent<Camera>();
 		float aspectRatio = DeviceInfo.AspectRatio;
 		// Scales 3.2 inversely with aspect ratio so the visible width matches the standard aspect.
-		component.orthographicSize = 3.2f * (DeviceInfo.StandardAspectRatio / aspectRatio);
+		cam.orthographicSize = 3.2f * (DeviceInfo.StandardAspectRatio / aspectRatio);
 	}
 
 	private void Start()
