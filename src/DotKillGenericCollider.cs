@@ -47,12 +47,12 @@ public class DotKillGenericCollider : MonoBehaviour {
 		}
 		
 		// Without an assigned origin, enemies are pushed away from this object's own position.
-		Transform deathOrigin2 = deathOrigin;
+		Transform origin = deathOrigin;
 		if (deathOrigin == null) {
-			deathOrigin2 = gameObject.transform;
+			origin = gameObject.transform;
 		}
 		
-		enemyAI.deathDirection = (enemyAI.gameObject.transform.position - deathOrigin2.position);
+		enemyAI.deathDirection = (enemyAI.gameObject.transform.position - origin.position);
 		// Depth is dropped before normalizing so the direction stays in the play plane, e.g.
 		// (3,4,7) becomes (0.6,0.8,0).
 		enemyAI.deathDirection.z = 0;
