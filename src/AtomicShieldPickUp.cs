@@ -23,11 +23,11 @@ public class AtomicShieldPickUp : PickUp {
         // instead of spawning another.
         if (AtomicShield.SHIELD_COUNT > 0) {
             GameObject costume = GameObject.FindGameObjectWithTag("dotcostume");
-            AtomicShield sticky = costume.GetComponent<AtomicShield>();
-            sticky.ExtendTime();
+            AtomicShield shield = costume.GetComponent<AtomicShield>();
+            shield.ExtendTime();
         } else {
-            GameObject stickyShield = (GameObject) GameObject.Instantiate(atomicShieldPrefab);
-            stickyShield.GetComponent<AtomicShield>().followTarget = player;
+            GameObject atomicShield = (GameObject) GameObject.Instantiate(atomicShieldPrefab);
+            atomicShield.GetComponent<AtomicShield>().followTarget = player;
         }
     }
 }
