@@ -40,7 +40,6 @@ public class CalibrationToggleButton : MonoBehaviour {
     string GetButtonName()
     {
         SensitivityEntry setting = TiltSensitivitySetting.GetTiltIndexSetting();
-        string sensitivityText = setting.ToString();
-        return sensitivityText;
+        return setting.ToString();
     }
 }
