@@ -152,8 +152,7 @@ public class ComboViewMonitor : MonoBehaviour {
 	private void BuildLabel()
 	{		
 		// Build name
-		string comboText = " Combo Bonus!";
-		comboLabel.text = comboText;
+		comboLabel.text = " Combo Bonus!";
 		
 				
 		// Show mulitplier
