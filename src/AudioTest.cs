@@ -7,7 +7,7 @@ public class AudioTest : MonoBehaviour
 
 	#endregion
 
-	#region unity pasrtans
+	#region unity passthroughs
 
 	void Start() 
 	{
