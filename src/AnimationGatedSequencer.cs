@@ -110,8 +110,8 @@ public class AnimationGatedSequencer : MonoBehaviour {
 			
 			currentIndex = 0;
 			
-			var previousGate = gateList[currentGateIndex];
-			previousGate.PlayedAnims = 0;
+			var nextGate = gateList[currentGateIndex];
+			nextGate.PlayedAnims = 0;
 		} else {
 			currentIndex++;		
 		
