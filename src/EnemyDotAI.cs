@@ -255,9 +255,9 @@ public class EnemyDotAI : MonoBehaviour {
 
                 if (!PlayerControl.InTiltDeadZone(dir, tiltDeadZone))
                 {
-                    // 57.29578 converts Atan2 radians to degrees. Rotation is about Z in the XY
+                    // Mathf.Rad2Deg converts Atan2 radians to degrees. Rotation is about Z in the XY
                     // plane, easing 20% of the way per frame.
-                    Quaternion directionalRotation = Quaternion.AngleAxis(Mathf.Atan2(dir.y, dir.x) * 57.29578f, new Vector3(0.0f, 0.0f, 1.0f));
+                    Quaternion directionalRotation = Quaternion.AngleAxis(Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg, new Vector3(0.0f, 0.0f, 1.0f));
                     _dotTransform.localRotation = Quaternion.Slerp(_dotTransform.localRotation, directionalRotation, 0.2f);
                 
                     // Requires at least one child. It is stretched along its local X by speed, so
