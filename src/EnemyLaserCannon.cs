@@ -174,9 +174,9 @@ public class EnemyLaserCannon : MonoBehaviour
 		// seconds later.
 		this.isOn = true;
 		this._glowObject.SetActive(true);
-		UnityEngine.Animation componentInChildren = this._glowObject.GetComponentInChildren<UnityEngine.Animation>();
-		componentInChildren.Rewind();
-		componentInChildren.Play();
+		UnityEngine.Animation glowAnimation = this._glowObject.GetComponentInChildren<UnityEngine.Animation>();
+		glowAnimation.Rewind();
+		glowAnimation.Play();
 		if (this.modifyTrackingWhileCharging)
 		{
 			this._playerTracker.trackingSpeed = this.originalTrackingModier * this.trackingModifier;
@@ -222,13 +222,12 @@ public class EnemyLaserCannon : MonoBehaviour
 		// The x-scale is hit distance over the base width. For example, width 2 with a hit at 5
 		// gives 2.5. With no hit the beam collapses to 0, and the impact sprite stays at the last
 		// hit point.
-		float num = closestCollider / this._originalBeamXSize;
+		float xScale = closestCollider / this._originalBeamXSize;
 		if (closestCollider < 0f)
 		{
-			num = 0f;
+			xScale = 0f;
 		}
-		Vector3 localScale = new Vector3(num, 1f, 1f);
-		this._beamObject.transform.localScale = localScale;
+		this._beamObject.transform.localScale = new Vector3(xScale, 1f, 1f);
 		this._beamHelper.PositionImpactSprite(this._lastEndPoint);
 	}
 
@@ -236,11 +235,11 @@ public class EnemyLaserCannon : MonoBehaviour
 	{
 		// The ray runs from the centre through the origin point. It stops at 100 units and only
 		// hits the solid collider layer.
-		Vector3 a = this.laserOriginPoint.transform.position - base.gameObject.transform.position;
+		Vector3 direction = this.laserOriginPoint.transform.position - base.gameObject.transform.position;
 		RaycastHit raycastHit;
 		Vector3 position = this.laserOriginPoint.transform.position;
 		int mask = 1 << LayerMask.NameToLayer("solidColliderCollisionLayer");
-		if (Physics.Raycast(position, a.normalized, out raycastHit, 100f, mask))
+		if (Physics.Raycast(position, direction.normalized, out raycastHit, 100f, mask))
 		{
 			Vector3 point = raycastHit.point;
 			this._lastEndPoint.Set(point.x, point.y, point.z);
