@@ -39,16 +39,16 @@ public class EnemyTurretControl : MonoBehaviour {
 	private void FireEnemy(){
 		Vector3 origin = barrelMount.transform.position;
 		
-		Vector3 vector = TargetPlayer();
+		Vector3 fireDirection = TargetPlayer();
 		
 		// The turret only turns toward where it last fired, not toward the live player position.
-		aimVector = vector;
+		aimVector = fireDirection;
 		
 		GameObject dot = EnemyDotAI.CreateEnemyDot( origin );
 		if( dot == null ) return;
 		EnemyDotAI dotAI = dot.GetComponent<EnemyDotAI>();
 		
-		dotAI.direction = vector;
+		dotAI.direction = fireDirection;
 		dotAI.currentSpeed = fireSpeed;
 		
 	}
@@ -68,7 +68,7 @@ public class EnemyTurretControl : MonoBehaviour {
 	/// </summary>
 	private Vector3 TargetPlayer(){
 		
-		GameObject player = GameObject.FindGameObjectWithTag ("Player") as GameObject;
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
 		Vector3 target = player.transform.position;
 		
 		Vector3 origin = _transform.position;
