@@ -121,7 +121,7 @@ public class EnemyWaveSkewers : EnemyWaveBase
 		{
 			// Rebuilds the border box around the camera so small screens get warnings inside the
 			// view.
-			Vector3 boundsPos = Camera.main.transform.position + (Vector3)boundsOffset;
+			Vector3 boundsPos = Camera.main.transform.position + boundsOffset;
 			boundsPos.z = 0;
 			Vector3 boundsExtents = new Vector3(GetBoundsWidth() * 0.5f, GetBoundsHeight() * 0.5f, 0.5f);
 			

@@ -14,7 +14,7 @@ public class GUIRootHeightManager : MonoBehaviour {
 		if (DeviceInfo.IsOniPad)
 		{
 			int newRootHeight = 426;
-			root.manualHeight =  (int)(newRootHeight);
+			root.manualHeight = newRootHeight;
 		}
 	}
 	
