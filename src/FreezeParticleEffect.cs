@@ -47,8 +47,8 @@ public class FreezeParticleEffect : MonoBehaviour {
 		if (_listeners == null) {
 			_listeners = new List<FreezeParticleEffect>();
 		}
-		foreach(FreezeParticleEffect obj in _listeners) {
-			obj.Freeze();
+		foreach(FreezeParticleEffect listener in _listeners) {
+			listener.Freeze();
 		}
 	}
 	
@@ -56,8 +56,8 @@ public class FreezeParticleEffect : MonoBehaviour {
 		if (_listeners == null) {
 			return;
 		}
-		foreach(FreezeParticleEffect obj in _listeners) {
-			obj.Unfreeze();
+		foreach(FreezeParticleEffect listener in _listeners) {
+			listener.Unfreeze();
 		}
 	}
 }

@@ -93,8 +93,8 @@ public class FreezePhysicsListener : MonoBehaviour {
 		if (_listeners == null) {
 			_listeners = new List<FreezePhysicsListener>();
 		}
-		foreach(FreezePhysicsListener obj in _listeners) {
-			obj.FreezePhysics();
+		foreach(FreezePhysicsListener listener in _listeners) {
+			listener.FreezePhysics();
 		}
 	}
 	
@@ -102,8 +102,8 @@ public class FreezePhysicsListener : MonoBehaviour {
 		if (_listeners == null) {
 			return;
 		}
-		foreach(FreezePhysicsListener obj in _listeners) {
-			obj.UnfreezePhysics();
+		foreach(FreezePhysicsListener listener in _listeners) {
+			listener.UnfreezePhysics();
 		}
 	}
 }

@@ -55,8 +55,8 @@ public class FreezeSoundListener : MonoBehaviour {
 		if (_listeners == null) {
 			_listeners = new List<FreezeSoundListener>();
 		}
-		foreach(FreezeSoundListener obj in _listeners) {
-			obj.Freeze();
+		foreach(FreezeSoundListener listener in _listeners) {
+			listener.Freeze();
 		}
 	}
 	
@@ -64,8 +64,8 @@ public class FreezeSoundListener : MonoBehaviour {
 		if (_listeners == null) {
 			return;
 		}
-		foreach(FreezeSoundListener obj in _listeners) {
-			obj.Unfreeze();
+		foreach(FreezeSoundListener listener in _listeners) {
+			listener.Unfreeze();
 		}
 	}
 }

@@ -55,8 +55,8 @@ public class FreezeSpriteAnimatorListener : MonoBehaviour {
 		if (_listeners == null) {
 			_listeners = new List<FreezeSpriteAnimatorListener>();
 		}
-		foreach(FreezeSpriteAnimatorListener obj in _listeners) {
-			obj.Freeze();
+		foreach(FreezeSpriteAnimatorListener listener in _listeners) {
+			listener.Freeze();
 		}
 	}
 	
@@ -64,8 +64,8 @@ public class FreezeSpriteAnimatorListener : MonoBehaviour {
 		if (_listeners == null) {
 			return;
 		}
-		foreach(FreezeSpriteAnimatorListener obj in _listeners) {
-			obj.Unfreeze();
+		foreach(FreezeSpriteAnimatorListener listener in _listeners) {
+			listener.Unfreeze();
 		}
 	}
 }
