@@ -17,11 +17,11 @@ public class PlayerAnimControl : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		tiltController = (PlayerControl) GetComponent<PlayerControl>();
+		tiltController = GetComponent<PlayerControl>();
 		
 		if( tiltController == null ) 
 		{
-			calibrationController = (PlayerControlForCalibration) GetComponent<PlayerControlForCalibration>();
+			calibrationController = GetComponent<PlayerControlForCalibration>();
 		}
 	}
 	

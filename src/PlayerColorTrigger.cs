@@ -15,7 +15,7 @@ public class PlayerColorTrigger : MonoBehaviour
 	void Start () 
 	{
 		colorCollider = gameObject.collider as SphereCollider;
-		controller = ((GameObject) GameObject.FindGameObjectWithTag("Player")).GetComponent<PlayerColorControl>();
+		controller = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerColorControl>();
 		controller.AddColorTrigger(this);
 		defaultColor = controller.defaultColor;
 	}
