@@ -39,21 +39,19 @@ public class PickUpManager : MonoBehaviour {
 	public void SpawnPickUp()
 	{
 		Vector3 randomPosition = boundary.GetRandomPositionInBoundary();
-		Vector3 predictedPosition = randomPosition;;
 
 		int index = GetRandomPickUpFromDeck();
 		
 		GameObject prefab = GetValidPickUpPrefab(index);	
 		
-		Instantiate(prefab, predictedPosition, Quaternion.identity);
+		Instantiate(prefab, randomPosition, Quaternion.identity);
 		CURRENT_PICKUP_COUNT++;
 	}
 	
 	private GameObject GetValidPickUpPrefab(int index)
 	{
 		// non-boss spawn handling
-		GameObject result = validPickUpPrefabs[index];
-		return result;
+		return validPickUpPrefabs[index];
 	}
 	
 	void Update()
