@@ -65,8 +65,7 @@ public class PlayerSpringControl : MonoBehaviour
 
 		// Backward stretch uses its own range, so with backMaxDistance 4 a -1 offset gives -0.25.
 		if(dotResult < 0) {
-			float velMag2 = dotResult / backMaxDistance;
-			velMag = Mathf.Clamp(velMag2, -1, 1);
+			velMag = Mathf.Clamp(dotResult / backMaxDistance, -1, 1);
 		}
 
 		playerAnim.SetFloat("Velocity", velMag);
