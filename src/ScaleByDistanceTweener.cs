@@ -28,11 +28,11 @@ public class ScaleByDistanceTweener : MonoBehaviour {
 
     void Update() {
         float tweenedValue = tweener.tweenedValue;
-        float s4m3 = Mathf.Lerp(maxScale, minScale, tweenedValue);
+        float scale = Mathf.Lerp(maxScale, minScale, tweenedValue);
         // When tweenedValue is 0 the result is maxScale, and when it is 1 the result is minScale.
         // The ease type shapes the values in between.
-        s4m3 = _easeFunction(tweenedValue, maxScale, minScale - maxScale, 1f);
+        scale = _easeFunction(tweenedValue, maxScale, minScale - maxScale, 1f);
                 
-        _trans.localScale = new Vector3(s4m3, s4m3, 1f);
+        _trans.localScale = new Vector3(scale, scale, 1f);
     }
 }
