@@ -596,13 +596,11 @@ public class tk2dTiledScrollableSprite : tk2dBaseSprite {
 
 	public static void SetTiledSpriteIndices(float xClipDelta, float yClipDelta, int[] indices, int offset, int vStart, tk2dSpriteDefinition spriteDef, Vector2 dimensions) {
 		
-		int totalWidth, totalHeight;
-		// The out values here are the vertex and index counts, not tile counts, despite the
-		// variable names.
-		GetTiledSpriteGeomDesc(xClipDelta, yClipDelta, out totalWidth, out totalHeight, spriteDef, dimensions);
+		int numVertices, numIndices;
+		GetTiledSpriteGeomDesc(xClipDelta, yClipDelta, out numVertices, out numIndices, spriteDef, dimensions);
 		
 		int index = 0;
-		for (int i = 0; i < totalHeight; i += 6) {
+		for (int i = 0; i < numIndices; i += 6) {
 			indices[offset + i + 0] = vStart + spriteDef.indices[0] + (index);
 			indices[offset + i + 1] = vStart + spriteDef.indices[1] + (index);
 			indices[offset + i + 2] = vStart + spriteDef.indices[2] + (index);
