@@ -67,12 +67,12 @@ public class ScorePopOutCombiner : MonoBehaviour {
 	
 	void SetPointValue(string value) {
 		var parentMesh = gameObject.GetComponent<tk2dTextMesh>();
-		parentMesh.text = value.ToString();
+		parentMesh.text = value;
 		
 		var meshes = gameObject.GetComponentsInChildren<tk2dTextMesh>();
 		foreach (var ttm in meshes)
 		{
-			ttm.text = value.ToString();
+			ttm.text = value;
 			ttm.Commit();
 		}
 		parentMesh.Commit();
@@ -85,7 +85,6 @@ public class ScorePopOutCombiner : MonoBehaviour {
 		var objPos = _trans.position;
 		objPos.z = 0;
 		pos.z = 0;
-		var dist = (objPos - pos).sqrMagnitude;
-        return dist;
+		return (objPos - pos).sqrMagnitude;
     }
 }
