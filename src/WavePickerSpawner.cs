@@ -30,7 +30,7 @@ public class WavePickerSpawner : MonoBehaviour {
         {
             List<GameObject> data = new List<GameObject>();
             data.AddRange(this.wavePrefabs);
-            int yAdjust = 0;
+            int columnX = 0;
 
             // The buttons are split into columns of ten, each 355 pixels to the right of the one
             // before.
@@ -50,8 +50,8 @@ public class WavePickerSpawner : MonoBehaviour {
                 {
                     data.Remove(prefab);
                 }
-                this.DrawButtons(yAdjust, subList);
-                yAdjust += 355;
+                this.DrawButtons(columnX, subList);
+                columnX += 355;
             }
         }
 
