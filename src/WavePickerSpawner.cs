@@ -64,7 +64,7 @@ public class WavePickerSpawner : MonoBehaviour {
         GUILayout.BeginArea(new Rect(x, 50, 200, 600));
         foreach (GameObject prefab in prefabs)
         {
-            if (GUILayout.Button(prefab.name, new GUILayoutOption[2] { GUILayout.Height(40), GUILayout.Width(150) }))
+            if (GUILayout.Button(prefab.name, GUILayout.Height(40), GUILayout.Width(150)))
             {
                 this.SpawnWave(prefab);
             }
