@@ -127,7 +127,7 @@ public class ZenComboMonitor : BaseComboMonitor
 			return;
 		}
 		
-		ComboMonitor.Instance.AddLink(new ComboChainLink((zenTierNames[_currentTier])));
+		ComboMonitor.Instance.AddLink(new ComboChainLink(zenTierNames[_currentTier]));
 		_currentTier += 1;
 		
 		if (_currentTier >= zenTierTimes.Length)
