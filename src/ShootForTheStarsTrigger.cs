@@ -27,7 +27,7 @@ public class ShootForTheStarsTrigger : MonoBehaviour
     Messenger<int, int, Vector3>.RemoveListener("hitGoalTrigger", OnHitGoal);
   }
   
-  void OnHitGoal(int val, int val2, Vector3 pos)
+  void OnHitGoal(int newAmount, int maxAmount, Vector3 wallPos)
   {
     _wallHits++;
     if( _wallHits >= maxHits )
