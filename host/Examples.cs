@@ -38,7 +38,7 @@ public static partial class Scenes
 		Engine.RegisterPrefab("GameUI/UI_DebugHUD", () => Screen("UI_DebugHUD", false));
 	}
 
-	// J32: music and sounds post their events to the audio device at the moments their code says.
+	// Music and sounds post their events to the audio device at the moments their code says.
 	static void Sound()
 	{
 		GameObject music = Music(false);
@@ -87,7 +87,7 @@ public static partial class Scenes
 		voice.GetComponent<VoiceVisualizer>().audioSource = voice.AddComponent<AudioSource>();
 	}
 
-	// J33: each helper does its effect on the object it sits on.
+	// Each helper does its effect on the object it sits on.
 	static void Visuals()
 	{
 		new GameObject("Delayed2D").AddComponent<Animated2DSpriteDelayer>().delaySeconds = 1f;
@@ -144,7 +144,7 @@ public static partial class Scenes
 		new GameObject("Heart").AddComponent<UISprite>().gameObject.AddComponent<UISpriteColor>();
 	}
 
-	// J34: NGUI's inventory example: items equipped at start, on a tap, and moved between slots.
+	// NGUI's inventory example: items equipped at start, on a tap, and moved between slots.
 	static void Inventory()
 	{
 		InvDatabase db = new GameObject("ItemDatabase").AddComponent<InvDatabase>();
@@ -160,7 +160,7 @@ public static partial class Scenes
 		Set<UIStorageSlot>(new GameObject("BagSlot"), s => { s.storage = bag; s.label = Label(s.gameObject, "BagItem", ""); });
 	}
 
-	// J35: the debug tools, dropped into a round, act when their buttons are clicked: they send any wave
+	// The debug tools, dropped into a round, act when their buttons are clicked: they send any wave
 	// or boss encounter of the game.
 	static void DebugTools()
 	{
