@@ -19,7 +19,7 @@ public class BallTest : GameTest
 		Run(3);
 	}
 
-	// Issue 14: the menu unlocks the bought add-on with its sound and flash; the mode's tutorial leads to
+	// The menu unlocks the bought add-on with its sound and flash; the mode's tutorial leads to
 	// the table, which plays its theme and punk fanfare and holds the ball mode's awards.
 	[Fact]
 	public void TheBoughtAddOnOpensTheTableWithItsTutorialMusicAndAwards()

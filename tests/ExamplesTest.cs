@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// J32-J35: the sound scripts, visual helpers, NGUI inventory example and debug tools, from their example scenes.
+// The sound scripts, visual helpers, NGUI inventory example and debug tools, from their example scenes.
 public class ExamplesTest : GameTest
 {
 	static bool Playing(Component c) { return (bool)c.GetType().GetField("playing", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c); }

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J2, J6, J8, J9, J12 to J15: the menus as the player reaches them from the main menu.
+// The menus as the player reaches them from the main menu.
 public class MenusTest : GameTest
 {
 	static bool Active(string name) { return GameObject.Find(name) != null; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J17, J22: pooled effects come back to the pool and are reused; countdown digits expire in real time while paused.
+// Pooled effects come back to the pool and are reused; countdown digits expire in real time while paused.
 public class RoundPoolTest : GameTest
 {
 	static ObjectPool Pool(GameObject prefab)

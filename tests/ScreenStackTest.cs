@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1: the boot scene opens the first screen; a full screen covers the one below, a pop-up doesn't, popping reveals it.
+// The boot scene opens the first screen; a full screen covers the one below, a pop-up doesn't, popping reveals it.
 public class ScreenStackTest : GameTest
 {
 	static GameScreen Screen(string name) { return GameObject.Find(name + "(Clone)").GetComponent<GameScreen>(); }
