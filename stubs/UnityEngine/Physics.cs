@@ -135,7 +135,7 @@ namespace UnityEngine
 				depth = ra + rb - dist;
 				return true;
 			}
-			if (ra >= 0f) { bool hit = SphereBox(ca, ra, cb, eb, out normal, out depth); return hit; }
+			if (ra >= 0f) return SphereBox(ca, ra, cb, eb, out normal, out depth);
 			if (rb >= 0f) { bool hit = SphereBox(cb, rb, ca, ea, out normal, out depth); normal = normal * -1f; return hit; }
 			float[] a = { ca.x, ca.y, ca.z }, b = { cb.x, cb.y, cb.z }, xa = { ea.x, ea.y, ea.z }, xb = { eb.x, eb.y, eb.z };
 			depth = float.MaxValue;
