@@ -11,7 +11,7 @@ public class LazyLoadAudio : MonoBehaviour
 
 	#endregion
 
-	#region unity pasrtans
+	#region unity passthroughs
 
 	void Awake() 
 	{

@@ -20,7 +20,7 @@ public class MonitorActivityTrigger : MonoBehaviour
 
 	#endregion
 
-	#region unity pasrtans
+	#region unity passthroughs
 
 	void Awake()
 	{

@@ -29,7 +29,7 @@ public class RotationSwitcherByAngle : MonoBehaviour
 
 	#endregion
 
-	#region unity pasrtans
+	#region unity passthroughs
 
 	void Start () 
 	{

@@ -26,7 +26,7 @@ public class RotationSwitcherByTime : MonoBehaviour
 	
 	#endregion
 	
-	#region unity pasrtans
+	#region unity passthroughs
 	
     void Start()
     {
