@@ -14,9 +14,8 @@ public static partial class Scenes
 		Level("CodeRed", GameType.Lockdown);
 		Level("CodeRed_oldschool", GameType.Lockdown);
 
-		foreach (string count in new[] { "Three", "Two", "One", "Go" })
+		foreach (string name in new[] { "Three", "Two", "One", "Go" })
 		{
-			string name = count;
 			Engine.RegisterPrefab("Round/Countdown" + name, () => DestroyAfter(new GameObject("Countdown" + name), 1.0f));
 		}
 		Engine.RegisterPrefab("Round/EnemyWaveRandom", () =>

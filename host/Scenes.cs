@@ -48,9 +48,8 @@ public static partial class Scenes
 			MusicInScene(Boot);
 		});
 		Engine.RegisterPrefab("GameUI/Atlas", () => { GameObject atlas = new GameObject("Atlas"); atlas.AddComponent<UIAtlas>(); return atlas; });
-		foreach (string size in new[] { "SD", "Retina", "HD", "HDRetina", "UD" })
+		foreach (string name in new[] { "SD", "Retina", "HD", "HDRetina", "UD" })
 		{
-			string name = size;
 			Engine.RegisterPrefab("nguiatlases/Menu_" + name, () => { GameObject atlas = new GameObject("Menu_" + name); atlas.AddComponent<UIAtlas>(); return atlas; });
 			Engine.RegisterPrefab("nguifonts/Fonts/Font_" + name, () => { GameObject font = new GameObject("Font_" + name); font.AddComponent<UIFont>(); return font; });
 		}

@@ -127,9 +127,8 @@ public static partial class Scenes
 			DestroyAfter(sign, 1);
 			return sign;
 		});
-		foreach (string gem in new[] { "Pointonium", "Pointonium_large" })
+		foreach (string name in new[] { "Pointonium", "Pointonium_large" })
 		{
-			string name = gem;
 			Engine.RegisterPrefab("Waves/" + name, () =>
 			{
 				GameObject go = new GameObject(name);

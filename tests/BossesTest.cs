@@ -15,9 +15,8 @@ public class BossesTest : GameTest
 		// Game clocks an earlier test may have left mid-freeze.
 		TimeManager.timeScale = 1;
 		Freezer.ClearFreezeStack();
-		foreach (string e in new[] { "BossSpawned", "dotValueMultipliedPopOut", "PlayerCrashedAndBurned" })
+		foreach (string name in new[] { "BossSpawned", "dotValueMultipliedPopOut", "PlayerCrashedAndBurned" })
 		{
-			string name = e;
 			Messenger.AddListener(name, () => heard.Add(name));
 		}
 		Run(1);
